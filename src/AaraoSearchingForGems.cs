@@ -1,0 +1,54 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Scripted stage: Aaron gathers twelve gems from the twelve tribal figures at the tabernacle. It
+/// starts in third-person view.
+/// </summary>
+public class AaraoSearchingForGems : Stage
+{
+    public override string StartChunk => "MountSinaiTabernacle";
+    public override CamViewMode startCamViewMode => CamViewMode.ThirdPerson;
+    public override DataLocalized GetTitle => new DataLocalized("Arão procurando as gemas", "Aaron Collecting Gems");
+    public override DataLocalized GetAbout => new DataLocalized("Aarão coleta as gemas que representam cada tribo hebreu.",
+                                                                "Aaron collect the gems which represents each tribe hebrew.");
+
+    public override IEnumerator Initializing()
+    {
+        // Both tent props are hidden with forceEnable, which clears the tabernacle area for the
+        // gem search.
+        ScenarioManager.SetPropActive(scenarioName: "MosesTent", propName: "MosesTent", enable: false, forceEnable: true);
+        ScenarioManager.SetPropActive(scenarioName: "MountSinaiTabernacle", propName: "Tents", enable: false, forceEnable: true);
+        CharacterManager.Spawn(null, string.Empty, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null,
+            string.Empty, string.Empty, null, null, null, null, null, null,
+            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+            default(Vector3), null, string.Empty, "Entrance", "MountSinaiTabernacle", string.Empty, string.Empty, string.Empty,
+            default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
+            Vector3.left * 5, default(Vector2), 0f, 0f, 0f, null, Vector3.right, false, true, true, 1f, true,
+            default(Vector3), string.Empty, null, string.Empty, false, default(Vector3), 1f, false, false);
+        yield return Waiting(0.1f);
+    }
+
+    public override IEnumerator Staging()
+    {
+        // The string "Aarao" must match the spawned character's name for the dialogue to attach to
+        // him.
+        yield return DialogManager.Saying("Aarao", "Preciso coletar as 12 gemas de cada tribo!", "I need to collect the 12 gems of each tribe!");
+        // Only the name "Moses" is passed to the search call below, even though the scene spawns
+        // "Aarao".
+        string mosesName = "Moses";
+        // The two arrays run in parallel, with twelve entries each, so order and length must stay
+        // matched between gems and tribes.
+        string[] itemsIds12Gems = {
+            "Agate", "Alabaster", "Amethyst", "Beryl", "Carbuncle", "Carnelian", "Diamond", "Emerald", "Malachite", "Onyx", "Pearl", "Topaz"
+        };
+        string[] characters12Tribes = {
+            "Dan", "Benjamin", "Asher", "Empram", "Gad", "Isaachar", "Manassah", "Judah", "Naphtali", "Reuben", "Zebulun", "Simeon"
+        };
+        // Each gem must be seen to count, and it is removed when taken. The closing line only
+        // plays after all twelve are collected.
+        yield return FindItem.GameplayFindMultipleItem(mosesName, itemIds: itemsIds12Gems, seeItemRequired: true, removeItem: true, characterNames: characters12Tribes, locationDefault: "MountSinaiTabernacle", description: "Colete as 12 gemas de cada tribo.", descriptionEN: "Collect the 12 gems of each tribe.");
+        yield return DialogManager.Saying("Aarao", "Agora podemos fazer a homenagem ao final da construção do tabernáculo!", "Now we can do the procedures at the end of construction for tabernacacle.");
+    }
+}

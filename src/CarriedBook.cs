@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// Carried item with no behaviour beyond CarriedItem.
+/// </summary>
+public class CarriedBook : CarriedItem {
+}

@@ -1,0 +1,136 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Stage where a cloud follows a fainting Joshua; spawning happens in Initializing, the scripted
+/// sequence in Staging.
+/// </summary>
+public class CloudsHelpingHebrews : Stage
+{
+    public CloudsHelpingHebrews() { }
+
+    public override string StartChunk
+    {
+        get
+        {
+            return "ValleyNorthWest";
+        }
+    }
+
+    public override DataLocalized GetTitle
+    {
+        get
+        {
+            return new DataLocalized("Nuvens do Deserto", "Clouds of Desert");
+        }
+    }
+
+    public override DataLocalized GetAbout
+    {
+        get
+        {
+            return new DataLocalized("Hebreus precisam enfrentar o dia quente do deserto", "Hebrews have to resist the heat daylight in the desert");
+        }
+    }
+
+    public override IEnumerator Initializing()
+    {
+
+        // Spawn hebrews
+        var hebreus = new string[4] { "Moses", "Aarao", "Miriam", "Joshua" };
+        // One offset per name in hebreus, matched by index, so both arrays must keep the same
+        // length and order.
+        var position = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, -3), new Vector2(-6, -6) };
+
+        CharacterManager.SpawnMultiple(
+            spawnProfile: string.Empty,
+            spawnCloth: string.Empty,
+            toSpawn: hebreus,
+            positionY: position,
+            spot: "CloudStart",
+            spotScenario: "ValleyNorthEast",
+            look: Vector3.left);
+
+        // Spawn hebrews
+        var hebreus2 = new string[1] { "Hebrew" };
+        // Holds one offset because hebreus2 spawns a single character.
+        var position2 = new Vector2[1] { new Vector2(0, 0) };
+        CharacterManager.SpawnMultiple(
+            spawnProfile: string.Empty,
+            spawnCloth: string.Empty,
+            toSpawn: hebreus2, 
+            prodSkin: "Greco_Roman",
+            clothColor: "white",
+            spot: "CloudStart",
+            spotScenario: "ValleyNorthEast",
+            look: Vector3.left,
+            spawnPosition: Vector3.right * 8 ,
+            speed: 1f,
+            scale: 8,
+            positionY: position2);
+
+    CameraManager.SetCamSettings(fov: -1, width: -1);
+
+           WeatherManager.FadeSky("VerySunny");
+
+        // The Moses cloud is added after the sky fades to VerySunny, so it appears against the
+        // sunny sky from the start.
+        CloudsEffect.AddCloud("CloudRock", spot: "Moses",  offset: new Vector3(), timer: 2);
+
+        yield return Waiting(0.2f);
+
+
+    }
+
+
+
+    public override IEnumerator Staging()
+    {
+        yield return DialogManager.SayingSequence(
+            "Miriam", "Sol parece maior e mais quente a cada dia", "Sun seems bigger and warmer each day",
+            "Hebrew_0", "Está muito quente!", "This desert is burning us!",
+            "Moses", "Nosso senhor irá nos ajudar precisamos continuar", "Lord will help us we just need to continue our path",
+            "Joshua", "Vocês ficam aqui eu vou na frente!", "You stay I am going check things first.");
+
+        // Joshua walks alone to CloudMiddle; everything after this line happens after he arrives.
+        yield return MoveManager.GameplayMoving(scenarioTo: "ValleyNorthEast", current: "Joshua", spot: "CloudMiddle");
+
+        // Set Joshua sick
+        CharacterManager.Customize("Joshua", "", providedCloth: new string[] { "Skin", "ClothBase" }, sickness: "red", sicknessScale: 0.4f);
+        yield return DialogManager.SayingSequence(
+            "Joshua", "Que sol forte!", "What strong sun light!",
+            "Joshua", "Acho que vou desmaiar...", "I am not feeling well...");
+
+        // Set Joshua down        
+        CharacterManager.SetDeath("Joshua", gesture: string.Empty);
+        // The one-second pause lets Joshua's fall play before the cloud comes in.
+        yield return Waiting(1);
+        // The cloud starts 50 units to Joshua's right, so it is seen drifting over to him during
+        // the four-second wait.
+        CloudsEffect.AddCloud("Cloud", null, "Joshua", Vector3.right*50, 1);
+        yield return Waiting(4);
+
+        // Raise Joshua up
+        CharacterManager.SetDeath("Joshua", string.Empty, recoverFromDeath: false);
+        // Clearing sickness with an empty string removes the red tint set before he fainted.
+        CharacterManager.Customize("Joshua", sickness : "", setActive: true);
+
+        yield return DialogManager.SayingSequence(
+            "Joshua", "O que é essa nuvem?", "What is in this cloud?",
+            "Joshua", "Bem melhor com essa nuvem me seguindo!", "Way better with this cloud following me!");
+        
+        // Joshua has to stay near the cloud named "Cloud" while reaching CloudEnd in
+        // ValleySouthEast; the lose texts are shown when he fails.
+        yield return CharacterManager.Actioning("action", "KeepingNearCloud", "nickname", "Joshua", "spot", "CloudEnd", "spotScenario", "ValleySouthEast", "targetCloud", "Cloud",
+            "losebra", "Josué não aguentou o calor do Deserto de Sim!",
+            "loseusa", "Joshua didnt bear the heat of Sim Deserto",
+            "helpbra", "Hebreus precisam enfrentar o dia quente do deserto",
+            "helpusa", "Hebrews have to resist the heat daylight in the desert");
+ 
+        yield return DialogManager.SayingSequence(
+            "Joshua", "Essa nuvem é uma benção!", "This cloud is a blessing!");
+    }
+
+
+}

@@ -1,0 +1,227 @@
+using System.Collections;
+using UnityEngine;
+
+public class FirstSightOfCanaan : Stage
+{
+  public override string StartChunk => "MountNeboTop";
+
+	public override DataLocalized GetTitle => new DataLocalized("Primeira Vista de Canaã", "First Sight of Canaan");
+  
+  public override DataLocalized GetAbout => new DataLocalized("Moisés é abençoado como sendo o primeiro a ver Canaã ao horizonte.", "Moses is blessed for being the first to see Canaan at the horizon."); 
+
+  public override IEnumerator Initializing()
+  {
+		string currentName = "Moses";
+		Vector3 rotation = Vector3.left;
+		string teleport = string.Empty;
+		string spawnPoint = currentName;
+		string position = string.Empty;
+		string anchorTarget = string.Empty;
+		string character = string.Empty;
+		string directing = string.Empty;
+		string customSpawnEvent = string.Empty;
+		string animation = string.Empty; 
+		string subAnimation = string.Empty;
+		string type = string.Empty;
+		string prefab = string.Empty;
+		string customName = string.Empty;
+		string customBotName = string.Empty;
+		string outfitNumber = string.Empty;
+		string scaleOutfit = string.Empty;
+		string targetTransform = string.Empty;
+		string runAnimation = string.Empty;
+		string idleAnimation = string.Empty;
+		string voiceType = string.Empty;
+		string hurtAnimation = string.Empty;
+		string rollAnimation = string.Empty;
+		string carryAnimation = string.Empty;
+		string deathAnimation = string.Empty;
+		Vector3 idleOffsetPosition = new Vector3();
+		string moveOptionsStyle = string.Empty;
+		string returnTo = "ClimbingEnd";
+		string moveTarget = "MountNeboEntrance";
+		string lookTarget = string.Empty;
+		string face = string.Empty;
+		string facingTarget = string.Empty;
+		Vector3 alignOffset = new Vector3();
+		string leaveHere = string.Empty;
+		string groundPoint = string.Empty;
+		string groundLayer = string.Empty;
+		int seed = -1;
+		bool isAlly = false;
+		string isEnemyWith = string.Empty;
+		string isBot = string.Empty;
+		string isKit = string.Empty;
+		string moveSpeed = string.Empty;
+		bool dynamicMove = false;
+		Vector3 offsetFromTarget = new Vector3();
+		Vector2 offsetRange = new Vector2();
+		float overallSeed = 0f;
+		float xSeed = 0f;
+		float ySeed = 0f;
+		Vector3 lookAngles = rotation;
+		bool randomLook = false;
+		bool hideAfterGesture = true;
+		bool hideSearchArea = true;
+		float moveRotationSpeed = 1f;
+		bool turnBefore = true;
+		// rotation is cleared after lookAngles has copied Vector3.left. Both balance and the final
+		// rotation argument therefore get a zero vector, not the look direction.
+		rotation = new Vector3();
+		Vector3 balance = rotation;
+		string lookOptionsStyle = string.Empty;
+		string matId = string.Empty;
+		bool show = false;
+		// This clears rotation again before the Moses spawn, so the last Spawn argument stays zero
+		// even though lookAngles holds Vector3.left.
+		rotation = new Vector3();
+		// Every local above exists only to fill this Spawn call's positional arguments, and the
+		// order must match the parameter list exactly. Here Moses spawns at the point named
+		// "Moses", with show left false, returnTo "ClimbingEnd" and moveTarget
+		// "MountNeboEntrance".
+		CharacterManager.Spawn(null, teleport, spawnPoint, position, anchorTarget, character, directing, null, customSpawnEvent, null, animation, subAnimation, null, null, null, null, null, null, type, prefab, customName, customBotName, outfitNumber, scaleOutfit, targetTransform, runAnimation, idleAnimation, voiceType, hurtAnimation, rollAnimation, carryAnimation, deathAnimation, idleOffsetPosition, null, moveOptionsStyle, returnTo, moveTarget, lookTarget, face, facingTarget, alignOffset, leaveHere, groundPoint, groundLayer, seed, isAlly, isEnemyWith, isBot, isKit, moveSpeed, dynamicMove, offsetFromTarget, offsetRange, overallSeed, xSeed, ySeed, null, lookAngles, randomLook, hideAfterGesture, hideSearchArea, moveRotationSpeed, turnBefore, balance, lookOptionsStyle, null, matId, show, rotation, 1f, false, false);
+    CharacterManager.GestureStart("Moses", tag: null, target: string.Empty, type: string.Empty, prefab: null, state: null, duration: null, anim: "TouchGround", infinity: false, speed: -1f, transition: -1f, animationOffset: 0f);
+  
+    // Joshua ----------------------------
+    currentName = "Joshua";
+    rotation = Vector3.left;
+    Vector3 position2 = Vector3.left * 20f + Vector3.forward * 10f;
+    spawnPoint = currentName;
+    offsetFromTarget = position2;
+    lookAngles = rotation;
+    show = true;
+    // This resets rotation after lookAngles has taken Vector3.left, so Joshua's spawn also passes
+    // a zero vector as the final rotation.
+    rotation = new Vector3();
+    // Joshua reuses the same argument block as Moses. Only spawnPoint, offsetFromTarget (20 units
+    // left and 10 forward), lookAngles and show change, so every other field carries over from the
+    // first spawn.
+    CharacterManager.Spawn(null, teleport, spawnPoint, position, anchorTarget, character, directing, null, customSpawnEvent, null, animation, subAnimation, null, null, null, null, null, null, type, prefab, customName, customBotName, outfitNumber, scaleOutfit, targetTransform, runAnimation, idleAnimation, voiceType, hurtAnimation, rollAnimation, carryAnimation, deathAnimation, idleOffsetPosition, null, moveOptionsStyle, returnTo, moveTarget, lookTarget, face, facingTarget, alignOffset, leaveHere, groundPoint, groundLayer, seed, isAlly, isEnemyWith, isBot, isKit, moveSpeed, dynamicMove, offsetFromTarget, offsetRange, overallSeed, xSeed, ySeed, null, lookAngles, randomLook, hideAfterGesture, hideSearchArea, moveRotationSpeed, turnBefore, balance, lookOptionsStyle, null, matId, show, rotation, 1f, false, false);
+    
+    // The short wait lets both spawns settle before Staging starts issuing moves and gestures to
+    // "Moses" and "Joshua".
+    yield return this.Waiting(0.1f);
+  }
+
+  public override IEnumerator Staging()
+  {
+		// Josué começa a andar no ambiente, ele vai olhar em volta. Somente de olhar e dar um passo ou dois.
+
+    yield return MoveManager.GameplayMoving(0f, null, "Joshua", null, string.Empty, string.Empty, string.Empty, "Mount", "MountNeboTop", string.Empty, null, new Vector3(), new Vector3(), null, null, null, string.Empty, string.Empty, null, string.Empty, null, null, 4f, string.Empty, string.Empty, true, string.Empty, false);
+    // Joshua moves with a duration of 3 toward the "Mount" set in chunk "MountNeboTop". The
+    // opening GameplayMoving uses 4 for the same target.
+    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, string.Empty, null, "Mount", "MountNeboTop", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, new Vector3(), 0f, new Vector3(), Space.World, null, null, false, false, false, 3f, false, string.Empty, null, new Vector3(), false, false);
+
+    yield return DialogManager.Saying("Joshua", "Fim do caminho, aqui já é um penhasco", "End of way", string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+    // Move a camera para o lado para ver o penhasco
+    yield return CameraMovement.CamMovingAndBack(toLocalPos: new Vector3(), useYMax: true, fromTarget: string.Empty, toTarget: string.Empty, path: string.Empty, toAngles: Vector3.left * 30f, timerStart: -1f, durationGo: 10f, timerBack: -1f, durationBack: 10f, easeGoType: iTween.EaseType.linear, easeBackType: iTween.EaseType.linear);
+
+    yield return DialogManager.Saying("Joshua", "Meu Deus!", "My Lord!", string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+    // Josué olha pra trás (direita), ouve gente chegando
+    Vector3 rotation = Vector3.right;
+    yield return MoveManager.Looking(withTag: null, atTag: string.Empty, targetCharacter: "Joshua", withPoint: null, atPoint: string.Empty, withColliders: null, atChunk: string.Empty, atStage: null, atSet: string.Empty, offset: new Vector3(), type: null, subType: null, withGrounds: string.Empty, groundPoint: null, randomSeed: false, seed: -1, targetX: string.Empty, targetY: string.Empty, targetZ: string.Empty, speedX: string.Empty, speedY: string.Empty, speedZ: string.Empty, initialRotation: new Vector3(), newRotation: rotation, easeType: null, smoothLook: false, lookSpace: UnityEngine.Space.World, rotationSpeed: 0f, slerpValue: 0.5f, stopOnReaches: false);
+    // SayingSequence reads the array in triples of speaker, Portuguese line and English line. The
+    // declared length must be a multiple of 3; here that is 12 for 4 lines.
+    yield return DialogManager.SayingSequence(new string[12] { "Joshua", "TERRA PROMETIDA!", "PROMISED LAND!", "Joshua", "Moisés venha! Olhe!", "Moses come here! Look!", "Joshua", "???", "???", "Joshua", "Uhm já era pra ele ter chegado", "He should have arrived already" });
+    
+    // Joshua now walks toward the "Moses" character with a value of 8, back to where Moses was
+    // left touching the ground.
+    yield return MoveManager.GameplayMoving(0f, null, "Joshua", null, "Moses", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null, new Vector3(), new Vector3(), null, null, null, string.Empty, string.Empty, null, string.Empty, null, null, 8f, string.Empty, string.Empty, true, string.Empty, false);
+
+    // Moisés acaba de aparecer
+
+    rotation = Vector3.left * 3f;
+    // This move targets "Moses" and passes Vector3.left * 3, that is (-3, 0, 0), in the same slot
+    // where the later move passes a zero vector.
+    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, rotation, 0f, new Vector3(), Space.World, null, null, true, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
+    // These are 18 entries, which makes 6 speaker, Portuguese and English triples.
+    yield return DialogManager.SayingSequence(new string[18] { "Moses", "Minha hora chegou Josué", "My time has come Joshua", "Joshua", "Não fale besteira! Você precisa ver uma coisa agora!", "No! You need to see it!", "Joshua", "Do outro lado do rio!", "The other side of river!", "Joshua", "Terras verdes! A terra prometida!", "Green lands! The Promised Land is just there!", "Moses", "Não consigo me levantar...", "I can't get up...", "Moses", "Coff! Coff!", "Coff! Coff!" });
+    
+    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, new Vector3(), 0f, new Vector3(), Space.World, null, null, false, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
+
+    // Josue se assusta com isso e começa a tentar carregar Moisés pra encima do penhasco
+    CharacterManager.GestureStart("Joshua", tag: null, target: string.Empty, type: string.Empty, prefab: null, state: null, duration: null, anim: "TouchGround", infinity: false, speed: -1f, transition: -1f, animationOffset: 0f);
+    yield return this.Waiting(0.5f);
+    CharacterManager.GestureStart("Joshua", tag: null, target: string.Empty, type: string.Empty, prefab: null, state: null, duration: null, anim: "IsCarrying", infinity: false, speed: -1f, transition: -1f, animationOffset: 0f);
+    // The Moses character is destroyed here. Every later reference to him goes through the
+    // "CarriedBody" item. Any step after this that targets "Moses" by character name has no
+    // character left to act on.
+    CharacterManager.DestroyCharacter("Moses");
+    // The item has to be added before SendItem, because the send addresses "CarriedBody" on Joshua
+    // by that prefab name.
+    ItemManager.AddItem("Joshua", tag: null, prefab: "CarriedBody");
+    // The "SpawnDeadBody" message passes the pair "prefab", "Moses" as arguments, so the carried
+    // body is built from the Moses prefab.
+    ItemManager.SendItem("Joshua", null, "CarriedBody", "SpawnDeadBody", new string[] { "prefab", "Moses" });
+    // The stop names "TouchGround", the gesture started before the half-second wait. "IsCarrying"
+    // keeps playing while Joshua walks.
+    CharacterManager.GestureStop("Joshua", null, string.Empty, string.Empty, null, string.Empty, null, null, false, "TouchGround");
+    MoveManager.SetCharacterAttributes(string.Empty, null, 0f, 0.2f, 0.6f, 0f, false);
+    // GameplayMove is called without yield. It runs alongside the dialogue sequence below, and
+    // WaitingGameplayMove then blocks until the walk to "MountNeboTop" finishes.
+    MoveManager.GameplayMove(0f, null, "Joshua", null, string.Empty, new Vector3(), new Vector3(), null, string.Empty, string.Empty, "Mount", "MountNeboTop", string.Empty, null, string.Empty, null, null, 3f, string.Empty, string.Empty, string.Empty, false);
+    // These are 18 entries, which makes 6 triples. They play while the unawaited GameplayMove
+    // above carries Moses.
+    yield return DialogManager.SayingSequence(new string[18] { "Joshua", "Hmpf! Pesado", "Hmpf! Heavy", "Joshua", "Aguenta Firme!", "Hold on!", "Joshua", "Não se esforce mais! só descanse agora", "Dont hurry! just rest up", "Joshua", "Você vai ficar bem Moisés", "You going to be fine Moses", "Joshua", "Depois desta vista você irá melhorar!", "After this view you will get better!", "Joshua", "Estamos quase lá!", "We are almost there!" });
+    // The dialogue may end before the carry walk does. This wait keeps the camera setup below from
+    // starting while Joshua is still moving.
+    yield return MoveManager.WaitingGameplayMove();
+
+    yield return this.Waiting(2f);
+    
+    // Camera acompanhando Josué e Moises
+
+    CameraMovement.RotateWithAngles(new Vector3(), new Vector3(), "HorizonLook", "MountNeboTop", 12f, -1f, false);
+    CameraMovement.Move(new Vector3(), "HorizonLook", "MountNeboTop", string.Empty, new Vector3(), 12f, -1f);
+
+    // Os dois vão pro meio do chunk e viram na direção da margem do rio.
+    
+    rotation = Vector3.left * 5f;
+    // Vector3.left * 5 gives (-5, 0, 0) and goes in the slot after the 0f speed. This is the
+    // rotation Joshua turns to as he faces the riverbank.
+    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, new Vector3(), 0f, rotation, Space.World, null, null, false, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
+
+    yield return this.Waiting(3f);
+    // Following stops after the 3-second wait, so the zoom below works on a fixed camera instead
+    // of one still tracking Joshua.
+    CameraFollow.CamStopFollow();
+
+    // Cria animacao da camera dando zoom no chão
+    CameraManager.SetCamSettings(-1f, 0.1f, false, false, default(bool?), default(bool?));
+    // The field of view is lerped to 20 over 5 and is not awaited, so it overlaps the three lines
+    // that follow.
+    CameraZoom.LerpFov(true, 0f, 20f, 5f, 0f);
+
+    // These Saying calls pass true in the ninth slot and false in the sixteenth, the reverse of
+    // the earlier lines, for the whole closing dialogue.
+    yield return DialogManager.Saying("Joshua", "Não é lindo?", "Isnt beautiful?", string.Empty, string.Empty, string.Empty, string.Empty, null, true, null, 0f, 0f, null, string.Empty, false, false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+    yield return DialogManager.Saying("Joshua", "Anos de persistência valeram a pena!", "Years of persistence paid off!", string.Empty, string.Empty, string.Empty, string.Empty, null, true, null, 0f, 0f, null, string.Empty, false, false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+    yield return DialogManager.Saying("Joshua", "Não espero a hora de contar a todos as boas notícias!", "I can't wait to tell everyone the news!", string.Empty, string.Empty, string.Empty, string.Empty, null, true, null, 0f, 0f, null, string.Empty, false, false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+    yield return this.Waiting(2f);
+
+    // Camera vai em direção ao chão ao lado de Moisés
+    CameraMovement.RotateWithAngles(new Vector3(), Vector3.left * 90f, string.Empty, string.Empty, 5f, -1f, false);
+
+    // Ele se dá conta de que Moisés morreu.
+    yield return DialogManager.Saying("Joshua", "Não é Moisés?", "Isnt Moses?", string.Empty, string.Empty, string.Empty, string.Empty, null, true, null, 0f, 0f, null, string.Empty, false, false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+    yield return DialogManager.Saying("Joshua", "...Moisés?  ", "...Moses?   ", string.Empty, string.Empty, string.Empty, string.Empty, null, true, null, 0f, 0f, null, string.Empty, false, false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+    yield return DialogManager.Saying("Joshua", "Descanse em Paz meu amigo", "Rest in Peace my friend", string.Empty, string.Empty, string.Empty, string.Empty, null, true, null, 0f, 0f, null, string.Empty, false, false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+
+  print($"Waiting Dialog finish");
+    // This waits for any dialogue still showing before the fade, so the loading screen does not
+    // cover the last line.
+    yield return DialogManager.WaitingDialog();
+
+    // Tela preta
+    yield return LoadingManager.ShowingLoading(5f); 
+    // The camera is stopped only after the 5-second loading screen has covered the view. This
+    // halts any tween still running from RotateWithAngles or Move.
+    CameraMovement.Stop();
+  }
+}

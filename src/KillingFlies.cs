@@ -1,0 +1,79 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Tap mini-game that swats the flies of the flies effect nearest the player one by one.
+/// </summary>
+public class KillingFlies : CharacterAction
+{
+	/// <summary>
+	/// Highest fly index already swatted; reset on each run so a new run can start from the first
+	/// fly.
+	/// </summary>
+	int j = -1;
+
+	public override IEnumerator Executing(CustomHash hash)
+	{
+		//Nickname      Nickname of the player's character.
+		string nickname = hash.Get("nickname", string.Empty);
+
+		//player		player's character.
+		var player = nickname;
+		var nearestFly = EffectManager.GetNearestEffect(character:player, effectNameContains:"Flies");
+		// Without a nearby flies effect the action ends at once.
+		if(nearestFly == null) yield break;
+		var nearest = nearestFly.GetComponent<FliesSystem>();
+		var fliesCount = nearest.GetFlies.Count;
+		j = -1;
+		yield return ActionBarController.GameplayActionBar
+		(		
+			actionName:string.Empty,
+			inputName:"Fight", 
+	
+			holdHandlerWaitTime : 0f,
+
+			successValue : 1f / fliesCount,
+			incrementValue : 0f,
+	
+			timeLimit : 1f,
+	
+			healthPoints:-1f,
+				
+			horizontalSpace:200f, 
+			verticalSpace:200f,
+
+			onProgressFloat : p => {
+				// Progress maps to a fly index, clamped to the last fly; with 5 flies, p = 0.45
+				// gives index 2.
+				Singleton<Game>.instance.StartCoroutine(KillingFly(nearest, nickname, (int)Mathf.Clamp(p * fliesCount, 0f, fliesCount - 1)));
+			}
+		);
+	}
+
+	IEnumerator KillingFly(FliesSystem nearest, string nickname, int i)
+	{
+		// Skips indices already handled, so repeated or lower progress values never swat a fly
+		// twice.
+		if(i <= j) yield break;
+		j = i;
+
+		CharacterManager.GestureStart
+		(
+			nickname, 
+			animation : "Throw"
+		);
+
+		yield return StageManager.Waiting(0.1f);
+
+		SoundManager.PlayAudio
+		(
+			"Slap",
+			volume: 0.5f
+		);
+
+		yield return StageManager.Waiting(0.1f);
+		nearest.GetFlies[i].gameObject.SetActive(false);
+		yield return StageManager.Waiting(0.1f);
+		MoveManager.Look(nickname: nickname, setToForward: true);
+	}
+}

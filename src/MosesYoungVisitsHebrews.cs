@@ -1,0 +1,95 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Scripted scene in which the young hero learns of his origins and sets out on foot; Initializing
+/// places the cast, and Staging runs the scene in order.
+/// </summary>
+public class MosesYoungVisitsHebrews : Stage {
+    public MosesYoungVisitsHebrews() : base() {}
+    public override string StartChunk { get { return "PharaohHall"; } }
+    public override DataLocalized GetTitle { get { return new DataLocalized("Moisés vá visitar os hebreus", "Moses go visits hebrews"); } }
+    public override DataLocalized GetAbout { get { return new DataLocalized("Moisés vá visitar os hebreus", "Moses go visits hebrews"); } }
+
+    public override IEnumerator Initializing() {
+        /***************\
+            Characters
+        \***************/
+            CharacterManager.Spawn (character:"MosesYoung", blink:false, disabled:true, direction:new Vector3(0,0,-1), position:new Vector3(0,0,-1)*30, faceDirection: "Staff", lockPosX: true, lockPosY: true, chunk:"ToPharaohPalace", scene: "PharaohHall");
+            // Pitra has no position, so it comes from Spawn; her later moves take her along -Z to
+            // 20 and then 8, nearer the origin each time.
+            CharacterManager.Spawn (character:"Pitra", blink:false, disabled:false, direction:new Vector3(0,0,-1), lockPosX: true, lockPosY: true, chunk:"ToPharaohPalace", scene: "PharaohHall");
+        
+        // The short yield lets the spawns settle before Staging starts.
+        yield return Waiting (0.1f);
+    }
+
+    public override IEnumerator Staging () {
+        /***************\
+            Movements
+        \***************/
+            yield return MoveManager.Moving (position: new Vector3 (0, 0, -1) * 30, character:"Moses", speed:2f, wait:true);
+            // With wait false, Pitra walks while her first line is spoken.
+            yield return MoveManager.Moving (position: new Vector3 (0, 0, -1) * 20, character:"Pitra", speed:2f, wait:false);
+        
+        /***************\
+            dialog1
+        \***************/
+            yield return DialogManager.Saying(
+                _CharacterName:"Pitra",
+                _P:"Filho!",
+                _E:"My son!"
+            );
+            
+        // He turns to +Z, toward Pitra, before she speaks.
+        yield return MoveManager.Looking(character:"Moses", faceDirection:new Vector3(0,0,1));
+        yield return MoveManager.Moving (position: new Vector3 (0, 0, -1) * 8, character:"Pitra", speed:2f, wait:false);
+
+        /***************\
+            dialog2
+        \***************/
+
+            yield return DialogManager.SayingSequence (
+                "Moses", "Por quê eles são tão cruéis comigo?", "Why are they so cruel with me?",
+                "Moses", "Eu tentei fazer tudo certo como me ensinou.", "I tried to do everything right like you taught me.",
+                "Pitra", "Sua verdadeira família são os hebreus, eu somente lhe adotei", "Your truth family are the hebrews, I only adopted you.",
+                "Pitra", "Os egípicios lhe odeiam por issso, mas eu não.", "The egyptians hate you for that but not me.",
+                "Pitra", "Você pode ir visitá-los.", "You can go visit them.",
+                "Moses", "Vou ver minha família de sangue os hebreus!", "I am going to see my family of blood the hebrews!"
+            );
+        
+        // Turning back to -Z faces him along the route he is about to take.
+        yield return MoveManager.Looking(character:"Moses", faceDirection:new Vector3(0,0,-1));
+
+        
+        // Pitra keeps this line as an interaction, so what she says about his family is still
+        // there to read during the free walk that follows.
+        InteractionManager.AddInteraction (
+                creator:"Pitra",
+                mp:"Sua mãe é Joquebede e seus irmãos Aarão e Miriam.",
+                ee:"Your mother is Joquebede and your brother Aron and sister Miriam."
+            );
+        
+        // Chunks are visited in this order, with ExitMiddle both second and last.
+        string[] path = new string[] {"CityMiddle","ExitMiddle","ToHebrewVillage","ExitMiddle"};
+
+
+        // The player walks the path; the scene stays on this call until it returns.
+        yield return MoveManager.GameplayMoving (character:"Moses", 
+                                                pathChunks: path, 
+                                                pathConnectionsStart: new Vector3 (), 
+                                                pathConnectionsEnd: new Vector3 (),
+                                                interaction:true,
+                                                missionActive: true,
+                                                missionEntranceReturn: "Vá visitar seus amigos hebreus.",
+                                                missionEntranceReturnTranslation: "Go visit some hebrew friends.",
+                                                developCenter: 8
+                );
+
+       // Not yielded, so this walk and the two-second wait run at the same time.
+       MoveManager.Move (position: new Vector3 (0, 0, -1) * 20, character:"Moses", speed:2f);
+
+       yield return Waiting (seconds:2f);
+   }
+}

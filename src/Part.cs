@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Groups chapters in the inspector.
+/// </summary>
+public class Part : MonoBehaviour {
+	public List<Chapter> chapters;
+}

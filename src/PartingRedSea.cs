@@ -1,0 +1,64 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Sequence of Moses raising a hand, charging lightning through a tap bar, then the sea parting in
+/// stages.
+/// </summary>
+public class PartingRedSea : CharacterAction
+{
+	public override IEnumerator Executing(CustomHash hash)
+	{
+		CharacterManager.GestureStart("Moses", animation: "RaiseHand");
+		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowLightningAtSea");
+		yield return StageManager.Waiting(3f);
+		LightningEffect.AddConstantLightning("MosesLighting", new Vector3(), "Staff", "Moses");
+		SoundManager.PlayAudio("Action", volume: 0.5f);
+		yield return ActionBarController.GameplayActionBar
+		(
+			actionName:string.Empty,
+			inputName:"Lightning", 
+
+			holdHandlerWaitTime : 0.1f, 
+			successValue : 0.05f,
+			incrementValue : 0f,
+	
+			timeLimit : 1f,
+
+			healthPoints : -1f,
+			
+			horizontalSpace:1000f, 
+			verticalSpace:1000f,
+
+			onProgress : () => {
+				// Past half progress a second lightning is added, and both lightnings scale with
+				// progress.
+				var progress = ActionBarController.instance.actionBar.fillAmout;
+				if(progress > 0.5f)
+					LightningEffect.AddConstantLightning("MosesLighting2", new Vector3(), "Staff", "Moses");
+
+				LightningEffect.SetConstantLightningForce(string.Empty, new string[]{"MosesLighting", "MosesLighting2"}, progress);
+			},
+			
+				color : Color.blue 
+					
+		);
+
+		// The waits space out the water stages so each effect starts after the previous one.
+		yield return StageManager.Waiting(3f);
+		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowWaterEffectsLeft");
+		yield return StageManager.Waiting(2f);
+		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowWaterEffectsRight");
+		yield return StageManager.Waiting(2f);
+		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowWaterfalls");
+		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowMiddleWaterToGround", 5);
+		yield return StageManager.Waiting(7f);
+		// Both lightnings are removed, including the second one even when progress never went past
+		// half.
+		LightningEffect.RemoveConstantLightning("MosesLighting");
+		LightningEffect.RemoveConstantLightning("MosesLighting2");
+		Singleton<SoundManager>.instance.backgroundMusic.UndoChangeBackgroundMusic();
+	}
+}

@@ -1,0 +1,128 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Intro cutscene stage: Initializing places the cast, then Staging plays the narration, guided
+/// moves, dialogue and the exit in a fixed order.
+/// </summary>
+public class PharaohAnniversary : Stage
+{
+    #region Stage Settings
+
+    public override string StartChunk
+    {
+        get
+        {
+            return "PharaohPalace";
+        }
+    }
+
+    public override DataLocalized GetTitle
+    {
+        get
+        {
+            return new DataLocalized("O aniversário do Faraó", "O anniversary of Pharaoh");
+        }
+    }
+
+    public override DataLocalized GetAbout
+    {
+        get
+        {
+            return new DataLocalized("O aniversário do Faraó, primeira vez de Moisés no palácio!", "First Time of Moses inside the palace!");
+        }
+    }
+    #endregion
+
+    public override IEnumerator Initializing()
+    {
+        string _CharacterName = "MosesYoung";
+        // Moses spawns 40 units behind the origin as the player; all three share the same
+        // NearPharaoh/PharaohPalace block pair, so none can leave the palace chunk.
+        CharacterManager.Spawn(null, name: _CharacterName, position: Vector3.back * 40, focusPosition: Vector3.forward, blockAt : "NearPharaoh", blockTo: "PharaohPalace", isPlayer: true);
+
+        _CharacterName = "Rameses";
+        CharacterManager.Spawn(null, name: _CharacterName, position: Vector3.back * 15, focusPosition: Vector3.forward, weapon:"Sword", blockAt: "NearPharaoh", blockTo: "PharaohPalace");
+
+        _CharacterName = "Pitra";
+        // Pitra stands 4 units to the right facing back, toward the other two who spawn behind the
+        // origin.
+        CharacterManager.Spawn(null, name: _CharacterName, position: Vector3.right * 4, focusPosition: Vector3.back, blockAt: "NearPharaoh", blockTo: "PharaohPalace");
+
+        // The short wait gives the spawned characters a moment to settle before Staging starts.
+        yield return Waiting(0.2f);
+    }
+
+    public override IEnumerator Staging()
+    {
+        yield return NarrativeManager.NarrativeSequence(new[]
+        {
+            "Alguns anos se passaram e Moisés crescia entre os egipicios.",
+            "Some years passed and Moses was raised as Egyptian.",
+            "Era aniversário do Faraó.",
+            "It was the anniversary of Pharaoh.",
+         });
+
+        // The player walks until within 5 units of Rameses; the following scripted move then snaps
+        // Moses to exactly 5 units left of him.
+        yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Rameses", distance: 5F, textPTBR: "Mova próximo ao príncipe Rameses", textUS: "Move near the prince Rameses");
+
+        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, "Rameses", offsetVector: Vector3.left * 5);
+
+        yield return MoveManager.Looking(null, string.Empty, "Moses", lookPosition: Vector3.forward);
+
+        // Called without yield, so the camera switch to Rameses runs alongside his forward step.
+        CameraFollow.CamFollow(false, null, "Rameses", null, 0);
+
+        // Rameses steps 10 units forward, ahead of Moses, before presenting his gift.
+        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Rameses", pushVector: Vector3.forward * 10);
+
+        yield return DialogManager.Saying("Rameses", "Meu pai te trago um presente!", "My father bring you a sword!");
+        CharacterManager.GestureStart("Rameses", override_Gesture_Over_Idle: "RaiseHand");
+        yield return Waiting(2);
+        yield return DialogManager.Saying("Rameses", "Um espada! Simboliza poder!", "The symbol of power!");
+        CharacterManager.GestureStop("Rameses", restore_Gesture_After_Over: "RaiseHand");
+
+
+        // Controls stay hidden here, since the player already saw them at the first guided move.
+        yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Rameses", pushVector: Vector3.left * 3F, textPTBR: "Mova próximo ao Faraó para mostrar seu presente", textUS: "Move near Pharaoh to show your gift.", showControls : false );
+
+        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, "Rameses", offsetVector: Vector3.left * 5);
+
+        yield return MoveManager.Looking(null, string.Empty, "Moses", lookPosition: Vector3.forward);
+
+        yield return DialogManager.Saying("Moses", "Te tra-go um-um cajado!", "I bring-g you-u a staff!");
+        CharacterManager.GestureStart("Moses", override_Gesture_Over_Idle: "RaiseHand");
+        yield return Waiting(2);
+        CharacterManager.GestureStop("Moses", restore_Gesture_After_Over: "RaiseHand");
+
+        yield return DialogManager.SayingSequence(new[]
+        {
+            "Moses", "Sim-bo-liza  sa-be-doria!", "It isss wisdom!",
+            "Pharaoh", "Moisés, você é ainda gago!!!", "Moses, you are stutterer!!!",
+            "Pharaoh", "Um príncipe gago!", "A stutterer egyptian!"
+        }
+        );
+
+        yield return MoveManager.Looking(null, string.Empty, "Rameses", lookTransform: false, focus_Target: "Moses");
+
+        yield return DialogManager.Saying("Rameses", "Um covarde, não parece ser um egípcio.", "A coward, does not seems egyptian.");
+
+        yield return CameraFollow.CamFollowing(false, null, "Moses");
+
+        // Following ends before the push so the camera stays put while Moses runs 50 units back.
+        CameraFollow.CamStopFollow();
+
+        MoveManager.Move(0, null, string.Empty, "Moses", pushVector: Vector3.back * 50, isGameplayMoment: true);
+
+        yield return Waiting(2);
+
+        yield return DialogManager.Saying("Pitra", "Filho espere!", "Son! Wait!");
+
+        // Pitra chases toward a point 6 units behind Moses; neither Move is awaited, so the
+        // closing 2-second wait sets how long the chase is shown.
+        MoveManager.Move(0, null, string.Empty, "Pitra", Vector3.zero, null, null, "Moses", offsetVector: Vector3.back * 6, isGameplayMoment: true);
+
+        yield return Waiting(2);
+    }
+}

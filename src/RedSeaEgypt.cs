@@ -1,0 +1,358 @@
+using UnityEngine;
+
+/// <summary>
+/// A scenario chunk for the shore after the Red Sea crossing. Every character it creates uses stage
+/// "RedSeaEgypt", dimension "Main" and group "RedSeaEgypt", so these strings must change together
+/// if the stage is renamed.
+/// </summary>
+public class RedSeaEgypt : ScenarioChunk
+{
+    /// <summary>
+    /// Spawns the two background herds first, then eight speaking villagers. Four villagers stand
+    /// on level "Middle" at explicit positions: (8,0,-8), (12,0,-8), (-6,0,7) and (-8,0,6). The
+    /// other four are each put on their own level, "Tent0" to "Tent3", all at position (0,0,0), so
+    /// only the level string tells them apart. A new tent villager needs a level not already taken,
+    /// or it lands on top of an existing one. Every villager carries both Portuguese and English
+    /// lines: the primary and tertiary fields hold Portuguese, and the secondary and quarternary
+    /// fields hold the matching English. Keep those pairs aligned when editing text. The Alt
+    /// dialogue fields are left empty while useAlternativeDialogue is false.
+    /// </summary>
+    public override void GenerateCharacters()
+    {
+
+        // Donkeys and sheep share sorting order 0 on the "midground" layer, as do the tent
+        // villagers below. Their draw order against each other is therefore not fixed by these
+        // values. The z component of the scale stays 1 so the flat sprite is not collapsed in
+        // depth. Each herd carries its own negative id (-7 here, -6 for the sheep), so a new herd
+        // should take an id not already used in this method.
+        CharacterManager.SpawnMultiple("sparse background", "Donkey", null, faction: "unspecified", poi: "none",
+        level: "Middle", stage: "RedSeaEgypt", dimension: "Main",
+        scale: new Vector3(10.0f, 8f, 1.0f),
+        sortingOrder: 0, sortingLayerName: "midground",
+        group: "RedSeaEgypt", factionDisplayName: "player", characterDisplayName: "player",
+        dctagline: "er",
+        dctaglineAlt1: "human_Your_Name_s",
+        dctaglineAlt2: "player",
+        dctaglineAlt3: "er",
+        dctaglineAlt4: "human_Your_Name_s",
+        dctaglineAlt5: "player_live_here",
+        dctaglineAlt6: "er", dialoguePrimary: "",
+        id: -7);
+
+        // Faction and poi are passed by position here, unlike the donkey call, so they depend on
+        // SpawnMultiple's parameter order staying the same. If parameters are reordered, this call
+        // could silently swap values that the named form above would still match. Id -6 is kept
+        // distinct from the donkeys' -7. The 6 x 4 scale sets the sheep a little smaller than the
+        // 10 x 8 donkeys on the same layer.
+        CharacterManager.SpawnMultiple("sparse background", "Sheep", null, "unspecified", "none",
+        level: "Middle", stage: "RedSeaEgypt", dimension: "Main",
+        scale: new Vector3(6.0f, 4f, 1.0f),
+        sortingOrder: 0, sortingLayerName: "midground",
+        group: "RedSeaEgypt", factionDisplayName: "Player", characterDisplayName: "Player full name",
+        dctagline: "Priest/Leader",
+        dctaglineAlt1: "Priest/Leader",
+        dctaglineAlt2: "Driver",
+        dctaglineAlt3: "priest",
+        dctaglineAlt4: "priest",
+        dctaglineAlt5: "priest",
+        dctaglineAlt6: "priest",
+        dialoguePrimary: "Presso?",
+        id: -6);
+
+        /************PERSON 1************/
+        CharacterManager.Spawn(null, "recognized", "HebrewWomanBrown", poi:"none",
+        interactionName:"SpeakTo",
+        level:"Middle", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(8f,0f,-8f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+        scale:new Vector2(0f,0f),
+        standardAnimationDown:"none",
+        standardAnimationUp:"none", 
+        standardAnimationLeft:"none",
+        standardAnimationRight:"none",
+        moveSpeed:-1,
+        group:"RedSeaEgypt",
+        factionDisplayName:"recognized",
+        characterDisplayName:"FerulasBff",
+        dctagline:"Ferula",
+        dctaglineAlt1:"Ferula",
+        dctaglineAlt2:"Ferula",
+        dctaglineAlt3:"Ferula",
+        dctaglineAlt4:"Ferula",
+        dctaglineAlt5:"Ferula",
+        dctaglineAlt6:"Ferula",
+        dialoguePrimary:"Sim, estamos após o Mar Vermelho.", 
+        dialogueSecondary:"Yes, we are after the Red Sea.", 
+        dialogueTertiary: "O nome mar vermelho vem possívelmente da cor vermelho nas areia que há perto dele.", 
+        dialogueQuarternary: "The name Red Sea is due probably the red color of the sand near it.", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+        showSpeakerName:true,
+        wrappingOverride:false, textWrap:0,
+        rotation:new Vector3(0f,0f,45f),
+        interactionweight:1,
+	useAlternativeDialogue:false);
+
+         /************PERSON 2************/
+        CharacterManager.Spawn(null, "recognized", "HebrewWomanBlack", poi: "none",
+        interactionName:"SpeakTo",  
+        level:"Middle", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(12f,0f,-8f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+        scale:new Vector2(0f,0f),
+        standardAnimationDown:"none",
+        standardAnimationUp:"none", 
+        standardAnimationLeft:"none",
+        standardAnimationRight:"none",
+        moveSpeed:-1,
+        group:"RedSeaEgypt",
+        factionDisplayName:"recognized",
+        characterDisplayName:"FerulasBff",
+        dctagline:"Ferula",
+        dctaglineAlt1:"Ferula",
+        dctaglineAlt2:"Ferula",
+        dctaglineAlt3:"Ferula",
+        dctaglineAlt4:"Ferula",
+        dctaglineAlt5:"Ferula",
+        dctaglineAlt6:"Ferula",
+        dialoguePrimary:"Siiim, lá em baixo fica o Mar Vermelho.", 
+        dialogueSecondary:"Yeasss, down there is the Red Sea!", 
+        dialogueTertiary: "Outros lugares do Mar Vermelho também tem partes avermelhadas para a terra.", 
+        dialogueQuarternary: "Another parts of the Red Sea has ground reddish parts too...", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+        showSpeakerName:true, wrappingOverride:false, textWrap:0,
+        rotation:new Vector3(0f,0f,45f),
+        interactionweight:1,useAlternativeDialogue:false);
+
+                /************PERSON 3************/
+        CharacterManager.Spawn(null, "recognized", "HebrewWomanBlue", poi:"none",
+        interactionName: "SpeakTo",  
+        level:"Middle", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(-8f,0f,6f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+        scale:new Vector2(0f,0f),
+        standardAnimationDown:"none",
+        standardAnimationUp:"none", 
+        standardAnimationLeft:"none",
+        standardAnimationRight:"none",
+        moveSpeed:-1,
+        group:"RedSeaEgypt",
+        factionDisplayName:"recognized",
+        characterDisplayName:"FerulasBff",
+        dctagline:"Ferula",
+        dctaglineAlt1:"Ferula",
+        dctaglineAlt2:"Ferula",
+        dctaglineAlt3:"Ferula",
+        dctaglineAlt4:"Ferula",
+        dctaglineAlt5:"Ferula",
+        dctaglineAlt6:"Ferula",
+        dialoguePrimary:"O nome Mar Vermelho vem possívelmente de manchas vermelhas em algumas partes", 
+        dialogueSecondary:"The name Red Sea is due probably the red parts near the ground.", 
+        dialogueTertiary: "Causada por minerais da montanha, ainda precisamos investigar mais!", 
+        dialogueQuarternary: "Minerals probably... we need to investigate more!", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+        showSpeakerName:true, wrappingOverride:false, textWrap:0,
+        rotation:new Vector3(0f,0f,270f),
+        interactionweight:1,useAlternativeDialogue:false);
+	 
+	 
+	 /************PERSON 4************/
+        CharacterManager.Spawn(null, "recognized", "HebrewWomanGreen", poi:"none",
+        interactionName:"SpeakTo",  
+        level:"Middle", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(-6f,0f,7f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+        scale:new Vector2(0f,0f),
+        standardAnimationDown:"CarriedBasket",
+        standardAnimationUp:"CarriedBasket", 
+        standardAnimationLeft:"CarriedBasket",
+        standardAnimationRight:"CarriedBasket",
+        moveSpeed:-1,
+        group:"RedSeaEgypt",
+        factionDisplayName:"recognized",
+        characterDisplayName:"Pô",
+        dctagline:"Water bearer",
+        dctaglineAlt1:"Water bearer",
+        dctaglineAlt2:"Water bearer",
+        dctaglineAlt3:"Water bearer",
+        dctaglineAlt4:"Water bearer",
+        dctaglineAlt5:"Water bearer",
+        dctaglineAlt6:"Water bearer",
+        dialoguePrimary:"Estamos tão perto da outra margem!", 
+        dialogueSecondary:"We are soo near the other margin!", 
+        dialogueTertiary: "Outras partes do Mar Vermelho tem kilometros de largura!",
+        dialogueQuarternary: "Other parts of the Red Sea has kilometers of width!", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+        showSpeakerName:true, wrappingOverride:false, textWrap:0,
+        rotation:new Vector3(0f,0f,270f),
+        interactionweight:1,useAlternativeDialogue:false);
+
+/*************Person 8************/
+	 CharacterManager.Spawn(
+	null,//guid
+	"recognized", 
+	"HebrewManRed",
+	poi:"none",
+        interactionName:"SpeakTo",  
+        level:"Tent0", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(0f,0f,0f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+	dialoguePrimary:"Alguns dias caminhando e temos bastante comida e água limpa",
+	dialogueSecondary:"Some days walking and we have enough food and water!", 
+        dialogueTertiary: "Plano para persistimos semanas no Deserto de Sim.",
+        dialogueQuarternary: "The plan is to persist days through the Sim Desert.", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+         showSpeakerName:false, wrappingOverride:false, textWrap:0,
+	 scale: new Vector2(0,0),
+        group:"RedSeaEgypt",
+        interactionweight:1,useAlternativeDialogue:false,
+	 sortingOrder: 0, sortingLayerName: "midground",
+	 dialogueMatch: "none",
+	 standardAnimationRateOverride: -1,
+	 rotation:new Vector3(0f,0f,60f),
+	 showEmote:false,
+	  required:false,repeatable:false,interactionCost:1f,
+	 useShopkeeperInteractions:false,
+	 useBase: true, inheritBaseValues: false,devTag: "");
+	
+
+	 /*******Person 9********/
+	 CharacterManager.Spawn(
+	null,//guid
+	"recognized", 
+	"HebrewManBrown",
+	poi:"none",
+        interactionName:"SpeakTo",  
+        level:"Tent1", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(0f,0f,0f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+	dialoguePrimary:"Temos que atravessar o Deserto De Sim que está ao outro lado do Mar Vermelho!",
+	dialogueSecondary:"We have to cross the Red Sea to reach the other side, the Desert Of Sim", 
+        dialogueTertiary: "Mal posso esperar chegar a terra prometida Após o Deserto de Sim",
+        dialogueQuarternary: "I can't wair to get near the promised land after the Sim Desert!", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+	 showSpeakerName:false, wrappingOverride:false, textWrap:0,
+	 scale: new Vector2(0,0),
+        group:"RedSeaEgypt",
+        interactionweight:1,useAlternativeDialogue:false,
+	 sortingOrder: 0, sortingLayerName: "midground",
+	 dialogueMatch: "none",
+	 standardAnimationRateOverride: -1,
+	 rotation:new Vector3(0f,0f,60f),
+	 showEmote:false,
+	  required:false,repeatable:false,interactionCost:1f,
+	 useShopkeeperInteractions:false,
+	 useBase: true, inheritBaseValues: false, devTag: "");
+
+	  /*******Person 11********/
+	   CharacterManager.Spawn(
+	null,//guid
+	"recognized", 
+	"HebrewWomanBrown",
+	poi:"none",
+        interactionName:"SpeakTo",  
+        level:"Tent2", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(0f,0f,0f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+	dialoguePrimary:"Estamos a beira do Mar Vermelho",
+	dialogueSecondary:"We are at Red Sea! Nice!", 
+        dialogueTertiary: "Mas ele é Azul!! Por quê!",
+        dialogueQuarternary: "But it is blue!! Why!", 
+        dialoguePrimaryAlt1:"", 
+        dialoguePrimaryAlt2:"", 
+        dialoguePrimaryAlt3:"",
+	 showSpeakerName:false, wrappingOverride:false, textWrap:0,
+	 scale: new Vector2(0,0),
+        group:"RedSeaEgypt",
+        interactionweight:1,useAlternativeDialogue:false,
+	 sortingOrder: 0, sortingLayerName: "midground",
+	 dialogueMatch: "none",
+	 standardAnimationRateOverride: -1,
+	 rotation:new Vector3(0f,0f,60f),
+	 showEmote:false,
+	  required:false,repeatable:false,interactionCost:1f,
+	 useShopkeeperInteractions:false,
+	 useBase: true, inheritBaseValues: false, devTag: "");
+
+		 /*******Person 12********/
+	   CharacterManager.Spawn(
+	null,//guid
+	"recognized", 
+	"HebrewWomanWhite",
+	poi:"none",
+        interactionName:"SpeakTo",  
+        level:"Tent3", stage:"RedSeaEgypt", dimension: "Main", 
+        position:new Vector3(0f,0f,0f),
+        dialogueRequirementA:null,
+        dialogueRequirementB:null,
+        dialogueRequirementC:null,
+        dialogueRequirementD:null,
+        dialogueRequirementE:null,
+        dialogueRequirementF:null,
+	dialoguePrimary:"Foram várias gerações de nós hebreus traballhando para o Egito...",
+	dialogueSecondary:"Many generations of us hebrews worked for Egypt...", 
+	dialogueTertiary: "Mais de 400 anos! Não mais!",
+	dialogueQuarternary: "More than 400 years! No more!", 
+	dialoguePrimaryAlt1:"", 
+	dialoguePrimaryAlt2:"", 
+	dialoguePrimaryAlt3:"",
+	 showSpeakerName:false, wrappingOverride:false, textWrap:0,
+	 scale: new Vector2(0,0),
+        group:"RedSeaEgypt",
+        interactionweight:1,useAlternativeDialogue:false,
+	 sortingOrder: 0, sortingLayerName: "midground",
+	 dialogueMatch: "none",
+	 standardAnimationRateOverride: -1,
+	 rotation:new Vector3(0f,0f,60f),
+	 showEmote:false,
+	  required:false,repeatable:false,interactionCost:1f,
+	 useShopkeeperInteractions:false,
+	 useBase: true, inheritBaseValues: false, devTag: "");
+    }
+}

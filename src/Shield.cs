@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Held item with no behaviour beyond CharacterItem.
+/// </summary>
+public class Shield : CharacterItem {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Carried item with no behaviour beyond CarriedItem.
+/// </summary>
+public class SingleTabletRock : CarriedItem {
+}

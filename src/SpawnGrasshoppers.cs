@@ -1,0 +1,74 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Spawns grasshoppers circling a character; hitting one with a rock removes it and raises the hit
+/// counter.
+/// </summary>
+public class SpawnGrasshoppers : CharacterAction
+{	
+	public override IEnumerator Executing(CustomHash hash) 
+	{
+		var horizontalName = "Hebrew";
+		var numberOfGrasshoppers = 20;
+		var distanceToPoint = 7f;
+		var angularSpeed = 30f;
+		var verticalSpeed = 15f;
+		// Integer division: 360 / 20 gives 18 degrees between grasshoppers.
+		var angleOffset = 360 / numberOfGrasshoppers;
+		var radiusOffset = 1.5f;
+		var heightAnimation = 3f;
+		
+		var charPos = MoveManager.GetCharacterPos(horizontalName);
+		var gr = new GameObject
+		(
+			"Grasshoppers"
+		);
+		
+		var grParent = gr.transform;
+		grParent.position = charPos;
+ 
+		// The parent spins forever, which carries every grasshopper around the circle.
+		iTween.RotateAdd(grParent.gameObject, iTween.Hash("amount", Vector3.up * 360f, "speed", angularSpeed, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
+
+
+		for(int i = 0; i < numberOfGrasshoppers; i ++)
+		{
+			var circlePos = CircleUtils.GetPosition(i * angleOffset, charPos, distanceToPoint, radiusOffset);
+
+			var newGrasshopper = 
+			EffectManager.SpawnEffect(effect:"Grasshopper", spawnPosition:circlePos, transformParent:grParent);
+
+			// Local copy so each delayed bob animation targets its own grasshopper.
+			var instance = newGrasshopper;
+			(Singleton<Game>.instance).ExecuteIn(UnityEngine.Random.Range(0f, 1f), () => iTween.MoveAdd(instance, iTween.Hash("amount", Vector3.up * heightAnimation, "speed", verticalSpeed, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong)));
+
+
+			var newGrasshopperTrigger = newGrasshopper.SpawnChildComponent<TriggerArea>(string.Empty);
+			newGrasshopperTrigger.Setup(action:string.Empty,
+				coordinates: newGrasshopper.transform.position,
+				rotation: Vector3.zero,
+				whileONAction:
+				(me, other) => {
+					if(other.name == "Rock")
+					{
+						ItemManager.SendItem("Hebrew", null, "Funda", "SpawnImpact", new object[]{"pos", other.transform.position});
+						// The trigger's parent is the grasshopper, so the whole insect is removed
+						// along with the rock.
+						UnityEngine.Object.Destroy(me.transform.parent.gameObject);
+						UnityEngine.Object.Destroy(other);
+						GameplayManager.Get<ShootTargetController>().RaiseCounter();		
+					}
+				},
+				triggerTimeSet:2f,
+				colliderScale:Vector3.zero,
+				size:Vector3.zero,
+				tag:"Temp");
+		}
+
+		yield return 0;
+	}
+
+}
