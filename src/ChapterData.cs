@@ -1,4 +1,3 @@
-using Spine.Unity;
 using UnityEngine;
 
 [System.Serializable]

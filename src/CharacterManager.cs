@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Kampai.Util;
 using UnityEngine;
-using ClipperLib;
 
 /*
  *  story/manager

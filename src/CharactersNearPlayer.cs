@@ -1,4 +1,3 @@
-using EC;
 using System.Collections;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using I2.Loc;
-using Spine.Unity.Modules;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

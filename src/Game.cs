@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using enums;
-using keys;
-using Malee;
 
 public class Game : Singleton<Game> {
 

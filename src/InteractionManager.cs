@@ -1,7 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using enums;
-using keys;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;

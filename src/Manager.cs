@@ -1,4 +1,3 @@
-using keys;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;

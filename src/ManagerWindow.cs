@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Base for a slide-in window with optional show and back buttons; when pauseTime is set, showing

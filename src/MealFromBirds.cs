@@ -1,4 +1,3 @@
-using Gamelogic.Grids;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

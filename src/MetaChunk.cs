@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Serializable layout of a chunk: its box transform plus named single spots and spot arrays,

@@ -1,4 +1,3 @@
-using EC;
 using System;
 using System.Collections;
 using System.Collections.Generic;

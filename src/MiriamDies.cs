@@ -1,4 +1,3 @@
-using Cosmic;
 using System.Collections;
 using UnityEngine;
 

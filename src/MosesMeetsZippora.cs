@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Playables;
-using UnityEngine.Audio;
 using Random = UnityEngine.Random;
 
 public class MosesMeetsZippora : Stage

@@ -1,4 +1,3 @@
-using keys;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Doozy.Engine.UI;
-using I2.Loc;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class NarrativeManager : Singleton<NarrativeManager>

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using WebGLTest;
 
 /// <summary>
 /// Scripted frog-plague scene: the Pharaoh walks to his bed, frogs spawn in the chamber, and the

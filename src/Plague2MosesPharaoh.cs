@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using WebGLTest;
 
 /// <summary>
 /// Scripted scene for the second plague: Moses warns the Pharaoh, finds the scroll in the chamber,

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using GameBuilder;
-using GameBuilder.PublicBaseCampScene;
 
 /// <summary>
 /// Scene where the helper warns frightened townspeople about the lice; it starts in the public

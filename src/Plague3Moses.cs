@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using GameBuilder;
-using GameBuilder.PublicBaseCampScene;
 
 /// <summary>
 /// Scene where the leader finds the scroll, returns to his companions and calls the plague.

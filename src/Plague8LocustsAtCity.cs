@@ -7,7 +7,6 @@ using UnityEngine;
 using IEnumerator = System.Collections.IEnumerator;
 using IEnumerable = System.Collections.IEnumerable;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 /// <summary>
 /// Stage for the town market scene: the boy with the sling clears four insect swarms, then shoots

@@ -6,7 +6,6 @@ using UnityEngine;
 using IEnumerator = System.Collections.IEnumerator;
 using IEnumerable = System.Collections.IEnumerable;
 using UnityEngine.UI;
-using UnityEngine.Events;
 
 /// <summary>
 /// Stage where Moses warns Pharaoh, finds the scroll for the eighth plague and joins Aarao to call

@@ -1,0 +1,7 @@
+public enum Direction
+{
+	Up,
+	Down,
+	Left,
+	Right
+}

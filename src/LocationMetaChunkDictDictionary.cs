@@ -1,0 +1,4 @@
+[System.Serializable]
+public class LocationMetaChunkDictDictionary : SerializableDictionary<Location, StrMetaChunkDictionary>
+{
+}

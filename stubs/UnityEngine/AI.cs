@@ -1,0 +1,123 @@
+// Stand-in for UnityEngine.AI, plain: a NavMeshAgent walks straight toward its destination at
+// its speed and stops within stoppingDistance; NavMesh.SamplePosition answers the point itself.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.AI
+{
+    public enum ObstacleAvoidanceType { NoObstacleAvoidance = 0, LowQualityObstacleAvoidance = 1, MedQualityObstacleAvoidance = 2, GoodQualityObstacleAvoidance = 3, HighQualityObstacleAvoidance = 4 }
+    public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
+    public enum NavMeshObstacleShape { Capsule = 0, Box = 1 }
+
+    public partial struct NavMeshHit
+    {
+        public Vector3 position { get; set; }
+        public float distance { get; set; }
+        public bool hit { get; set; }
+    }
+
+    public static partial class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition, distance = 0f, hit = true };
+            return true;
+        }
+    }
+
+    public partial class NavMeshAgent : Behaviour
+    {
+        static readonly List<NavMeshAgent> agents = new List<NavMeshAgent>();
+        Vector3 destinationValue;
+        bool hasDestination;
+
+        public NavMeshAgent() { agents.Add(this); }
+
+        public float speed { get; set; } = 3.5f;
+        public float angularSpeed { get; set; } = 120f;
+        public float acceleration { get; set; } = 8f;
+        public float stoppingDistance { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+        public bool autoBraking { get; set; } = true;
+        public bool updateRotation { get; set; } = true;
+        public bool updatePosition { get; set; } = true;
+        public bool isStopped { get; set; }
+        public ObstacleAvoidanceType obstacleAvoidanceType { get; set; } = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
+        public int avoidancePriority { get; set; } = 50;
+        public Vector3 velocity { get; set; }
+        public bool isOnNavMesh => isActiveAndEnabled;
+        public bool pathPending => false;
+        public bool isPathStale => false;
+        public bool hasPath => hasDestination && isActiveAndEnabled;
+        public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
+        public Vector3 nextPosition => transform.position;
+
+        public Vector3 destination
+        {
+            get { return hasDestination ? destinationValue : transform.position; }
+            set { SetDestination(value); }
+        }
+
+        public float remainingDistance => hasDestination ? Vector3.Distance(Flat(transform.position), Flat(destinationValue)) : 0f;
+
+        public bool SetDestination(Vector3 target)
+        {
+            if (!isActiveAndEnabled)
+            {
+                Debug.LogError("\"SetDestination\" can only be called on an active agent that has been placed on a NavMesh.");
+                return false;
+            }
+            destinationValue = target;
+            hasDestination = true;
+            return true;
+        }
+
+        public void ResetPath() { hasDestination = false; velocity = Vector3.zero; }
+        public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasDestination = false; return true; }
+        public void Move(Vector3 offset) { transform.position += offset; }
+
+        static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
+
+        /// <summary>Straight toward the destination on the ground plane at its speed; the path ends within stoppingDistance.</summary>
+        void Walk()
+        {
+            if (!hasDestination || isStopped || !updatePosition)
+            {
+                velocity = Vector3.zero;
+                return;
+            }
+            Vector3 to = destinationValue - transform.position;
+            to.y = 0f;
+            float distance = to.magnitude;
+            if (distance <= Mathf.Max(stoppingDistance, 0.01f))
+            {
+                velocity = Vector3.zero;
+                if (stoppingDistance <= 0.01f) hasDestination = false;
+                return;
+            }
+            float step = Mathf.Min(speed * Time.deltaTime, distance - Mathf.Min(stoppingDistance, distance));
+            velocity = to / distance * speed;
+            transform.position += to / distance * step;
+            if (updateRotation && to.sqrMagnitude > 1E-6f) transform.rotation = Quaternion.LookRotation(to);
+        }
+
+        internal static void StepAll()
+        {
+            agents.RemoveAll(a => a.destroyed);
+            foreach (NavMeshAgent agent in agents.ToArray())
+                if (agent.gameObject != null && agent.isActiveAndEnabled) agent.Walk();
+        }
+    }
+
+    public partial class NavMeshObstacle : Behaviour
+    {
+        public bool carving { get; set; }
+        public Vector3 size { get; set; } = Vector3.one;
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public NavMeshObstacleShape shape { get; set; } = NavMeshObstacleShape.Box;
+    }
+}

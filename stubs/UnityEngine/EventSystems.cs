@@ -1,0 +1,100 @@
+// Stand-in for UnityEngine.EventSystems: the pointer handler interfaces and PointerEventData; the
+// host's clicks and drags go to the first object up the hierarchy that handles each event, as
+// Unity's EventSystem sends them.
+using System;
+using System.Linq;
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+
+    public partial class UIBehaviour : MonoBehaviour { }
+
+    public partial class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+        public bool used { get; private set; }
+        public void Use() { used = true; }
+    }
+
+    public partial class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public InputButton button { get; set; }
+        public int pointerId { get; set; } = -1;
+        public int clickCount { get; set; } = 1;
+        public GameObject pointerPress { get; set; }
+        public GameObject pointerEnter { get; set; }
+    }
+
+    public partial class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+        public bool IsPointerOverGameObject() => false;
+
+        /// <summary>Host side: a click on that object in the next frame: down, up, then click.</summary>
+        public static void Click(GameObject target)
+        {
+            Input.QueuePointerEvent(() =>
+            {
+                if (target == null || !target.activeInHierarchy) return;
+                var data = new PointerEventData(current) { pointerPress = target, pointerEnter = target };
+                Send<IPointerEnterHandler>(target, h => h.OnPointerEnter(data));
+                Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+                Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+                Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+                Send<IPointerExitHandler>(target, h => h.OnPointerExit(data));
+            });
+        }
+
+        /// <summary>Host side: a drag of that object from one screen point to another in the next frame.</summary>
+        public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 5)
+        {
+            Input.QueuePointerEvent(() =>
+            {
+                if (target == null || !target.activeInHierarchy) return;
+                var data = new PointerEventData(current) { pointerPress = target, position = from, pressPosition = from };
+                Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+                Send<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
+                for (int i = 1; i <= steps; i++)
+                {
+                    Vector2 p = Vector2.Lerp(from, to, (float)i / steps);
+                    data.delta = p - data.position;
+                    data.position = p;
+                    Send<IDragHandler>(target, h => h.OnDrag(data));
+                }
+                Send<IEndDragHandler>(target, h => h.OnEndDrag(data));
+                Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+            });
+        }
+
+        /// <summary>Calls the handlers of the first object, from the target up, that has any.</summary>
+        static void Send<T>(GameObject target, Action<T> call) where T : IEventSystemHandler
+        {
+            for (Transform t = target.transform; t != null; t = t.parent)
+            {
+                var handlers = t.gameObject.GetComponents<T>()
+                    .Where(h => !(h is Behaviour b) || b.isActiveAndEnabled).ToArray();
+                if (handlers.Length == 0) continue;
+                foreach (T h in handlers)
+                {
+                    try { call(h); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
+                return;
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+// Stand-in for UnityEngine.Events: UnityEvent with runtime listeners.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    [Serializable]
+    public abstract partial class UnityEventBase
+    {
+        [NonSerialized] internal readonly List<Delegate> listeners = new List<Delegate>();
+
+        public void RemoveAllListeners() => listeners.Clear();
+        public int GetPersistentEventCount() => 0;
+
+        internal void InvokeAll(params object[] args)
+        {
+            foreach (Delegate d in listeners.ToArray()) d.DynamicInvoke(args);
+        }
+    }
+
+    [Serializable]
+    public partial class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+        public void Invoke()
+        {
+            foreach (UnityAction a in listeners.ToArray()) a();
+        }
+    }
+
+    [Serializable]
+    public partial class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+// Stand-in for UnityEngine.UI: the UI classes keep their state (text, colour, sprite, values,
+// listeners); CrossFadeAlpha reaches its alpha after its duration; nothing is drawn. Button and
+// Toggle answer pointer clicks as Unity's do.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    [RequireComponent(typeof(CanvasRenderer))]
+    public abstract partial class Graphic : UIBehaviour
+    {
+        [SerializeField] Color colorValue = Color.white;
+        public virtual Color color { get { return colorValue; } set { colorValue = value; } }
+        public bool raycastTarget { get; set; } = true;
+        public virtual Material material { get; set; }
+        public RectTransform rectTransform => transform as RectTransform;
+        public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>();
+
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) =>
+            Fades.Start(this, canvasRenderer.GetAlpha(), alpha, duration, ignoreTimeScale, a => canvasRenderer.SetAlpha(a));
+
+        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
+        {
+            Color from = canvasRenderer.GetColor();
+            Fades.Start(this, 0f, 1f, duration, ignoreTimeScale, t =>
+            {
+                Color c = Color.Lerp(from, targetColor, t);
+                canvasRenderer.SetAlpha(useAlpha ? c.a : canvasRenderer.GetAlpha());
+            });
+        }
+
+        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB) =>
+            CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha);
+
+        public virtual void SetAllDirty() { }
+    }
+
+    /// <summary>The running cross-fades: each reaches its end value after its duration.</summary>
+    static class Fades
+    {
+        class Fade
+        {
+            public Graphic target;
+            public float from, to, duration, elapsed;
+            public bool unscaled;
+            public Action<float> apply;
+        }
+
+        static readonly List<Fade> running = new List<Fade>();
+        static bool hooked;
+
+        public static void Start(Graphic target, float from, float to, float duration, bool unscaled, Action<float> apply)
+        {
+            running.RemoveAll(f => f.target == (object)target);
+            if (duration <= 0f)
+            {
+                apply(to);
+                return;
+            }
+            if (!hooked)
+            {
+                hooked = true;
+                Engine.SystemsStep += Step;
+                Engine.ResetHooks += running.Clear;
+            }
+            running.Add(new Fade { target = target, from = from, to = to, duration = duration, unscaled = unscaled, apply = apply });
+        }
+
+        static void Step()
+        {
+            foreach (Fade f in running.ToArray())
+            {
+                if (f.target == null) { running.Remove(f); continue; }
+                f.elapsed += f.unscaled ? Time.unscaledDeltaTime : Time.deltaTime;
+                float t = Mathf.Clamp01(f.elapsed / f.duration);
+                f.apply(Mathf.Lerp(f.from, f.to, t));
+                if (t >= 1f) running.Remove(f);
+            }
+        }
+    }
+
+    public abstract partial class MaskableGraphic : Graphic { }
+
+    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public partial class Text : MaskableGraphic
+    {
+        [SerializeField] string textValue = string.Empty;
+        public virtual string text { get { return textValue; } set { textValue = value ?? string.Empty; } }
+        public Font font { get; set; }
+        public int fontSize { get; set; } = 14;
+        public TextAnchor alignment { get; set; }
+        public bool supportRichText { get; set; } = true;
+    }
+
+    public partial class Image : MaskableGraphic
+    {
+        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
+        public Sprite sprite { get; set; }
+        public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
+        public Type type { get; set; }
+        public float fillAmount { get; set; } = 1f;
+        public bool preserveAspect { get; set; }
+        public void SetNativeSize() { }
+    }
+
+    public partial class RawImage : MaskableGraphic
+    {
+        public Texture texture { get; set; }
+        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+    }
+
+    public partial class Selectable : UIBehaviour
+    {
+        [SerializeField] bool interactableValue = true;
+        public bool interactable { get { return interactableValue; } set { interactableValue = value; } }
+        public Graphic targetGraphic { get; set; }
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        public virtual bool IsInteractable() => interactableValue && isActiveAndEnabled;
+        public virtual void Select() { }
+    }
+
+    public partial class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+
+        [SerializeField] ButtonClickedEvent clickEvent = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return clickEvent; } set { clickEvent = value; } }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsInteractable()) clickEvent.Invoke();
+        }
+    }
+
+    public partial class Toggle : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+
+        [SerializeField] bool isOnValue = true;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn
+        {
+            get { return isOnValue; }
+            set
+            {
+                if (isOnValue == value) return;
+                isOnValue = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsInteractable()) isOn = !isOn;
+        }
+    }
+
+    public partial class Slider : Selectable
+    {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+
+        [SerializeField] float sliderValue;
+        public float minValue { get; set; }
+        public float maxValue { get; set; } = 1f;
+        public bool wholeNumbers { get; set; }
+        public SliderEvent onValueChanged = new SliderEvent();
+
+        public float value
+        {
+            get { return sliderValue; }
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (wholeNumbers) v = Mathf.Round(v);
+                if (sliderValue == v) return;
+                sliderValue = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        public float normalizedValue
+        {
+            get { return Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value); }
+            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
+        }
+    }
+
+    public partial class Scrollbar : Selectable
+    {
+        [Serializable] public class ScrollEvent : UnityEvent<float> { }
+        [SerializeField] float scrollValue;
+        public float size { get; set; } = 0.2f;
+        public ScrollEvent onValueChanged = new ScrollEvent();
+
+        public float value
+        {
+            get { return scrollValue; }
+            set
+            {
+                float v = Mathf.Clamp01(value);
+                if (scrollValue == v) return;
+                scrollValue = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public partial class ScrollRect : UIBehaviour
+    {
+        public RectTransform content { get; set; }
+        public Vector2 velocity { get; set; }
+        public Vector2 normalizedPosition { get; set; } = new Vector2(0f, 1f);
+        public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition = new Vector2(value, normalizedPosition.y); } }
+        public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition = new Vector2(normalizedPosition.x, value); } }
+        public Scrollbar verticalScrollbar { get; set; }
+        public void StopMovement() { velocity = Vector2.zero; }
+    }
+}
