@@ -59,7 +59,7 @@ public class AaraoHelpHebrews : Stage
 
         yield return NarrativeManager.Narrative("Converse com os personagens no caminho tocando no balão de diálogo transparente.",
            "Talk with Hebrew people by pressing in the dialog button in the way.",
-            delay: 1, waitingKey: 5);
+            transitionTime: 1, duration: 5);
 
         // Hebrew villagers appear at house entrances, all tagged HebrewHabitant so the task below
         // can find them.
@@ -103,7 +103,7 @@ public class AaraoHelpHebrews : Stage
     /// </summary>
     IEnumerator Dialoguing()
     {
-        CameraManager.SetCamSettings(fieldOfView: 0.9f);
+        CameraManager.SetCamSettings(fov: 0.9f);
         yield return DialogManager.SayingTo("", "Aarao", "Aarao", "Obrigado por avisar Aarão! ",
             "Thanks Aarao!");
 
@@ -112,8 +112,8 @@ public class AaraoHelpHebrews : Stage
         yield return ItemManager.Throwing("", true, null, "Aarao", "CoinSilver", null, null, null, "", Vector3.zero,
             0f, 2f, -1f, 3f, 1f, -1f, false, false, null);
         // Turns off further interaction so the same villager can't be talked to twice.
-        DialogManager.SetAllowInteraction(characterId: "Aarao", state: false);
-        yield return MoveManager.Looking(lookAt: "Aarao");
+        DialogManager.SetAllowInteraction(nearestTo: "Aarao", on: false);
+        yield return MoveManager.Looking(toNickname: "Aarao");
 
         // The villager walks 20 units forward in its own space, without waiting, to clear the
         // path.

@@ -15,10 +15,9 @@ public class AaraoSearchingForGems : Stage
 
     public override IEnumerator Initializing()
     {
-        // Both tent props are hidden with forceEnable, which clears the tabernacle area for the
-        // gem search.
-        ScenarioManager.SetPropActive(scenarioName: "MosesTent", propName: "MosesTent", enable: false, forceEnable: true);
-        ScenarioManager.SetPropActive(scenarioName: "MountSinaiTabernacle", propName: "Tents", enable: false, forceEnable: true);
+        // Both tent props are hidden, which clears the tabernacle area for the gem search.
+        ScenarioManager.SetPropActive(chunk: "MosesTent", prop: "MosesTent", on: false);
+        ScenarioManager.SetPropActive(chunk: "MountSinaiTabernacle", prop: "Tents", on: false);
         CharacterManager.Spawn(null, string.Empty, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null,
             string.Empty, string.Empty, null, null, null, null, null, null,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -48,7 +47,7 @@ public class AaraoSearchingForGems : Stage
         };
         // Each gem must be seen to count, and it is removed when taken. The closing line only
         // plays after all twelve are collected.
-        yield return FindItem.GameplayFindMultipleItem(mosesName, itemIds: itemsIds12Gems, seeItemRequired: true, removeItem: true, characterNames: characters12Tribes, locationDefault: "MountSinaiTabernacle", description: "Colete as 12 gemas de cada tribo.", descriptionEN: "Collect the 12 gems of each tribe.");
+        yield return FindItem.GameplayFindMultipleItem(mosesName, items: itemsIds12Gems, spawnItem: true, removeFromInventory: true, spawnItemSpots: characters12Tribes, spawnItemSpotScenario: "MountSinaiTabernacle", helpbra: "Colete as 12 gemas de cada tribo.", helpusa: "Collect the 12 gems of each tribe.");
         yield return DialogManager.Saying("Aarao", "Agora podemos fazer a homenagem ao final da construção do tabernáculo!", "Now we can do the procedures at the end of construction for tabernacacle.");
     }
 }

@@ -14,10 +14,10 @@ public class ArrowHelper : MonoBehaviour {
 		transform.position = Singleton<MoveManager>.instance.currentCharacter.transform.position + localPlayerOffset;
 		transform.LookAtLerp(target, Time.deltaTime * lerp);
 		var euler = transform.localEulerAngles;
-		// A roll of 90 degrees and half the scale in every camera mode except Free.
-		euler.z = Singleton<CameraManager>.instance.currentCamViewMode == CamViewModes.Free ? 0 : 90;
+		// A roll of 90 degrees and half the scale in every camera mode except Panoramic.
+		euler.z = Singleton<CameraManager>.instance.currentCamViewMode == CamViewMode.Panoramic ? 0 : 90;
 		transform.localEulerAngles = euler;
-		float scale = Singleton<CameraManager>.instance.currentCamViewMode == CamViewModes.Free ? 0.1f : 0.05f;
+		float scale = Singleton<CameraManager>.instance.currentCamViewMode == CamViewMode.Panoramic ? 0.1f : 0.05f;
 		transform.localScale = Vector3.one * scale;
 	}
 

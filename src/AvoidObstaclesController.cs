@@ -194,7 +194,7 @@ public class AvoidObstaclesController : MonoBehaviour {
 					character.UnDie();
 
 				if(moveCharacter)
-					MoveManager.GameplayMove(0, character, spot: spot, toChunkPosition: toChunkPosition, pos: point, dest: dest, spotScenario: chunk);
+					MoveManager.GameplayMove(0, character, spot: spot, toChunkPosition: toChunkPosition, point: point, target: dest, spotScenario: chunk);
 
                 if (onrestart != null) {
 					onrestart();

@@ -59,7 +59,7 @@ public class BitterWaters : Stage
             "Hebrew", "Caminhamos dias pra beber essa água ruim?!", "Walking days in the desert to drink this bitter water?");      
         // The camera is pointed at Moses before he walks to the tree, so the minigame stays in
         // view.
-        CameraFollow.CamFollow(focusTargetOrigin: "Moses");
+        CameraFollow.CamFollow(nickname: "Moses");
 		yield return MoveManager.Moving(
             0f, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, string.Empty,
             null, "TreeNearWell", "MarahCitySquare", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -67,33 +67,25 @@ public class BitterWaters : Stage
             null, null, false, true, false, 2f, false, string.Empty, null, Vector3.zero,
             false, false);
 
-        CharacterManager.GestureStart("Moses", gestureName: "TouchGround");
+        CharacterManager.GestureStart("Moses", gesture: "TouchGround");
         yield return NarrativeManager.Narrative("Pressione várias vezes para retirar o galho da árvore","Press several times to remove the branch");
-        // With startAmount of -1 and a range of 0 to 1, the gauge rises 0.1 on its own and each
-        // press takes 0.08 off.
+        // The bar drains 0.1 a second on its own and each press adds 0.08; it is won when full.
         yield return ActionBarController.GameplayActionBar(
-	        id: string.Empty,
-	        message: string.Empty,
-	        autoIncreaseRate: 0.1f,
-	        playerInputDecreaseRate: 0.08f,
-	        gaugeMin: 0f,
-	        gaugeMax: 1f,
-	        startAmount: -1,
-	        sceneWidth: 200f,
-	        sceneHeight: 200f,
-	        startTrigger: string.Empty,
-	        successTrigger: string.Empty,
-	        failTrigger: string.Empty,
-	        playerMashMode: false,
-	        normalBarColor: Color.gray
+	        iconId: string.Empty,
+	        loseText: string.Empty,
+	        opponentForce: 0.1f,
+	        selfForce: 0.08f,
+	        winValue: 1f,
+	        initialValue: -1,
+	        foregroundColor: Color.gray
         );
         // Plays once the action bar returns, which is taken as the branch coming loose.
         SoundManager.PlayAudio("BranchBreak", null);
         yield return Waiting(1f);
-        CharacterManager.GestureStop("Moses", assetName: "TouchGround");
+        CharacterManager.GestureStop("Moses", gesture: "TouchGround");
         // The branch is attached only after the gesture stops, so the pull pose does not hold the
         // prop.
-        ItemManager.TakePropByHand("Moses", handSide: "Branch", originChunk: "MarahCitySquare");
+        ItemManager.TakePropByHand("Moses", prop: "Branch", chunk: "MarahCitySquare");
 
         yield return Waiting(1f);
         //Moves back
@@ -114,21 +106,21 @@ public class BitterWaters : Stage
 	        "Moses", "nenhuma enfermidade vira sobre ti", "Lord will not bring on you any of the diseases",
 	       	"Moses", "porque o Senhor que te sara", "Because He is who heals you" 
         );
-        CharacterManager.GestureStart("Moses", gestureName: string.Empty, armsStatus: 1);
+        CharacterManager.GestureStart("Moses", gesture: string.Empty);
         // The raised-arms pose comes first so the throw plays from it; throwing uses the branch
         // taken earlier.
-        yield return ItemManager.Throwing("Moses", assetName: "Branch");
+        yield return ItemManager.Throwing("Moses", characterItemName: "Branch");
 
         // Both the well water and the lagoon change together toward light cyan, ahead of the lines
         // about pure water.
         ScenarioManager.LerpPropMaterialColor(
-	        chunk: string.Empty,
-	        scene: new string[]{ "Well/Water","Lagoon"},
-	        propName: "MarahCitySquare",
-	        color: "_HorizonColor",
-	        fromColor: new Color(),
-	        toColor: new Color(),
-	        startToColor: "lightcyan"
+	        prop: string.Empty,
+	        props: new string[]{ "Well/Water","Lagoon"},
+	        chunk: "MarahCitySquare",
+	        colorProp: "_HorizonColor",
+	        start: new Color(),
+	        end: new Color(),
+	        endColor: "lightcyan"
         );
         //cor da agua -> azu
         yield return Waiting(1f);

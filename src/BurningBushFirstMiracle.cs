@@ -27,21 +27,21 @@ public class BurningBushFirstMiracle : Stage {
             SoundManager.PlayAudio("Fire", null, 0.5f);
 
         // He starts 45 units to the right of the bush, facing left toward it.
-        CharacterManager.Spawn (character:"Moses", direction:Vector3.left, position: Vector3.right * 45, chunk:"Sarsa", scene:"MountSinaiTop");
-        yield return Waiting (seconds:0.2f);
+        CharacterManager.Spawn (recipe:"Moses", look:Vector3.left, offset: Vector3.right * 45, spot:"Sarsa", spotScenario:"MountSinaiTop");
+        yield return Waiting (duration:0.2f);
    }
 
     public override IEnumerator Staging () {
         yield return DialogManager.Saying(
-            _CharacterName: "Moses",
-            _P:"Que barulho é esse...",
-            _E:"What noise is this..."
+            nickname: "Moses",
+            bra:"Que barulho é esse...",
+            usa:"What noise is this..."
         );
         
         // The player walks him to the bush; the dialogue after this call runs only once it
         // returns.
-        yield return MoveManager.GameplayMoving (character:"Moses", character1:"Sarsa", chunk:"MountSinaiTop", pathConnectionsStart: new Vector3 (), pathConnectionsEnd: new Vector3 (),
-                 missionActive: true, missionEntranceReturn: "Vá investigar o som de queimada", missionEntranceReturnTranslation: "Go investigate the noise with fire", developCenter: 8);
+        yield return MoveManager.GameplayMoving (nickname:"Moses", toNickname:"Sarsa", spotScenario:"MountSinaiTop", destination: new Vector3 (),
+                 showPath: true, helpbra: "Vá investigar o som de queimada", helpusa: "Go investigate the noise with fire", destArea: 8);
         
         yield return DialogManager.SayingSequence (
             "Moses","Uma sarsa com fogo mas não está queimando?", "Bush with fire but not burning?",
@@ -49,8 +49,8 @@ public class BurningBushFirstMiracle : Stage {
             );
         
         // The offset is measured from the bush, so he stops 10 units from it along -Z.
-        yield return MoveManager.Moving (offset: new Vector3 (0, 0, -1) * 10, character:"Moses", character1:"Sarsa", speed: 2f);
-        MoveManager.Look (character:"Moses", character1:"Sarsa", wait: false);
+        yield return MoveManager.Moving (offset: new Vector3 (0, 0, -1) * 10, nickname:"Moses", toNickname:"Sarsa");
+        MoveManager.Look (nickname:"Moses", toNickname:"Sarsa");
 
         yield return DialogManager.SayingSequence (
             "Moses","Eis me aqui.", "Here I am.",
@@ -61,23 +61,23 @@ public class BurningBushFirstMiracle : Stage {
 
         // The zoom on his left foot shows the sandal coming off.
         MagnifierManager.MagnifierShow (3f, "Moses", "LeftFoot", direction:Vector3.down * 3f);
-        yield return Waiting (seconds:1f);
+        yield return Waiting (duration:1f);
         // Speed 0 keeps him in place while he kicks.
-        MoveManager.SetCharacterAttributes (character:"Moses", speed: 0f, snap:0.5f);
+        MoveManager.SetCharacterAttributes (nickname:"Moses", speed: 0f, animationSpeedModifier:0.5f);
         CharacterManager.GestureStart ("Moses", gesture:"Kick");
-        yield return Waiting (seconds:1f);
+        yield return Waiting (duration:1f);
         // The sandals only show once the kick has had a second to play, and they are set 0.3 units
         // to his left.
         ScenarioManager.SetPropActive ("MountSinaiTop", "FlipFlops");
-        ScenarioManager.SetPropPos ("MountSinaiTop", "FlipFlops", character: "Moses", direction: Vector3.left * 0.3f);
-        yield return Waiting (seconds:1f);
-        // He stays frozen, this time with a larger snap value.
-        MoveManager.SetCharacterAttributes(character:"Moses", speed: 0f, snap:2f);
+        ScenarioManager.SetPropPos ("MountSinaiTop", "FlipFlops", toNickname: "Moses", offset: Vector3.left * 0.3f);
+        yield return Waiting (duration:1f);
+        // He stays frozen, this time with a larger animation speed modifier.
+        MoveManager.SetCharacterAttributes(nickname:"Moses", speed: 0f, animationSpeedModifier:2f);
         // The camera moves to the dropped sandals.
         CameraFollow.CamFollowPos(false, string.Empty, null, Vector3.zero, Vector3.zero, false, "FlipFlops", "MountSinaiTop");
         yield return Waiting(1);
         MagnifierManager.MagnifierHide (0.3f);
-        yield return Waiting (seconds:1f);
+        yield return Waiting (duration:1f);
 
         yield return DialogManager.SayingSequence (
             "Sarsa", "Moisés eis que eu tenho ouvido a oração do meu povo.", "Moses I have heard the cry of my people.",
@@ -87,24 +87,24 @@ public class BurningBushFirstMiracle : Stage {
             "Sarsa","Como prova eis o primeiro sinal", "Let me show you the first sign"
             );
 
-        MoveManager.Look(character: "Moses", faceDirection: Vector3.back);
+        MoveManager.Look(nickname: "Moses", dir: Vector3.back);
 
         // Wait for the player's choice; the hand miracle below plays whichever option is picked.
         yield return ChoiceController.GameplayChoice (
-            question:"Choose what to do next" , questionTranslation:"Escolha a próxima ação",
-            startIndex:0, 
-            choices: new string[]{"Olhar própria mão", "Olhar para trás", "Jogar o cajado"},
-            choicesTranslation: new string[]{"Look hands", "Look backwards", "Throw Rod"},
-            snap:0.3f
+            titleusa:"Choose what to do next" , titlebra:"Escolha a próxima ação",
+            rightAnswer:0, 
+            optionsbra: new string[]{"Olhar própria mão", "Olhar para trás", "Jogar o cajado"},
+            optionsusa: new string[]{"Look hands", "Look backwards", "Throw Rod"},
+            transitionTime:0.3f
         );
         
         MagnifierManager.MagnifierShow (2f, "Moses", direction:Vector3.up*1.8f + Vector3.right );
-        CameraFollow.CamFollow(true, character:"Moses");
-        // The "Hands" hair and red clothing give the look of the leprous hand.
-        CharacterManager.Customize("Moses", hair:"Hands", clothing: "red");
+        CameraFollow.CamFollow(true, nickname:"Moses");
+        // The "Hands" material turned red gives the look of the leprous hand.
+        CharacterManager.Customize("Moses", material:"Hands", color: "red");
         CharacterManager.GestureStart ("Moses", gesture:"RaiseHand");
 
-        MoveManager.Look(character: "Moses", character1: "Sarsa", faceDirection: Vector3.zero);
+        MoveManager.Look(nickname: "Moses", toNickname: "Sarsa", dir: Vector3.zero);
         yield return Waiting (6f);
         MagnifierManager.MagnifierHide (0.3f);
 
@@ -116,7 +116,7 @@ public class BurningBushFirstMiracle : Stage {
         // Stop the raised-hand gesture before he flees 30 units to the right.
         CharacterManager.GestureStop ("Moses",gesture:"RaiseHand");
 
-        MoveManager.Move (position: Vector3.right * 30, character:"Moses", speed: 2, wait: true);
+        MoveManager.Move (dir: Vector3.right * 30, nickname:"Moses");
         yield return Waiting(1f);
    }
 }

@@ -159,7 +159,7 @@ public class CameraMovement : MonoBehaviour
         if (spot != string.Empty && spotScenario != string.Empty)
         {
             var spotName = spot;
-            point = ScenarioManager.GetSpotPos(spotName: spotName, sceneName: spotScenario);
+            point = ScenarioManager.GetSpotPos(spot: spotName, chunk: spotScenario);
         }
 
         if (offset_useCamDistance)
@@ -250,7 +250,7 @@ public class CameraMovement : MonoBehaviour
     {
         if (spot != string.Empty && spotScenario != string.Empty)
         {
-            euler = ScenarioManager.GetSpotRot(sceneName: spotScenario, spotName: spot);
+            euler = ScenarioManager.GetSpotRot(chunk: spotScenario, spot: spot);
         }
 
         // addEuler makes the rotation relative to the current one. It overrides both euler and any

@@ -30,7 +30,7 @@ public class CameraZoom : MonoBehaviour
 
     void Update()
     {
-        if (Singleton<CameraManager>.instance.currentCamViewMode == CameraViewMode.Third)
+        if (Singleton<CameraManager>.instance.currentCamViewMode == CamViewMode.ThirdPerson)
         {
             // In third-person view the near clip plane scales with the zoom distance. For example,
             // 30 × 0.6 = 18.

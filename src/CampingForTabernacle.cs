@@ -41,20 +41,18 @@ public class CampingForTabernacle : Stage
     public override IEnumerator Initializing()
     {
         // Getting Ready
-        ScenarioManager.SetPropActive("MosesTent","MosesTent",false, dontReturn:true);
-        ScenarioManager.SetPropActive("MountSinaiTabernacle","Tents",false, dontReturn:true);
+        ScenarioManager.SetPropActive("MosesTent","MosesTent",on:false, persistence:true);
+        ScenarioManager.SetPropActive("MountSinaiTabernacle","Tents",on:false, persistence:true);
         
         // Spawn Moses
         Vector3 mosesStart = Vector3.right*40;
         Vector3 mosesLook = Vector3.left;
-        CharacterManager.Spawn(name:"Moses", clone:"Moses", chunkid:"Entrance", chunkscene:"MountSinaiTabernacle", startpos:mosesStart, startLook:mosesLook);
+        CharacterManager.Spawn(recipe:"Moses", prefab:"Moses", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:mosesStart, look:mosesLook);
 
         // Spawn Miriam
         Vector3 miriamStart = Vector3.left*5;
         Vector3 miriamLook = Vector3.right;
-        // Miriam is drawn at once and without rotation blending because she is already on screen
-        // when Moses walks up to her.
-        CharacterManager.Spawn(name:"Miriam", clone:"Miriam", chunkid:"Entrance", chunkscene:"MountSinaiTabernacle", startpos:miriamStart, startLook:miriamLook, instantRender:true, lerpRot:false);
+        CharacterManager.Spawn(recipe:"Miriam", prefab:"Miriam", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:miriamStart, look:miriamLook);
 
         yield return Waiting(0.1f);
     }
@@ -63,18 +61,18 @@ public class CampingForTabernacle : Stage
     public override IEnumerator Staging()
     {   
         // Intro scene       
-        yield return MoveManager.GameplayMoving(moving:"Moses", character2:"Miriam");
-        yield return MoveManager.Moving(character:"Moses", digitalLook:"Miriam", speed:3);
-        yield return MoveManager.Looking(character:"Moses", digitalLook:"Miriam");
-        yield return DialogManager.Saying(character:"Moses", speech:"Bem, podemos construir aqui o templo de Deus!" , localSpeech:"Well, We can construct here the God's Temple");
+        yield return MoveManager.GameplayMoving(nickname:"Moses", toNickname:"Miriam");
+        yield return MoveManager.Moving(nickname:"Moses", toNickname:"Miriam");
+        yield return MoveManager.Looking(nickname:"Moses", toNickname:"Miriam");
+        yield return DialogManager.Saying(nickname:"Moses", bra:"Bem, podemos construir aqui o templo de Deus!" , usa:"Well, We can construct here the God's Temple");
         // Miriam turns away at once, with no smooth rotation, to look over the site, then turns
         // back after the camera shot.
-        yield return MoveManager.Looking(character:"Miriam", lookDir:Vector3.left, lerpRot:false);
-        yield return DialogManager.Saying(character:"Miriam", speech:"Ummm..." , localSpeech:"Mmm...");
+        yield return MoveManager.Looking(nickname:"Miriam", dir:Vector3.left, duration:0f);
+        yield return DialogManager.Saying(nickname:"Miriam", bra:"Ummm..." , usa:"Mmm...");
         // The camera flies out over the site and comes back, showing the empty desert that Miriam
         // answers with "Só vejo deserto".
-        yield return CameraMovement.CamMovingAndBack(moveTo:new Vector3(-100,50,-30), transitionCamMode:false, chunkid:"Entrance", chunkscene:"MountSinaiTabernacle", speed: 15);
-        yield return MoveManager.Looking(character:"Miriam", lookDir:Vector3.right, lerpRot:false);
+        yield return CameraMovement.CamMovingAndBack(offset:new Vector3(-100,50,-30), spot:"Entrance", spotScenario:"MountSinaiTabernacle", speed: 15);
+        yield return MoveManager.Looking(nickname:"Miriam", dir:Vector3.right, duration:0f);
         // SayingSequence reads the array in groups of three: speaker, Portuguese line, English
         // line. The array length must stay a multiple of three.
         yield return DialogManager.SayingSequence(new string[]{  "Miriam", "Só vejo deserto." , "I only see desert.",
@@ -83,12 +81,12 @@ public class CampingForTabernacle : Stage
                                                         "Moses", "Vamos ao trabalho" , "Lets Work!" }); 
         // Moses walks to Miriam's spawn point (5 units left), the only position move in this stage
         // that is not instant.
-        yield return MoveManager.Moving(character:"Moses", digitalPos:Vector3.left*5, instant:false, lerp:false, moveTo:true, walk:false, speed: 2, showDebug:false);
-        yield return DialogManager.Saying(character:"Moses", speech:"Preciso coletar os itens necessários com os levitas." , localSpeech:"I need to collect the necessary itens with the levitas.");
+        yield return MoveManager.Moving(nickname:"Moses", point:Vector3.left*5, instant:false);
+        yield return DialogManager.Saying(nickname:"Moses", bra:"Preciso coletar os itens necessários com os levitas." , usa:"I need to collect the necessary itens with the levitas.");
 
-        // Hands control to the player: Moses has 8 (time) to reach the tent named Levi3, and the
-        // prompt is shown in both languages.
-        MoveManager.GameplayMove(character:"Moses", moveTarget:"Levi3", chunkname:"MountSinaiTabernacle", time:8, speech:"Vá para a tenda de um Levita" , localSpeech:"Go to the levite tent.");
+        // Hands control to the player: Moses walks to the tent named Levi3, and the prompt is
+        // shown in both languages.
+        MoveManager.GameplayMove(nickname:"Moses", spot:"Levi3", spotScenario:"MountSinaiTabernacle", helpbra:"Vá para a tenda de um Levita" , helpusa:"Go to the levite tent.");
         // The stage does not end until the gameplay move started above reports that it is done.
         yield return MoveManager.WaitingGameplayMove();
 

@@ -421,7 +421,7 @@ public class CharacterManager : Singleton<CharacterManager> {
 
             if (material != string.Empty) {
                 //old version
-                existing.CustomizeColor(material, null, "_Color", fromColor, fromColorIsCurrent, color: color, lerpColor: lerpColor, duration: duration);
+                existing.CustomizeColor(material, null, "_Color", fromColor, fromColorIsCurrent, toColorName: color, toColorlerp: lerpColor, duration: duration);
                 existing.CustomizeShader(material, null, shader);
             }
 
@@ -436,7 +436,7 @@ public class CharacterManager : Singleton<CharacterManager> {
                     string _color = colors == null ? color : colors[i];
                     Color _fromColor = fromColors == null ? fromColor : fromColors[i];
 
-                    existing.CustomizeColor(mat, null, "_Color", _fromColor, fromColorIsCurrent, color: _color, lerpColor: lerpColor, duration: duration);
+                    existing.CustomizeColor(mat, null, "_Color", _fromColor, fromColorIsCurrent, toColorName: _color, toColorlerp: lerpColor, duration: duration);
                     string _shader = shaders == null ? shader : shaders[i];
                     existing.CustomizeShader(mat, null, _shader);
                 }
@@ -1333,7 +1333,7 @@ public class CharacterManager : Singleton<CharacterManager> {
         if (camFollowInstant) {
             // The camera follows only after the character has been registered and positioned, so
             // the follow target already has its final position.
-            CameraFollow.CamFollowPos(true, character: newCharacter, instant: true, posOffset: camFollowInstantOffset);
+            CameraFollow.CamFollowPos(true, character: newCharacter, offset: camFollowInstantOffset);
         }
 
         return newCharacter;

@@ -34,7 +34,7 @@ public class ChaseController : MonoBehaviour {
 		string spotScenarioChaserEnd = "",
 		float randomOffsetRangeMaxChaserEnd = 0f) {
 
-		MoveManager.GameplayMove(0, nickname: nickname, spot: spotEnd, spotScenario: spotScenarioEnd, destArea: destArea, help: helpbra, helpusa: helpusa);
+		MoveManager.GameplayMove(0, nickname: nickname, spot: spotEnd, spotScenario: spotScenarioEnd, destArea: destArea, helpbra: helpbra, helpusa: helpusa);
 
 		// The one-second wait lets the move order start before the win and lose checks begin
 		// polling.
@@ -51,7 +51,7 @@ public class ChaseController : MonoBehaviour {
 				// their end spot, and only after that is the player put back.
 				MoveManager.SetCharacterPosRot("", "", null, "", chasersNickname, null, null, "", "", null, new Vector3(), new Vector3(), new Vector3(), 1f, new Vector3(), new Vector3(), "", spotChaserStart, spotScenarioChaserStart, "", "", "", false, new Vector3(), randomOffsetRangeMaxChaserStart, 0f, null, false, true);
 
-				MoveManager.MoveThem(nicknameThem: chasersNickname, spotScenario: spotScenarioChaserEnd, spot: spotChaserEnd, randomOffsetRangeMax: randomOffsetRangeMaxChaserEnd);
+				MoveManager.MoveThem(nickname: chasersNickname, spotScenario: spotScenarioChaserEnd, spot: spotChaserEnd, randomOffsetRange: randomOffsetRangeMaxChaserEnd);
 
 				// The player's start spot is looked up in spotScenarioEnd, not spotScenarioStart.
 				MoveManager.SetCharacterPosRot(nickname, "", null, "", "", null, null, "", "", null, new Vector3(), new Vector3(), new Vector3(), 1f, new Vector3(), new Vector3(), "", spotStart, spotScenarioEnd, "", "", "", false, new Vector3(), 0f, 0f, null, false, false);

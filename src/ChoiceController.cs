@@ -76,7 +76,7 @@ public class ChoiceController : MonoBehaviour
 			});
 			
 		//Choice is made, wait till player click wrong or right
-		yield return GameplayManager.ExecutingGameplay(hasWon: hasWon);
+		yield return GameplayManager.ExecutingGameplay(haswon: hasWon);
 
 		// The 0.7-second pause keeps the result colour visible before the panel closes.
 		if (!Singleton<PlaybackManager>.instance.skipChoices)

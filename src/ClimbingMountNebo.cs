@@ -15,10 +15,10 @@ public class ClimbingMountNebo : Stage
     public override IEnumerator Initializing()
     {
         // So we initialize our characters...
-        CharacterManager.Spawn(id: "Moses", worldPositionStays: true);
+        CharacterManager.Spawn(recipe: "Moses");
         // Moses keeps his world position, while Joshua is placed 3 units back so the two do not
         // spawn on the same spot.
-        CharacterManager.Spawn(id: "Joshua", worldPositionStays: false, pos: Vector3.back * 3f);
+        CharacterManager.Spawn(recipe: "Joshua", position: Vector3.back * 3f);
 
 
         // A short pause after spawning, before Staging begins.
@@ -27,7 +27,7 @@ public class ClimbingMountNebo : Stage
     public override IEnumerator Staging()
     {
         // Moses and Joshua are on stage.
-        yield return MoveManager.Looking(id: "Moses", meshTarget: "Joshua");
+        yield return MoveManager.Looking(nickname: "Moses", toNickname: "Joshua");
 
         // The sequence is read in triples of speaker, Portuguese line and English line, so every
         // entry needs all three strings in that order.
@@ -40,35 +40,35 @@ public class ClimbingMountNebo : Stage
                 "We are going to climb the mount");
 
         yield return MoveManager.GameplayMoving(
-            id: "Moses",
-            pos: "MountNeboEntrance",
-            target: string.Empty,
-            waypoints: new string[] { "ClimbingFirstCorner", "ClimbingMiddle" },
-            speedOver: 8, followTarget: "Joshua");
+            nickname: "Moses",
+            spotsScenario: "MountNeboEntrance",
+            toNickname: string.Empty,
+            spots: new string[] { "ClimbingFirstCorner", "ClimbingMiddle" },
+            followerNickname: "Joshua");
 
 
 
         // Joshua is placed after Moses's gameplay move has finished, so his position and rotation
         // match the state that move leaves behind.
-        MoveManager.SetCharacterPosRot(id: "Joshua");
+        MoveManager.SetCharacterPosRot(nickname: "Joshua");
 
 
 
-        yield return MoveManager.WaitingToMove(id: "Joshua");
+        yield return MoveManager.WaitingToMove(nickname: "Joshua");
 
         // We move moses to the middle of the mount to a new position leaded by his friend.
-        MoveManager.Move(moveID: "Moses", id: "ClimbingMiddle", pivot: "MountNeboEntrance", speed: 2);
+        MoveManager.Move(nickname: "Moses", spot: "ClimbingMiddle", spotScenario: "MountNeboEntrance");
 
         // Reunificado corre para ir ate o amigo no meio do monte
-        MoveManager.Move(moveID: "Joshua", id: "ClimbingMiddle", pivot: "MountNeboEntrance", direction: Vector3.right * 3f, run: true, lookForward: true, speed: 3);
+        MoveManager.Move(nickname: "Joshua", spot: "ClimbingMiddle", spotScenario: "MountNeboEntrance", offset: Vector3.right * 3f, running: true);
 
 
 
         // Both moves above are started without waiting, so this waits on the two ids together and
         // the pair arrive at the middle in parallel.
-        yield return MoveManager.WaitingToMove(ids: new string[] { "Moses", "Joshua" });
+        yield return MoveManager.WaitingToMove(nicknames: new string[] { "Moses", "Joshua" });
         // Ao mesmo tempo eles ficam proximos e um do lado do outro olhando na mesma direção.
-        MoveManager.Look(setLookDirection: new string[] { "Moses", "Joshua" }, setRotation: Vector3.back);
+        MoveManager.Look(nicknames: new string[] { "Moses", "Joshua" }, dir: Vector3.back);
 
         yield return DialogManager.SayingSequence(
 
@@ -86,7 +86,7 @@ public class ClimbingMountNebo : Stage
         "What a walk");
 
         // The gesture started here stays on through the coughing lines until GestureStop below.
-        CharacterManager.GestureStart(id: "Moses", animation: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Moses", gesture: "TouchGround");
 
 
         yield return DialogManager.SayingSequence(
@@ -98,20 +98,20 @@ public class ClimbingMountNebo : Stage
                 "Estou ficando velho para longas caminhadas..",
                 "I am too old for long walks");
 
-        CharacterManager.GestureStop(id: "Moses", animation: "TouchGround");
+        CharacterManager.GestureStop(nickname: "Moses", gesture: "TouchGround");
 
         yield return Waiting(2f);
 
-        // Slows Moses to 0.6 speed and 0.5 rotation speed before the second climb, so the
-        // GameplayMove below runs at the tired pace.
-        MoveManager.SetCharacterAttributes(id: "Moses", speedSet: 0.6f, rotationSpeed: 0.5f);
+        // Slows Moses to 0.6 speed before the second climb, so the GameplayMove below runs at the
+        // tired pace.
+        MoveManager.SetCharacterAttributes(nickname: "Moses", speed: 0.6f);
 
         // Chegando no __SecondCorner
-        MoveManager.GameplayMove(id: "Moses",
-            pos: "MountNeboEntrance",
-            target: string.Empty,
-            waypoints: new string[] { "ClimbingSecondCorner", "ClimbingEnd" },
-            speedOver: 8, followTarget: "Joshua");
+        MoveManager.GameplayMove(nickname: "Moses",
+            spotsScenario: "MountNeboEntrance",
+            toNickname: string.Empty,
+            spots: new string[] { "ClimbingSecondCorner", "ClimbingEnd" },
+            followerNickname: "Joshua");
 
         // Moses suspira pela caminhada no __SecondCorner
 
@@ -123,7 +123,7 @@ public class ClimbingMountNebo : Stage
         yield return MoveManager.WaitingGameplayMove();
         // Joshua's move starts only after WaitingGameplayMove returns, so he walks on from where
         // the gameplay move left him, with the offset of 3 forward and 4 left relative to Moses.
-        yield return MoveManager.Moving(id: "Joshua", pos: Vector3.forward * 3f + Vector3.left * 4f, moveMesh: "Moses");
+        yield return MoveManager.Moving(nickname: "Joshua", offset: Vector3.forward * 3f + Vector3.left * 4f, toNickname: "Moses");
 
 
         // Joshua chega ao destino.
@@ -133,10 +133,10 @@ public class ClimbingMountNebo : Stage
 
         // Joshua e Moses suspiram pela caminhada.
 
-        CharacterManager.GestureStart(id: "Moses", animation: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Moses", gesture: "TouchGround");
 
         // Joshua e Moses se olham. Moses ainda esta curvado.
-        MoveManager.Look(meshTarget: "Joshua", setMeshLookDirection: "Moses");
+        MoveManager.Look(toNickname: "Joshua", nickname: "Moses");
 
         yield return DialogManager.SayingSequence(
 
@@ -158,7 +158,7 @@ public class ClimbingMountNebo : Stage
 
 
         // Joshua caminha longe e fica fora do caminho.
-        MoveManager.Move(moveID: "Joshua", pos: Vector3.left * 20f);
+        MoveManager.Move(nickname: "Joshua", dir: Vector3.left * 20f);
         // Holds the scene for two seconds while Joshua walks away, since this Move is not waited
         // on.
         yield return Waiting(2f);

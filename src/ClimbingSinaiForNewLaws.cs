@@ -14,48 +14,37 @@ public class ClimbingSinaiForNewLaws : Stage
     public override System.Collections.IEnumerator Initializing()
     {
         {
-            // The camp prop is hidden with animation as the stage opens.
+            // The camp prop is hidden as the stage opens.
             ScenarioManager.SetPropActive(
-               chunkId: "MountSinaiEntrance",
-               relativeId: "HebrewCamp",
-               active: false,
-               animateObjects: true);
+               chunk: "MountSinaiEntrance",
+               prop: "HebrewCamp",
+               on: false);
 
             CameraManager.SetCamSettings();
 
             // One tablet sits three units up at each tent; both spawn via the entrance chunk, with
-            // no collider and layer off.
+            // no collider.
             ItemManager.GenerateItem(
-                itemName: "TabletRock",
-                targetPosition: Vector3.up * 3,
-                chunkId: "MiriamTent",
-                transitionChunkId: "MountSinaiEntrance",
-                facingDirection: Vector3.zero,
-                rotation: 0,
-                positionY: 0,
-                layer: false,
-                collider: false);
+                recipe: "TabletRock",
+                offset: Vector3.up * 3,
+                spot: "MiriamTent",
+                chunk: "MountSinaiEntrance",
+                interactable: false);
 
             ItemManager.GenerateItem(
-                   itemName: "TabletRock",
-                   targetPosition: Vector3.up * 3,
-                   chunkId: "AaraoTent",
-                   transitionChunkId: "MountSinaiEntrance",
-                   facingDirection: Vector3.zero,
-                   rotation: 0,
-                   positionY: 0,
-                   layer: false,
-                   collider: false);
+                   recipe: "TabletRock",
+                   offset: Vector3.up * 3,
+                   spot: "AaraoTent",
+                   chunk: "MountSinaiEntrance",
+                   interactable: false);
 
             // Moses starts idle at his tent, then walks twenty units left in Staging.
             CharacterManager.Spawn(
-                characterName: "Moses",
-                facingDirection: Vector3.right,
-                targetObject: "MosesTent",
-                chunkId: "MountSinaiEntrance",
-                movePosition: Vector3.left * 20,
-                idle: true,
-                currentSpeed: 1);
+                recipe: "Moses",
+                look: Vector3.right,
+                spot: "MosesTent",
+                spotScenario: "MountSinaiEntrance",
+                moveSpeedMultiplier: 1);
         }
 
         // Removes Moses' staff so he carries only the tablets on this stage.
@@ -69,61 +58,58 @@ public class ClimbingSinaiForNewLaws : Stage
     public override System.Collections.IEnumerator Staging()
     {
         yield return MoveManager.Moving(
-                 character: "Moses",
-                 joyVector: Vector3.left * 20);
+                 nickname: "Moses",
+                 dir: Vector3.left * 20);
 
         yield return DialogManager.Saying("Moses", "Preciso achar duas pedras...", "I need to find 2 rocks...");
 
         // The task is bound to the two tent targets, matching the two tablets placed in
         // Initializing; Collecting runs for each one.
         yield return CompleteMultipleTasksController.GameplayCompleteTaskNearObjects(
-            character: "Moses",
-            chunkId: "MountSinaiEntrance",
-            titles: new DataLocalized("Tabletes", "Tablets"),
-            secondTargets: new[] { "MiriamTent", "AaraoTent" },
-            timeLimit: 3,
-            pickupMode: "TabletRock",
-            hideOnFail: true,
-            hideOnComplete: true,
-            waitInventory: true,
-            completedChunkId: "Collecting",
-            goalDescription: DataLocalized.Construct("Ache duas pedras para levar a Monte Sinai", "Find 2 Rocks to take to Mount Sinai"));
+            nickname: "Moses",
+            spotsScenario: "MountSinaiEntrance",
+            labelbra: "Tabletes", labelusa: "Tablets",
+            spots: new[] { "MiriamTent", "AaraoTent" },
+            iconId: "TabletRock",
+            removeLocationOnComplete: true,
+            oncompletecoroutine: "Collecting",
+            helpbra: "Ache duas pedras para levar a Monte Sinai", helpusa: "Find 2 Rocks to take to Mount Sinai");
 
         yield return DialogManager.Saying("Moses", "Pronto agora irei subir o monte!", "Alright! Just to blimb the mount now!");
 
         // The burning bush fire is spawned before the climb goal, so it is already burning when
         // Moses reaches the top.
-        EffectManager.SpawnEffect("FireLarge", chunkId: "Sarsa", transitionChunkId: "MountSinaiTop");
+        EffectManager.SpawnEffect("FireLarge", spot: "Sarsa", spotScenario: "MountSinaiTop");
 
         SoundManager.PlayAudio("Fire");
 
         yield return MoveManager.GameplayMoving(
-                  character: "Moses",
-                  titleChunk: new[] { "MiddleStreetTent", "Sarsa" },
-                  targetChunk: "MountSinaiTop",
-                  minimumDistance: 8,
-                  title: DataLocalized.Construct("Vá ao topo do Monte Sinai", "Go to the top Mount Sinai"));
+                  nickname: "Moses",
+                  spots: new[] { "MiddleStreetTent", "Sarsa" },
+                  spotsScenario: "MountSinaiTop",
+                  destArea: 8,
+                  helpbra: "Vá ao topo do Monte Sinai", helpusa: "Go to the top Mount Sinai");
     }
 
     System.Collections.IEnumerator Collecting()
     {
         yield return MoveManager.Looking(
-            character: "Moses",
-            item: "TabletRock");
+            nickname: "Moses",
+            nearestItemPos: "TabletRock");
 
         yield return DialogManager.Saying(
             "Moses", "Achei!", "Found it!");
 
         yield return ItemManager.CapturingAnimation(
               itemName: "TabletRock",
-              characterTwo: "Moses");
+              nickname: "Moses");
 
         // Adds SingleTabletRock on the first pickup, otherwise DoubleTabletRock, so after both
         // tents the inventory shows the pair.
         ItemManager.AddItemOtherwise(
-                      character: "Moses",
-                      itemName: "SingleTabletRock",
-                      anotherItem: "DoubleTabletRock");
+                      nickname: "Moses",
+                      item: "SingleTabletRock",
+                      otherwiseItem: "DoubleTabletRock");
 
         yield return Waiting(1f);
     }

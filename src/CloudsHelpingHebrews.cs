@@ -44,10 +44,9 @@ public class CloudsHelpingHebrews : Stage
         var position = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, -3), new Vector2(-6, -6) };
 
         CharacterManager.SpawnMultiple(
-            spawnProfile: string.Empty,
-            spawnCloth: string.Empty,
-            toSpawn: hebreus,
-            positionY: position,
+            recipe: string.Empty,
+            recipes: hebreus,
+            offset_arrayxz: position,
             spot: "CloudStart",
             spotScenario: "ValleyNorthEast",
             look: Vector3.left);
@@ -57,26 +56,23 @@ public class CloudsHelpingHebrews : Stage
         // Holds one offset because hebreus2 spawns a single character.
         var position2 = new Vector2[1] { new Vector2(0, 0) };
         CharacterManager.SpawnMultiple(
-            spawnProfile: string.Empty,
-            spawnCloth: string.Empty,
-            toSpawn: hebreus2, 
-            prodSkin: "Greco_Roman",
-            clothColor: "white",
+            recipe: string.Empty,
+            recipes: hebreus2, 
+            variation: "Greco_Roman",
             spot: "CloudStart",
             spotScenario: "ValleyNorthEast",
             look: Vector3.left,
-            spawnPosition: Vector3.right * 8 ,
-            speed: 1f,
-            scale: 8,
-            positionY: position2);
+            offset: Vector3.right * 8 ,
+            scale: Vector3.one * 8,
+            offset_arrayxz: position2);
 
-    CameraManager.SetCamSettings(fov: -1, width: -1);
+    CameraManager.SetCamSettings(fov: -1);
 
            WeatherManager.FadeSky("VerySunny");
 
         // The Moses cloud is added after the sky fades to VerySunny, so it appears against the
         // sunny sky from the start.
-        CloudsEffect.AddCloud("CloudRock", spot: "Moses",  offset: new Vector3(), timer: 2);
+        CloudsEffect.AddCloud("CloudRock", toNickname: "Moses",  spawnOffset: new Vector3());
 
         yield return Waiting(0.2f);
 
@@ -94,16 +90,16 @@ public class CloudsHelpingHebrews : Stage
             "Joshua", "Vocês ficam aqui eu vou na frente!", "You stay I am going check things first.");
 
         // Joshua walks alone to CloudMiddle; everything after this line happens after he arrives.
-        yield return MoveManager.GameplayMoving(scenarioTo: "ValleyNorthEast", current: "Joshua", spot: "CloudMiddle");
+        yield return MoveManager.GameplayMoving(spotScenario: "ValleyNorthEast", nickname: "Joshua", spot: "CloudMiddle");
 
         // Set Joshua sick
-        CharacterManager.Customize("Joshua", "", providedCloth: new string[] { "Skin", "ClothBase" }, sickness: "red", sicknessScale: 0.4f);
+        CharacterManager.Customize("Joshua", "", materials: new string[] { "Skin", "ClothBase" }, color: "red", lerpColor: 0.4f);
         yield return DialogManager.SayingSequence(
             "Joshua", "Que sol forte!", "What strong sun light!",
             "Joshua", "Acho que vou desmaiar...", "I am not feeling well...");
 
         // Set Joshua down        
-        CharacterManager.SetDeath("Joshua", gesture: string.Empty);
+        CharacterManager.SetDeath("Joshua");
         // The one-second pause lets Joshua's fall play before the cloud comes in.
         yield return Waiting(1);
         // The cloud starts 50 units to Joshua's right, so it is seen drifting over to him during
@@ -112,9 +108,9 @@ public class CloudsHelpingHebrews : Stage
         yield return Waiting(4);
 
         // Raise Joshua up
-        CharacterManager.SetDeath("Joshua", string.Empty, recoverFromDeath: false);
-        // Clearing sickness with an empty string removes the red tint set before he fainted.
-        CharacterManager.Customize("Joshua", sickness : "", setActive: true);
+        CharacterManager.SetDeath("Joshua", string.Empty, dead: false);
+        // Going back to the original customization removes the red tint set before he fainted.
+        CharacterManager.Customize("Joshua", color : "", useOriginal: true);
 
         yield return DialogManager.SayingSequence(
             "Joshua", "O que é essa nuvem?", "What is in this cloud?",

@@ -129,14 +129,14 @@ public class CompleteMultipleTasksController : MonoBehaviour
         // Each later source overwrites points, so the last matching option in this order wins.
         if (charactersWithNickname != string.Empty)
         {
-			points = CharacterManager.FindCharacters(charactersWithNicknames: charactersWithNickname).ToPositionArray();
+			points = CharacterManager.FindCharacters(nickname: charactersWithNickname).ToPositionArray();
         }
 
         if (toItemPoints!=string.Empty)
 			points = ItemManager.GetItemsByName(toItemPoints).ToPositionArray();
 
 		if (charactersWithTag != string.Empty)
-			points = CharacterManager.FindCharacters(tag: charactersWithTag).ToPositionArray();
+			points = CharacterManager.FindCharacters(withTag: charactersWithTag).ToPositionArray();
 		
 		// 2.Get spot array seq
 		if (spotArray!=string.Empty && spotArrayChunk!=string.Empty)	
@@ -234,7 +234,7 @@ public class CompleteMultipleTasksController : MonoBehaviour
 				h = hasLost();
 			
 			if (hasLostIfNearNickname != string.Empty)
-				h = h || MoveManager.IsNear(distance: hasLostIfNeardistance, nearNickname: hasLostIfNearNickname, nickname: nickname);
+				h = h || MoveManager.IsNear(distance: hasLostIfNeardistance, toNickname: hasLostIfNearNickname, nickname: nickname);
 
 			return h;
 		};
@@ -273,11 +273,11 @@ public class CompleteMultipleTasksController : MonoBehaviour
 				onrestart();
 			
 			if (onrestartcoroutine!=string.Empty)
-				StageManager.Execute(methodName: onrestartcoroutine);
+				StageManager.Execute(method: onrestartcoroutine);
 		};
 
 		//Both yields, lose o wintrigger will finish the loop, so the main flow will go on...
-		yield return GameplayManager.ExecutingGameplay(losebra, loseusa, hasLost:hasLost2, hasWon: hasWon, doLostUpdate: doLostUpdate, doRestart: doRestart);
+		yield return GameplayManager.ExecutingGameplay(losebra, loseusa, haslost:hasLost2, haswon: hasWon, onupdate: doLostUpdate, onrestart: doRestart);
         #endregion
 
         // Cleanup everything  
@@ -323,7 +323,7 @@ public class CompleteMultipleTasksController : MonoBehaviour
             IconData icon = IconManager.GetIcon(iconId);
             icon.color=ColorHelper.ParseColor("lightgreen");
             if (iconId!=string.Empty)
-				ScenarioManager.AddLocation(name: id, iconData: icon, inspectText: string.Empty, transform: target.transform,offset: default(Vector3),miniMap: miniMap, worldMap: worldMap);
+				ScenarioManager.AddLocation(id: id, iconData: icon, target: target.transform,miniMap: miniMap, worldMap: worldMap);
 
             target.Setup(
                 delegate (GameObject trigger, GameObject other) 
@@ -414,7 +414,7 @@ public class CompleteMultipleTasksController : MonoBehaviour
 		)
 		{
 			if (keepThirdPersonViewDuringComplete)
-				CameraManager.SetCamSettings (thirdPersonMotor:false,inputActive: false,xMinLimit: -1,xMaxLimit: -1);
+				CameraManager.SetCamSettings (focusCameraOnDialogThirdPerson:false,setCamViewPanoramicOnMoveEnd: false);
 			
 			// Disable move
 			MoveManager.GameplayMoveEnd();
@@ -424,10 +424,10 @@ public class CompleteMultipleTasksController : MonoBehaviour
 		}
 			
         if (oncompletecoroutine != string.Empty)
-            yield return StageManager.Executing(methodName: oncompletecoroutine);
+            yield return StageManager.Executing(method: oncompletecoroutine);
 
 		if (onreachhalfcoroutine != string.Empty && RemainingTaks==(tasks/2))
-			yield return StageManager.Executing(methodName: onreachhalfcoroutine);
+			yield return StageManager.Executing(method: onreachhalfcoroutine);
 		
 		if (
 			oncompletecoroutine!=string.Empty
@@ -436,7 +436,7 @@ public class CompleteMultipleTasksController : MonoBehaviour
 		)
 		{
 			if (keepThirdPersonViewDuringComplete)
-				CameraManager.SetCamSettings (thirdPersonMotor:false,inputActive: true,xMinLimit: -1,xMaxLimit: -1);
+				CameraManager.SetCamSettings (focusCameraOnDialogThirdPerson:false,setCamViewPanoramicOnMoveEnd: true);
 			
 			// Movement and the panel come back only if tasks remain; after the last one the main
 			// flow hides them.

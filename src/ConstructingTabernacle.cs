@@ -39,22 +39,22 @@ public class ConstructingTabernacle : Stage
         // Moses
         Vector3 mosesPos = Vector3.right*5;
         Vector3 mosesLook = Vector3.left;
-        CharacterManager.Spawn(name:"Moses", clone:"Moses", chunkid:"Entrance", chunkscene:"MountSinaiTabernacle", startpos:mosesPos, startLook:mosesLook);
+        CharacterManager.Spawn(recipe:"Moses", prefab:"Moses", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:mosesPos, look:mosesLook);
                     
 
         // Miriam
         Vector3 miriamPos = Vector3.right*5 + Vector3.forward*5;
         Vector3 miriamLook = Vector3.left;
-        CharacterManager.Spawn(name:"Miriam", clone:"Miriam", chunkid:"Entrance", chunkscene:"MountSinaiTabernacle", startpos:miriamPos, startLook:miriamLook, lerpRot:false);             
+        CharacterManager.Spawn(recipe:"Miriam", prefab:"Miriam", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:miriamPos, look:miriamLook);             
 
         // Aaron
         Vector3 aaronPos = Vector3.right*5 +Vector3.back*5;
         Vector3 aaronLook = Vector3.left;
 
-        CharacterManager.Spawn(name:"HighPriestAaron", clone:"HighPriestAaron", chunkid:"Entrance", chunkscene:"MountSinaiTabernacle", startpos:aaronPos, startLook:aaronLook, lerpRot:false);  
+        CharacterManager.Spawn(recipe:"HighPriestAaron", prefab:"HighPriestAaron", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:aaronPos, look:aaronLook);  
         
         // Tabernacle drawing front of interfaces
-        ScenarioManager.SetPropActive ("MountSinaiTabernacle", "Drawings",false  , dontReturn: true);
+        ScenarioManager.SetPropActive ("MountSinaiTabernacle", "Drawings",on:false  , persistence: true);
         
         // Camera settings are applied before the first yield, so they are already in place when
         // Staging starts.
@@ -67,8 +67,8 @@ public class ConstructingTabernacle : Stage
     {   
         // Shooting in the Tabernaculo form Outside
         Vector3 shootingCamFow = new Vector3(-170,80,-50);
-        yield return CameraMovement.CamMovingAndBack(moveTo:shootingCamFow, transitionCamMode:false, chunkid:"Entrance", 
-                    chunkscene:"MountSinaiTabernacle", speed: 20);
+        yield return CameraMovement.CamMovingAndBack(offset:shootingCamFow, spot:"Entrance", 
+                    spotScenario:"MountSinaiTabernacle", speed: 20);
                     
 
         // Moses
@@ -92,7 +92,7 @@ public class ConstructingTabernacle : Stage
                                                         
         // Turns camera follow back to Moses after the construction sequence, before the closing
         // dialogue plays.
-        CameraFollow.CamFollow(false, moveTo:"Moses", fastFollow: false);
+        CameraFollow.CamFollow(false, nickname:"Moses");
                         
         yield return Waiting(1.0f);
 
@@ -104,10 +104,10 @@ public class ConstructingTabernacle : Stage
         // the other arguments match the call made in Initializing.
         CameraManager.SetCamSettings(-1f, 0.8f, false, false, null, null);
 
-        // The speaker name here is "High Priest Aaron", while the spawned character is named
-        // "HighPriestAaron"; the dialog and the move both look him up by this spaced form.
-        yield return MoveManager.GameplayMoving(moving:"High Priest Aaron", digitalPos:Vector3.zero, 
-                                    chunkname:"InsideTabernacle", chunkscene:"MountSinaiTabernacle", time:8);
+        // The speaker name here is "High Priest Aaron", the name the HighPriestAaron recipe gives
+        // the spawned character; the dialog and the move both look him up by this spaced form.
+        yield return MoveManager.GameplayMoving(nickname:"High Priest Aaron", destination:Vector3.zero, 
+                                    spot:"InsideTabernacle", spotScenario:"MountSinaiTabernacle");
            
         yield return Waiting(2f);
 

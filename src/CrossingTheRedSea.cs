@@ -79,11 +79,11 @@ public class CrossingTheRedSea : Stage
 
         /* End Global Settings */
 
-        SoundManager.PlayBackground(name: "Ocean"); 
+        SoundManager.PlayBackground(id: "Ocean"); 
 
-        WeatherManager.FadeSky(endStage: "SoftNight"); WeatherManager.SetLighting(enable: true, rays: false); 
+        WeatherManager.FadeSky(skyId: "SoftNight"); WeatherManager.SetLighting(enable: true, rays: false); 
 
-        WeatherManager.SetRain(Change: true);
+        WeatherManager.SetRain(on: true);
 
         // The waterfalls must be shown before the middle water is lowered to the ground, which is
         // delayed by 0.1 s, so the parted walls are in place first.
@@ -224,7 +224,7 @@ public class CrossingTheRedSea : Stage
 
         yield return DialogManager.Saying("Miriam", "Tenha Fé!", "Have Faith");
 
-        SoundManager.PlayAudio(clipName: "Confirm");
+        SoundManager.PlayAudio(id: "Confirm");
 
         yield return DialogManager.Saying(string.Empty, "Obrigado Miriam!", "Thank you Miriam!", string.Empty, string.Empty,
             string.Empty, string.Empty, null, false, null, 0f, 0f, null, "Miriam");

@@ -92,7 +92,7 @@ public class DialogManager : Singleton<DialogManager>
 			toCharacter = CharacterManager.FindCharacter(toNickname);
 		}
 
-		MoveManager.Look(fromCharacter, targetCharacter: toCharacter, lookAtTargetSync: lookEachOther);
+		MoveManager.Look(fromCharacter, toCharacter: toCharacter, both: lookEachOther);
 
 		yield return DialogManager.Saying(bra: bra, usa: usa, character: fromCharacter, camFollow: camFollow);
 	}

@@ -98,7 +98,7 @@ public class DirectionAvoidObstaclesController : MonoBehaviour {
                     if (movelerpnearestto)
                     {
                         MoveManager.SetCharacterPosRot(nickname: nickname,
-                        lerpspeed: Time.deltaTime * 6f, posyah: o.transform.position);
+                        lerp: Time.deltaTime * 6f, pos: o.transform.position);
                     }
 
                     if (onnear != null)

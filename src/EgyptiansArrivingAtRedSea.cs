@@ -9,7 +9,7 @@ public class EgyptiansArrivingAtRedSea : Stage
 	public override DataLocalized GetAbout { get { return new DataLocalized("Moisés parte o Mar Vermelho através do poder do senhor", "Moses parts the Red Sea by the power of God"); } }
 	public override IEnumerator Initializing ()
 	{
-		CharacterManager.Spawn (unitName: "Moses", target: Vector3.right, flipX: false, start: "Start", chunk: "RedSeaMiddle", runTo: Vector3.right * 80);
+		CharacterManager.Spawn (recipe: "Moses", look: Vector3.right, spot: "Start", spotScenario: "RedSeaMiddle");
 		WeatherManager.FadeSky ("SoftNight");
 		WeatherManager.SetLighting (true);
 		WeatherManager.SetRain (true);
@@ -25,50 +25,47 @@ public class EgyptiansArrivingAtRedSea : Stage
 	{
 		yield return CameraMovement.CamMovingDir(Vector3.left * 80, 30);
 		yield return DialogManager.SayingSequence ("Moses", "Os Egípicios chegarão a qualquer momento", "Egyptians will arrive anytime now", "Moses", "Tenho que ir já!", "I have to run!");
-		yield return MoveManager.GameplayMoving(name: "Moses", time: 8, from: "Middle", chunk: "RedSeaMiddle", playerInstruction: "Fuja dos egípicios e atrevesse o Mar Vermelho.", playerInstructionEN: "Escape from egyptians and cross the Red Sea.");
+		yield return MoveManager.GameplayMoving(nickname: "Moses", spot: "Middle", spotScenario: "RedSeaMiddle", helpbra: "Fuja dos egípicios e atrevesse o Mar Vermelho.", helpusa: "Escape from egyptians and cross the Red Sea.");
 		// The camera is set to follow Moses before the guards spawn and the camera pans left by 60
 		// to show them.
-		CameraFollow.CamFollow (false, name: "Moses");
-		yield return MoveManager.Looking (name: "Moses", target: Vector3.left);
-		CharacterManager.SpawnMultiple (unitName: "Guard", start: "Start", chunk: "RedSeaMiddle", lineHeight: 6, lineDistribution: 1, addOrderInLayer: -1, runTo: Vector3.right);
+		CameraFollow.CamFollow (false, nickname: "Moses");
+		yield return MoveManager.Looking (nickname: "Moses", dir: Vector3.left);
+		CharacterManager.SpawnMultiple (recipe: "Guard", spotArray: "Start", spotArrayScenario: "RedSeaMiddle", randomOffsetRangeMax: 6, spawnPerPoint: 1);
 		yield return Waiting (2.0f);
 		yield return CameraMovement.CamMovingDir (Vector3.left * 60, 30);
 		yield return DialogManager.SayingSequence ("Guard_0", "O que está acontecendo aqui!?", "What is happening here?", "Guard_1", "Eles atravessaram o mar!", "They are crossing the Red Sea", "Guard_2", "Vamos atravessar também e matar todos!", "Lets cross and kill them all!");
-		// Time 0 starts the guards at once from "Middle" at velocity 5 while the dialogue has
-		// finished.
-		MoveManager.MoveThem (time: 0, priority: 0, characters: "Guard", velocity: 5, chunk: "RedSeaMiddle", from: "Middle");
+		// Delay 0 starts the guards at once toward "Middle" once the dialogue has finished.
+		MoveManager.MoveThem (delay: 0, nickname: "Guard", spotScenario: "RedSeaMiddle", spot: "Middle");
 		yield return Waiting (1.0f);
 		yield return CameraMovement.CamMovingDir (Vector3.right * 40, 40);
 
-		// The chase runs from "Beach" to "RedSeaSimDesert" for 30 seconds with 10 rockets
-		// introduced at 20; "Guard_0" fires and the "Guard" group releases.
+		// The chase runs from "Middle" to "Beach" in "RedSeaSimDesert"; "Guard_0" is the chaser
+		// to escape, and on a retry the "Guard" group starts again from "Start" toward "End".
 		yield return ChaseController.ChaseGameplay("Moses", "Beach", "RedSeaSimDesert", "Middle", "RedSeaMiddle",
-			rockets: 10, 
-			time: 30, rocketIntro: 20, 
-			playerInstruction: "Fuja dos egípicios e atrevesse o Mar Vermelho.",
-			playerInstructionEN: "Escape from egyptians and cross the Red Sea.",
-			bulletText: "Os Egípicios Alcançaram os hebreus",
-			bulletTextEN: "Egyptians got near Moses!",
-			characterReleasingBullet: "Guard_0",
-			releaserCharacter: "Guard",
-			startChunk: "Start",
-			startChunkName: "RedSeaMiddle",
-			startChunkTime: 10,
-			endChunk: "End",
-			endChunkName: "RedSeaMiddle",
-			endChunkTime: 10);
+			helpbra: "Fuja dos egípicios e atrevesse o Mar Vermelho.",
+			helpusa: "Escape from egyptians and cross the Red Sea.",
+			losebra: "Os Egípicios Alcançaram os hebreus",
+			loseusa: "Egyptians got near Moses!",
+			chaserNickname: "Guard_0",
+			chasersNickname: "Guard",
+			spotChaserStart: "Start",
+			spotScenarioChaserStart: "RedSeaMiddle",
+			randomOffsetRangeMaxChaserStart: 10,
+			spotChaserEnd: "End",
+			spotScenarioChaserEnd: "RedSeaMiddle",
+			randomOffsetRangeMaxChaserEnd: 10);
 
 		// Follow is set again after the chase, before the walk to "RedSeaSimDesert".
-		CameraFollow.CamFollow (false, name: "Moses");
+		CameraFollow.CamFollow (false, nickname: "Moses");
 
-		yield return MoveManager.Moving (0, name: "Moses", chunkFrom: "Beach", chunkGoingTo: "RedSeaSimDesert", speed: 2, stopNextTo: false);
+		yield return MoveManager.Moving (0, nickname: "Moses", spot: "Beach", spotScenario: "RedSeaSimDesert");
 
-		yield return MoveManager.Looking (name: "Moses", target: Vector3.left);
+		yield return MoveManager.Looking (nickname: "Moses", dir: Vector3.left);
 		yield return ClosingTheSea ();
 		yield return DialogManager.Saying ("Moses", "Está feito", "It is done");
 		// Following stops before the last move so Moses walks 30 units right out of frame.
 		CameraFollow.CamStopFollow ();
-		MoveManager.Move (0, name: "Moses", target: Vector3.right * 30, speed: 2, stopNextTo: false);
+		MoveManager.Move (0, nickname: "Moses", dir: Vector3.right * 30);
 		yield return Waiting (2f);
 	}
 
@@ -79,13 +76,13 @@ public class EgyptiansArrivingAtRedSea : Stage
 
 		// The five handlers are passed by method name, so renaming any of the methods below must
 		// be matched in these strings; the swipe lasts 10 seconds.
-		yield return SwipeController.GameplaySwipe (10, resetSwipeMethod: "ResetClosingRedSea", holdingSwipeMethod: "ShowLighting",
-			holdingSwipeMethodTwo: "ShowWaterfallsRight", holdingSwipeMethodThree: "ShowWaterfallsLeft", holdingSwipeMethodFour: "CloseRedSea");
+		yield return SwipeController.GameplaySwipe (10, onrestartcoroutine: "ResetClosingRedSea", onprogress10percentcoroutine: "ShowLighting",
+			onprogress20percentcoroutine: "ShowWaterfallsRight", onprogress30percentcoroutine: "ShowWaterfallsLeft", onprogress40percentcoroutine: "CloseRedSea");
 
 		// The guards are hidden only once the swipe sequence has completed, so they stay visible
 		// for every reset and retry.
-		CharacterManager.SetActiveCharacter (unitName: "Guard", active: false);
-		yield return CameraFollow.CamFollowing (false, name: "Moses");
+		CharacterManager.SetActiveCharacter (nicknames: "Guard", on: false);
+		yield return CameraFollow.CamFollowing (false, nickname: "Moses");
 
 		// Lightning is switched off before the sky fades to "Sunny" over 3 seconds; rain stops
 		// only after a further 3-second wait, so the storm clears in stages.
@@ -129,18 +126,18 @@ public class EgyptiansArrivingAtRedSea : Stage
 	}
 
 	/// <summary>
-	/// Swipe reset: puts the guards back at the "Start" point of RedSeaMiddle, sends them on from
+	/// Swipe reset: puts the guards back at the "Start" points of RedSeaMiddle, sends them on to
 	/// "End", hides both water effects and turns lightning back on, so the closing can be swiped
 	/// again from a known state.
 	/// </summary>
 	IEnumerator ResetClosingRedSea ()
 	{
-		CameraFollow.CamFollow (true, name: "Moses", playLoop: true, setAsCameraFocus:true);
+		CameraFollow.CamFollow (true, nickname: "Moses");
 		CameraMovement.CamMoveDir (Vector3.left * 100, 20);
-		MoveManager.SetCharacterPosRot (chunk: "RedSeaMiddle", name: "Guard", start: "Start", point: 1);
-		MoveManager.MoveThem (time: 0, characters: "Guard", velocity: 5, chunk: "RedSeaMiddle", from: "End");
-		ScenarioManager.SetPropActive ("RedSeaMiddle", "WaterEffects/Left", false);
-		ScenarioManager.SetPropActive ("RedSeaMiddle", "WaterEffects/Right", false);
+		MoveManager.SetCharacterPosRot (spotArrayScenario: "RedSeaMiddle", nicknameThem: "Guard", spotArray: "Start");
+		MoveManager.MoveThem (delay: 0, nickname: "Guard", spotScenario: "RedSeaMiddle", spot: "End");
+		ScenarioManager.SetPropActive ("RedSeaMiddle", "WaterEffects/Left", on: false);
+		ScenarioManager.SetPropActive ("RedSeaMiddle", "WaterEffects/Right", on: false);
 		WeatherManager.SetLighting (true);
 		yield break;
 	}

@@ -80,7 +80,7 @@ public class FirstSightOfCanaan : Stage
 		// "Moses", with show left false, returnTo "ClimbingEnd" and moveTarget
 		// "MountNeboEntrance".
 		CharacterManager.Spawn(null, teleport, spawnPoint, position, anchorTarget, character, directing, null, customSpawnEvent, null, animation, subAnimation, null, null, null, null, null, null, type, prefab, customName, customBotName, outfitNumber, scaleOutfit, targetTransform, runAnimation, idleAnimation, voiceType, hurtAnimation, rollAnimation, carryAnimation, deathAnimation, idleOffsetPosition, null, moveOptionsStyle, returnTo, moveTarget, lookTarget, face, facingTarget, alignOffset, leaveHere, groundPoint, groundLayer, seed, isAlly, isEnemyWith, isBot, isKit, moveSpeed, dynamicMove, offsetFromTarget, offsetRange, overallSeed, xSeed, ySeed, null, lookAngles, randomLook, hideAfterGesture, hideSearchArea, moveRotationSpeed, turnBefore, balance, lookOptionsStyle, null, matId, show, rotation, 1f, false, false);
-    CharacterManager.GestureStart("Moses", tag: null, target: string.Empty, type: string.Empty, prefab: null, state: null, duration: null, anim: "TouchGround", infinity: false, speed: -1f, transition: -1f, animationOffset: 0f);
+    CharacterManager.GestureStart("Moses", gesture: "TouchGround", speed: -1f);
   
     // Joshua ----------------------------
     currentName = "Joshua";
@@ -115,13 +115,13 @@ public class FirstSightOfCanaan : Stage
     yield return DialogManager.Saying("Joshua", "Fim do caminho, aqui já é um penhasco", "End of way", string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 
     // Move a camera para o lado para ver o penhasco
-    yield return CameraMovement.CamMovingAndBack(toLocalPos: new Vector3(), useYMax: true, fromTarget: string.Empty, toTarget: string.Empty, path: string.Empty, toAngles: Vector3.left * 30f, timerStart: -1f, durationGo: 10f, timerBack: -1f, durationBack: 10f, easeGoType: iTween.EaseType.linear, easeBackType: iTween.EaseType.linear);
+    yield return CameraMovement.CamMovingAndBack(point: new Vector3(), camPos: true, toNickname: string.Empty, offset: Vector3.left * 30f, time: 10f, timeBack: 10f, ease: iTween.EaseType.linear, easeBack: iTween.EaseType.linear);
 
     yield return DialogManager.Saying("Joshua", "Meu Deus!", "My Lord!", string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 
     // Josué olha pra trás (direita), ouve gente chegando
     Vector3 rotation = Vector3.right;
-    yield return MoveManager.Looking(withTag: null, atTag: string.Empty, targetCharacter: "Joshua", withPoint: null, atPoint: string.Empty, withColliders: null, atChunk: string.Empty, atStage: null, atSet: string.Empty, offset: new Vector3(), type: null, subType: null, withGrounds: string.Empty, groundPoint: null, randomSeed: false, seed: -1, targetX: string.Empty, targetY: string.Empty, targetZ: string.Empty, speedX: string.Empty, speedY: string.Empty, speedZ: string.Empty, initialRotation: new Vector3(), newRotation: rotation, easeType: null, smoothLook: false, lookSpace: UnityEngine.Space.World, rotationSpeed: 0f, slerpValue: 0.5f, stopOnReaches: false);
+    yield return MoveManager.Looking(nickname: "Joshua", offset: new Vector3(), dir: rotation, dirSpace: UnityEngine.Space.World);
     // SayingSequence reads the array in triples of speaker, Portuguese line and English line. The
     // declared length must be a multiple of 3; here that is 12 for 4 lines.
     yield return DialogManager.SayingSequence(new string[12] { "Joshua", "TERRA PROMETIDA!", "PROMISED LAND!", "Joshua", "Moisés venha! Olhe!", "Moses come here! Look!", "Joshua", "???", "???", "Joshua", "Uhm já era pra ele ter chegado", "He should have arrived already" });
@@ -142,16 +142,16 @@ public class FirstSightOfCanaan : Stage
     yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, new Vector3(), 0f, new Vector3(), Space.World, null, null, false, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
 
     // Josue se assusta com isso e começa a tentar carregar Moisés pra encima do penhasco
-    CharacterManager.GestureStart("Joshua", tag: null, target: string.Empty, type: string.Empty, prefab: null, state: null, duration: null, anim: "TouchGround", infinity: false, speed: -1f, transition: -1f, animationOffset: 0f);
+    CharacterManager.GestureStart("Joshua", gesture: "TouchGround", speed: -1f);
     yield return this.Waiting(0.5f);
-    CharacterManager.GestureStart("Joshua", tag: null, target: string.Empty, type: string.Empty, prefab: null, state: null, duration: null, anim: "IsCarrying", infinity: false, speed: -1f, transition: -1f, animationOffset: 0f);
+    CharacterManager.GestureStart("Joshua", gesture: "IsCarrying", speed: -1f);
     // The Moses character is destroyed here. Every later reference to him goes through the
     // "CarriedBody" item. Any step after this that targets "Moses" by character name has no
     // character left to act on.
     CharacterManager.DestroyCharacter("Moses");
     // The item has to be added before SendItem, because the send addresses "CarriedBody" on Joshua
     // by that prefab name.
-    ItemManager.AddItem("Joshua", tag: null, prefab: "CarriedBody");
+    ItemManager.AddItem("Joshua", item: "CarriedBody");
     // The "SpawnDeadBody" message passes the pair "prefab", "Moses" as arguments, so the carried
     // body is built from the Moses prefab.
     ItemManager.SendItem("Joshua", null, "CarriedBody", "SpawnDeadBody", new string[] { "prefab", "Moses" });

@@ -21,7 +21,7 @@ public class Funda : CharacterItem {
 	public void StartSpinning(CustomHash hash){
 		GetMyCharacter.animator.SetBool ("IsUsingStaff", false);
 		GetMyCharacter.animator.SetBool ("IsSpinningFunda", true);
-		SoundManager.PlayAudio ("Spin",callback:null, minimumTimeLength: .5f);
+		SoundManager.PlayAudio ("Spin",oncomplete:null);
 	}
 	public void SetShowRock(bool on){
 		rock.SetActive(on);
@@ -86,7 +86,7 @@ public class Funda : CharacterItem {
 	}
 	public void SpawnImpact(CustomHash hash){
         Vector3 pos = hash.Get ("pos", new Vector3());
-		SoundManager.PlayAudio ("Punch",callback:null, minimumTimeLength: .5f);
+		SoundManager.PlayAudio ("Punch",oncomplete:null);
 		ParticleSystem rockImpact = Instantiate (rockImpactEffect) as ParticleSystem;
 		rockImpact.transform.position = pos;
 		rockImpact.Play ();

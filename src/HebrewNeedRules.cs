@@ -352,7 +352,7 @@ public class HebrewNeedRules : Stage
             null, string.Empty, "Moses", default(Vector3),  
             null, null, string.Empty, 
             null, string.Empty, string.Empty, string.Empty, 
-            string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, default(Vector3), 
+            string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, default(Vector3), 
             string.Empty, default(Vector3), 0f, Vector3.left * 20f, Space.World, 
             null, false, false, false, 2f, false, null, new Vector3(),
             false, false

@@ -25,29 +25,25 @@ public class HebrewsAdoreCalf : Stage
     public override IEnumerator Initializing()
     {
         // Props
-        ScenarioManager.SetPropActive("MountSinaiEntrance", "", "", "", "", false, new[] { "GoldenCalf", "HebrewCamp" }, true);
+        ScenarioManager.SetPropActive("MountSinaiEntrance", "", null, "", "", "", false, new[] { "GoldenCalf", "HebrewCamp" }, true);
 
         // Char
-        yield return Spawn("HebrewManYellow", new Vector3(6, 0, 3), Vector3.right, Vector3.right * 80);
+        yield return CharacterManager.Spawn(recipe: "HebrewManYellow", offset: new Vector3(6, 0, 3), look: Vector3.right, position: Vector3.right * 80);
 
         // Extra
-        yield return Spawn("Miriam", new Vector3(11, 0, -2), Vector3.left, "GoldenCalf", "MountSinaiEntrance");
-        yield return Spawn("Aarao", new Vector3(14, 0, 3), Vector3.left, "GoldenCalf", "MountSinaiEntrance");
-        yield return Spawn("Joshua", new Vector3(16, 0, -2), Vector3.left, "GoldenCalf", "MountSinaiEntrance");
+        yield return CharacterManager.Spawn(recipe: "Miriam", offset: new Vector3(11, 0, -2), look: Vector3.left, spot: "GoldenCalf", spotScenario: "MountSinaiEntrance");
+        yield return CharacterManager.Spawn(recipe: "Aarao", offset: new Vector3(14, 0, 3), look: Vector3.left, spot: "GoldenCalf", spotScenario: "MountSinaiEntrance");
+        yield return CharacterManager.Spawn(recipe: "Joshua", offset: new Vector3(16, 0, -2), look: Vector3.left, spot: "GoldenCalf", spotScenario: "MountSinaiEntrance");
         // Moses starts far to the left of the camp so he can walk in later; he alone carries
         // "TenLawsRock", which Staging throws and breaks.
-        yield return Spawn("Moses", new Vector3(-22, 0, 1), Vector3.right, "TenLawsRock", "GoldenCalf", "MountSinaiEntrance");
+        yield return CharacterManager.Spawn(recipe: "Moses", offset: new Vector3(-22, 0, 1), look: Vector3.right, add_item: "TenLawsRock", spot: "GoldenCalf", spotScenario: "MountSinaiEntrance");
 
-        // The same comma-separated pair is passed twice to SpawnMultiple, next to the two prefab
-        // names it matches.
-        const string group = "HebrewMan,HebrewWoman";
-        const float maxDistance = 13;
-        // Spawned people get names starting with "Hebrew_", so the first one is "Hebrew_0", the
-        // speaker the camera and dialogue target below.
-        yield return CharacterManager.SpawnMultiple("", "", "Hebrew_", "",
-                "", false, null, new[] { "HebrewMan","HebrewWoman" }, "",
-                0, "", null, maxDistance,"", "",
-                "GoldenCalf", "MountSinaiEntrance", Vector3.right * 20, group, group, Vector3.right*5,
+        // One Hebrew spawns at each point of the GoldenCalf spot array; their ids run "Hebrew_0",
+        // "Hebrew_1"..., and "Hebrew_0" is the speaker the camera and dialogue target below.
+        CharacterManager.SpawnMultiple("", "", null, "",
+                "", false, null, "", new[] { "HebrewMan","HebrewWoman" },
+                "", 0, null, null, null, "",
+                "GoldenCalf", "MountSinaiEntrance", "", "", "", Vector3.right * 20, null, null, Vector3.right*5,
                 8f, 0, true);
 
         // Keeps at least one real yield at the end so the coroutine waits briefly before staging

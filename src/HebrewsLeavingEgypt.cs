@@ -102,7 +102,7 @@ public class HebrewsLeavingEgypt : Stage {
 
 		yield return Waiting(5);
 
-		CameraMovement.RotateWithAngles(angles: Vector3.left * 100);
+		CameraMovement.RotateWithAngles(euler: Vector3.left * 100);
 
 
 

@@ -137,4 +137,29 @@ public static class ImageExtensions
             yield return new WaitForSeconds(deltaTime);
         }        
     }
+
+    /// <summary>
+    /// Starts FadingImage from initial to final alpha on a coroutine of mono.
+    /// </summary>
+    public static void FadeImage(this MonoBehaviour mono, Image image, float duration, float initial, float final)
+    {
+        mono.StartCoroutine(image.FadingImage(duration, initial: initial, final: final));
+    }
+
+    /// <summary>
+    /// Waits initialDelay seconds, then fades the image's colour to color over time seconds, on a
+    /// coroutine of mono.
+    /// </summary>
+    public static void FadeImageTo(this MonoBehaviour mono, Image image, float time, Color color, float initialDelay)
+    {
+        mono.StartCoroutine(mono.Chain(CoroutineUtils.WaitForSeconds(initialDelay), image.FadingImageTo(time, color)));
+    }
+
+    /// <summary>
+    /// Starts FadingImages on a coroutine of mono.
+    /// </summary>
+    public static void FadeImages(this MonoBehaviour mono, List<Image> images, float duration, float initial, float final, float deltaTime)
+    {
+        mono.StartCoroutine(images.FadingImages(duration, initial, final, deltaTime));
+    }
 }

@@ -187,7 +187,7 @@ public class InteractionManager : Singleton<InteractionManager> {
 	/// <summary>
 	/// A non-empty nickname overrides the character argument. The handler is added, never removed,
 	/// so it throws the item after every finished talk, and disables the dialog controller when the
-	/// throw starts.
+	/// throw ends.
 	/// </summary>
 	public static void ThrowItemAfterFirstTalk(Character character = null, string nickname = "", string itemToSpawn = "")
 	{
@@ -195,8 +195,8 @@ public class InteractionManager : Singleton<InteractionManager> {
 			character = CharacterManager.FindCharacter (nickname);	
 		character.dialogController.onEndTalk += () => {
 			ItemManager.Throw(character:character, 
-				itemToSpawn:itemToSpawn, 
-				onStartThrow:() => {character.dialogController.enabled = false;});
+				spawnItemName:itemToSpawn, 
+				oncomplete:() => {character.dialogController.enabled = false;});
 		};
 	}
 		
@@ -207,11 +207,11 @@ public class InteractionManager : Singleton<InteractionManager> {
 		// active.
 		if (hash.Get("event", string.Empty).Equals ("OnStartTalk"))
 			if (buttonsParent.gameObject.activeSelf)
-				Game.instance.StartCoroutine (buttonsParent.FadingCanvasRenderers(0.5f, 0f, 0f));
+				Game.instance.StartCoroutine (buttonsParent.GetComponentsInChildren<CanvasRenderer> ().ToList ().FadingCanvasRenderers(0.5f, 0f, 0f));
 
 		if (hash.Get("event", string.Empty).Equals ("OnEndTalk"))
 			if (buttonsParent.gameObject.activeSelf)
-				Game.instance.StartCoroutine (buttonsParent.FadingCanvasRenderers(0.5f, 0f, 1f));
+				Game.instance.StartCoroutine (buttonsParent.GetComponentsInChildren<CanvasRenderer> ().ToList ().FadingCanvasRenderers(0.5f, 0f, 1f));
 
 		if (hash.Get("event", string.Empty).Equals ("OnChangeCamViewMode")) {
 			// Defaults to Panoramic when the event carries no mode.

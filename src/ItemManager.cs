@@ -74,7 +74,7 @@ public class ItemManager : Singleton<ItemManager>{
 	public static  CharacterItem SpawnItem(string item){
 
 		var i = LoadItem (item);
-		Instance.characterItems.AddByBaseId (item,i);
+		instance.characterItems.AddByBaseId (item,i);
 		return i;
 	}
 		
@@ -115,7 +115,7 @@ public class ItemManager : Singleton<ItemManager>{
 	/// <param name="item">Item.</param>
 	public static void AddItemInventory(string item){
 		
-		Instance.inventory.AddItem (item);
+		instance.inventory.AddItem (item);
 	}
 
 	/// <summary>
@@ -253,7 +253,7 @@ public class ItemManager : Singleton<ItemManager>{
 
 	public static void RemoveItemInventory(string item){
 
-		Instance.inventory.RemoveItem (item);
+		instance.inventory.RemoveItem (item);
 	}
 
 	#endregion
@@ -467,7 +467,7 @@ public class ItemManager : Singleton<ItemManager>{
 		}
 
 		if (chunkParent != string.Empty) {
-			parent = ScenarioManager.GetChunk(name:chunkParent).transform;
+			parent = ScenarioManager.GetChunk(chunk:chunkParent).transform;
 		}
 
 		point += offset;
@@ -480,12 +480,12 @@ public class ItemManager : Singleton<ItemManager>{
 			return null;}
 				
 		if (id == string.Empty)
-			id = Instance.items.GetAvaiableId (recipe);
+			id = instance.items.GetAvaiableId (recipe);
 		
 		if (unique && HasTakenItem (id))
 			return null;
 
-		if (Instance.items.FindById (id) != null)
+		if (instance.items.FindById (id) != null)
 			return null;
 		
 		var sourceGraphics = GetItemPrefabGraphics(iRecipe.graphics);
@@ -506,7 +506,7 @@ public class ItemManager : Singleton<ItemManager>{
 		item.itemRecipe = iRecipe;
 		item.InitRotation ();
 		item.InitializeCollision();
-		Instance.items.AddById (id, item);
+		instance.items.AddById (id, item);
 
 		RaycastHit hit;
 		if (Physics.SphereCast (point, 1, Vector3.down, out hit, 5, LayerMask.GetMask (new string[] { "MoveArea" }))) {
@@ -530,7 +530,7 @@ public class ItemManager : Singleton<ItemManager>{
 	/// </summary>
 	/// <returns>The identifier.</returns>
 	/// <param name="item">Item.</param>
-	public static string GetId(Item item){ return Instance.items.FindId (item); }
+	public static string GetId(Item item){ return instance.items.FindId (item); }
 
 	/// <summary>
 	/// Gets the item by concatenates the name + "_" + index
@@ -538,7 +538,7 @@ public class ItemManager : Singleton<ItemManager>{
 	/// <returns>The item by name.</returns>
 	/// <param name="item">Item.</param>
 	/// <param name="index">Index.</param>
-	public static Item GetItemByName(string item,int index = 0){ return Instance.items.FindById (item + "_" + index); }
+	public static Item GetItemByName(string item,int index = 0){ return instance.items.FindById (item + "_" + index); }
 
 	/// <summary>
 	/// Finds the nearest item by name.
@@ -573,14 +573,14 @@ public class ItemManager : Singleton<ItemManager>{
 	/// </summary>
 	/// <returns>The items by name.</returns>
 	/// <param name="itemName">Item name.</param>
-	public static List<Item> GetItemsByName(string itemName){ return Instance.items.FindAllByBaseId (itemName); }
+	public static List<Item> GetItemsByName(string itemName){ return instance.items.FindAllByBaseId (itemName); }
 
 	/// <summary>
 	/// Gets the items key present in the dictionary
 	/// </summary>
 	/// <value>The items.</value>
 	public static List<string> GetItems { get {
-			return Instance.items.GetKeys;
+			return instance.items.GetKeys;
 		}
 	}
 
@@ -613,7 +613,7 @@ public class ItemManager : Singleton<ItemManager>{
 	/// <param name="item">Item.</param>
 	public static bool HasItemInInventory(string item){
 
-		return Instance.inventory.GetItem (item) != null;
+		return instance.inventory.GetItem (item) != null;
 	}
 
 	/// <summary>
@@ -637,7 +637,7 @@ public class ItemManager : Singleton<ItemManager>{
 	/// <param name="item">Item.</param>
 	public static int GetInventoryQuantity(string item){ 
 
-		var ii = Instance.inventory.GetItem (item);
+		var ii = instance.inventory.GetItem (item);
 
 		if(ii == null)
 			return 0;
@@ -652,9 +652,9 @@ public class ItemManager : Singleton<ItemManager>{
 	public static void OnCaptureItem(Item item){
 
 		if (item.useInventory) {
-			Instance.inventory.AddItem (item.name);
-			var quantity = Instance.inventory.GetItem (item.name).quantity;
-			Instance.RaiseEvent ("event","OnAddInventoryItem",
+			instance.inventory.AddItem (item.name);
+			var quantity = instance.inventory.GetItem (item.name).quantity;
+			instance.RaiseEvent ("event","OnAddInventoryItem",
 				"name",item.name,
 				"title",item.itemRecipe.GetLocalizedTitle,
 				"sprite",IconManager.GetIcon("Item_"+item.name).sprite,
@@ -696,7 +696,7 @@ public class ItemManager : Singleton<ItemManager>{
 		float anglesOffset = 0,
 		float height = 2,float finalHeightOffset = -1,float distance = 3,float time = 1, float speed = -1,
 		bool scalingFromZero = false,bool deactivateAtEnd = false,Action oncomplete = null){
-		Instance.StartCoroutine (Throwing (npc, throwAnim, character, nearestTo, spawnItemName, projectile, item, characterItem,characterItemName, direction,anglesOffset, height, finalHeightOffset, distance,time,speed,scalingFromZero, deactivateAtEnd, oncomplete));
+		instance.StartCoroutine (Throwing (npc, throwAnim, character, nearestTo, spawnItemName, projectile, item, characterItem,characterItemName, direction,anglesOffset, height, finalHeightOffset, distance,time,speed,scalingFromZero, deactivateAtEnd, oncomplete));
 	}
 
 	/// <summary>
@@ -770,7 +770,7 @@ public class ItemManager : Singleton<ItemManager>{
 			
 		direction.RotatedBy (anglesOffset);
 
-		if (PlaybackManager.Instance.skipThrowingItem) {
+		if (PlaybackManager.instance.skipThrowingItem) {
 			time = 0;
 		}
 
@@ -847,7 +847,7 @@ public class ItemManager : Singleton<ItemManager>{
 			originalPos = character.transform.position;
 		}
 
-		if (PlaybackManager.Instance.fastMode)
+		if (PlaybackManager.instance.fastMode)
 			time = 0;
 
 		if (projectile == null) {
@@ -887,7 +887,7 @@ public class ItemManager : Singleton<ItemManager>{
 		bool spawnParticles = true,
 		bool destroyAtEnd = true, bool deactivateAtEnd = false){
 		
-		Instance.StartCoroutine (CapturingAnimation (itemName, itemIndex, item, nickname, character, time, spawnParticles, destroyAtEnd,deactivateAtEnd));
+		instance.StartCoroutine (CapturingAnimation (itemName, itemIndex, item, nickname, character, time, spawnParticles, destroyAtEnd,deactivateAtEnd));
 
 	}
 
@@ -918,7 +918,7 @@ public class ItemManager : Singleton<ItemManager>{
 			character = CharacterManager.FindCharacter (nickname);
 		}
 
-		if (PlaybackManager.Instance.fastMode)
+		if (PlaybackManager.instance.fastMode)
 			time = 0;
 
 		var offset = Vector3.up * 1.5f;
@@ -926,9 +926,9 @@ public class ItemManager : Singleton<ItemManager>{
 		if (spawnParticles)
 			EffectManager.SpawnEffect (
 				"Particles",
-				pos:character.transform.position,
+				point:character.transform.position,
 				offset:offset,
-				invokeDestroy: time
+				destroyTime: time
 			);
 
 		item.GetMyCollider.enabled = false;
@@ -1013,7 +1013,7 @@ public class ItemManager : Singleton<ItemManager>{
 		var objs = npcItem.GetComponentsInChildren<MeshRenderer> ();
 		foreach (var item2 in objs) {
 			var routine = item2.gameObject.AddComponent<TriangleExplosion> ().SplittingMesh ();
-			Instance.StartCoroutine (routine);
+			instance.StartCoroutine (routine);
 		}
 	}
 #endregion

@@ -53,7 +53,7 @@ public class JoshuaBackFromMountNebo : Stage
 
         // Characters
 
-        CharacterManager.Spawn(character: "Joshua", offsetPosition: Vector3.left, clothing: "CarriedCloth", pointName: "MosesBuried", chunkName: "MountNeboTop");
+        CharacterManager.Spawn(recipe: "Joshua", offset: Vector3.left, add_item: "CarriedCloth", spot: "MosesBuried", spotScenario: "MountNeboTop");
 
         // This gesture is paired with the GestureStop in Staging. Removing either one leaves
         // Joshua in the pose or skips it.
@@ -75,15 +75,15 @@ public class JoshuaBackFromMountNebo : Stage
 
         yield return Waiting(1f);
 
-        yield return MoveManager.Looking(character: "Joshua", lookAtPosition: Vector3.right);
+        yield return MoveManager.Looking(nickname: "Joshua", dir: Vector3.right);
 
-        yield return MoveManager.Moving(character: "Joshua", targetPosition: Vector3.right * 10f + Vector3.back * 4f);
+        yield return MoveManager.Moving(nickname: "Joshua", dir: Vector3.right * 10f + Vector3.back * 4f);
 
         yield return DialogManager.Saying("Joshua", "Tenho que avisar nosso povo!", "I have to warn the people!");
 
         // GameplayMove starts the walk without waiting, so the next two lines of dialogue play
         // while the player is moving. Line 88 then waits for the walk to finish.
-        MoveManager.GameplayMove(character: "Joshua", destination: "ClimbingEnd", chunkName: "MountNeboEntrance");
+        MoveManager.GameplayMove(nickname: "Joshua", spot: "ClimbingEnd", spotScenario: "MountNeboEntrance");
 
         yield return DialogManager.Saying("Joshua", "Como guiarei nosso povo sem Moisés...", "How do I guide our people without Moses...");
 
@@ -101,11 +101,11 @@ public class JoshuaBackFromMountNebo : Stage
 
         yield return SoundManager.FadingInAudio("Wind", 0.1f, 4f);
 
-        EffectManager.SpawnEffect("DustWind", startPosition: Vector3.up * 8f + Vector3.back * 10f, followCharacter: "Joshua");
+        EffectManager.SpawnEffect("DustWind", offset: Vector3.up * 8f + Vector3.back * 10f, followNickname: "Joshua");
 
         yield return DialogManager.Saying("Joshua", "Tempestade de areia justo agora!", "Sandstorm now! Great!");
 
-        yield return MoveManager.GameplayMoving(character: "Joshua", destination: "ClimbingSecondCorner", chunkName: "MountNeboEntrance");
+        yield return MoveManager.GameplayMoving(nickname: "Joshua", spot: "ClimbingSecondCorner", spotScenario: "MountNeboEntrance");
 
         yield return DialogManager.Saying("Joshua", "Não enxergo nada minha frente!", "I can't see nothing!");
 
@@ -136,13 +136,13 @@ public class JoshuaBackFromMountNebo : Stage
 
         yield return DialogManager.Saying("Joshua", "Tenho forças pra continuar agora!", "I have the strength to continue!");
 
-        yield return MoveManager.GameplayMoving(character: "Joshua", destination: "ClimbingFirstCorner", chunkName: "MountNeboEntrance");
+        yield return MoveManager.GameplayMoving(nickname: "Joshua", spot: "ClimbingFirstCorner", spotScenario: "MountNeboEntrance");
 
         yield return DialogManager.Saying("Joshua", "Está dissipando!", "It is getting clear!");
 
         // The dust is faded to clear before the wind fades out, so the sight and the sound of the
         // storm end one after the other.
-        yield return EffectManager.FadingColorTo("DustWind", color: Color.clear, time: 2f);
+        yield return EffectManager.FadingColorTo("DustWind", end: Color.clear, duration: 2f);
 
         yield return SoundManager.FadingOutAudio("Wind", 1f);
 
@@ -150,17 +150,17 @@ public class JoshuaBackFromMountNebo : Stage
 
         // The Hebrews are spawned at Exit before Joshua sets out, so they are already there when
         // he arrives.
-        CharacterManager.SpawnMultiple(characters: new string[] { "HebrewMan", "HebrewWoman" }, offsetPosition: Vector3.right * 5f, pointName: "Exit", chunkName: "MountNeboEntrance");
+        CharacterManager.SpawnMultiple(recipes: new string[] { "HebrewMan", "HebrewWoman" }, offset: Vector3.right * 5f, spot: "Exit", spotScenario: "MountNeboEntrance");
 
-        yield return MoveManager.GameplayMoving(character: "Joshua", destination: "Exit", chunkName: "MountNeboEntrance", speed: 8f);
+        yield return MoveManager.GameplayMoving(nickname: "Joshua", spot: "Exit", spotScenario: "MountNeboEntrance");
 
         // The scripted move to the same Exit point follows the player-driven walk and places
         // Joshua there before the Hebrews react.
-        yield return MoveManager.Moving(character: "Joshua", destination: "Exit", chunkName: "MountNeboEntrance");
+        yield return MoveManager.Moving(nickname: "Joshua", spot: "Exit", spotScenario: "MountNeboEntrance");
 
         yield return DialogManager.Saying("Hebrew", "Josué Voltou!", "Joshua is back!");
 
-        yield return MoveManager.Looking(group: "Hebrew", lookAt: "Joshua");
+        yield return MoveManager.Looking(nicknameThem: "Hebrew", toNickname: "Joshua");
 
         yield return DialogManager.SayingSequence(
             "Joshua", "Esse é o manto de Moisés.", "This is the robe of Moses.",

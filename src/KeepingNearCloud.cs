@@ -43,7 +43,7 @@ public class KeepingNearCloud : CharacterAction {
         };
         System.Action onrestart = () => {
             // On restart the cloud is set again for this character before it is revived.
-            CloudsEffect.SetCloud("Cloud", nickname: nickname);
+            CloudsEffect.SetCloud("Cloud", toNickname: nickname);
             CharacterManager.SetDeath(nickname, string.Empty, null, string.Empty, null, false);
         };
 

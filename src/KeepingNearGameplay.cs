@@ -92,13 +92,13 @@ public class KeepingNearGameplay : CharacterAction
 			() => {
 				// Losing is checked by nickname, so the character found from the nickname is the
 				// one measured, not a character passed in alone.
-				return !MoveManager.IsNear(nickname:nickname, target:target, distance:distanceToLose);
+				return !MoveManager.IsNear(nickname:nickname, toTarget:target, distance:distanceToLose);
 			},
 
 			//-Func ForceSuccess    If true the player wins
 			() => {
 				// Winning means being within distanceToWin of the destination, 9 units by default.
-				return MoveManager.IsNear(nickname:nickname, destPos:destPoint, distance:distanceToWin);
+				return MoveManager.IsNear(nickname:nickname, point:destPoint, distance:distanceToWin);
 			},
 
 			//-Action onupdate,      Action runs every frame
@@ -108,8 +108,8 @@ public class KeepingNearGameplay : CharacterAction
 			() => {
 				// Reset the pose before restarting movement so the new move starts from the
 				// original spot.
-				MoveManager.SetCharacterPosRot(nickname, position:startPos, forward:startLook);
-				MoveManager.GameplayMove(character:character, nickname:nickname, destPos:destPoint, minStep:8f, helpbra:helpbra, helpusa:helpusa);
+				MoveManager.SetCharacterPosRot(nickname, pos:startPos, look:startLook);
+				MoveManager.GameplayMove(character:character, nickname:nickname, point:destPoint, helpbra:helpbra, helpusa:helpusa);
 				if (onrestart != null) {
 					onrestart();
 				}

@@ -19,7 +19,7 @@ public class KillingFlies : CharacterAction
 
 		//player		player's character.
 		var player = nickname;
-		var nearestFly = EffectManager.GetNearestEffect(character:player, effectNameContains:"Flies");
+		var nearestFly = EffectManager.GetNearestEffect(toNickname:player, onlyBaseId:"Flies");
 		// Without a nearby flies effect the action ends at once.
 		if(nearestFly == null) yield break;
 		var nearest = nearestFly.GetComponent<FliesSystem>();
@@ -27,22 +27,14 @@ public class KillingFlies : CharacterAction
 		j = -1;
 		yield return ActionBarController.GameplayActionBar
 		(		
-			actionName:string.Empty,
-			inputName:"Fight", 
-	
-			holdHandlerWaitTime : 0f,
+			iconId:"Fight", 
 
-			successValue : 1f / fliesCount,
-			incrementValue : 0f,
+			selfForce : 1f / fliesCount,
+			opponentForce : 0f,
 	
-			timeLimit : 1f,
-	
-			healthPoints:-1f,
-				
-			horizontalSpace:200f, 
-			verticalSpace:200f,
+			loseValue:-1f,
 
-			onProgressFloat : p => {
+			onprogress : p => {
 				// Progress maps to a fly index, clamped to the last fly; with 5 flies, p = 0.45
 				// gives index 2.
 				Singleton<Game>.instance.StartCoroutine(KillingFly(nearest, nickname, (int)Mathf.Clamp(p * fliesCount, 0f, fliesCount - 1)));
@@ -60,7 +52,7 @@ public class KillingFlies : CharacterAction
 		CharacterManager.GestureStart
 		(
 			nickname, 
-			animation : "Throw"
+			gesture : "Throw"
 		);
 
 		yield return StageManager.Waiting(0.1f);
@@ -74,6 +66,6 @@ public class KillingFlies : CharacterAction
 		yield return StageManager.Waiting(0.1f);
 		nearest.GetFlies[i].gameObject.SetActive(false);
 		yield return StageManager.Waiting(0.1f);
-		MoveManager.Look(nickname: nickname, setToForward: true);
+		MoveManager.Look(nickname: nickname, dir: Vector3.forward);
 	}
 }

@@ -29,17 +29,16 @@ public class LightingTrees : CharacterAction
 
 			LightningEffect.SpawnLightningStrike
 			(
-				position: tree.position,
-				hittedTree: true
+				position: tree.position
 			);
 
-			// Three fires stacked 6 units apart along the offset's second axis cover the height of
-			// the tree.
+			// Three fires 6 units apart along z (the offsets are x,z pairs) cover the length of the
+			// fallen tree.
 			EffectManager.SpawnMultiple
 			(
 				"FireLarge",
-				position: tree.position,
-				offsets: new Vector2[]{new Vector2(0, 0), new Vector2(0, 6), new Vector2(0, 12)}
+				point: tree.position,
+				offset_arrayxz: new Vector2[]{new Vector2(0, 0), new Vector2(0, 6), new Vector2(0, 12)}
 			);
 
 			SoundManager.PlayAudio
@@ -50,18 +49,18 @@ public class LightingTrees : CharacterAction
 
 			ScenarioManager.AnimateProp
 			(
-				type: "RotateAdd",
-				gameObject: tree.gameObject,
-				parameters: new object[]{"amount", Vector3.right * 70f, "time", 1.5f, "easetype", "linear"}
+				animation: "RotateAdd",
+				propInstance: tree.gameObject,
+				input: new object[]{"amount", Vector3.right * 70f, "time", 1.5f, "easetype", "linear"}
 			);
 
 			// The tree's rotation and slide both last 1.5 seconds; waiting on the slide lets each
 			// tree finish falling before the next one.
 			yield return ScenarioManager.AnimatingProp
 			(
-				type: "MoveAdd",
-				gameObject: tree.gameObject,
-				parameters: new object[]{"amount", Vector3.right, "time", 1.5f, "easetype", "linear"}
+				animation: "MoveAdd",
+				propInstance: tree.gameObject,
+				input: new object[]{"amount", Vector3.right, "time", 1.5f, "easetype", "linear"}
 			);
 		}
 	}

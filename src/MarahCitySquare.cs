@@ -15,11 +15,11 @@ public class MarahCitySquare : ScenarioChunk
     {
         // The wanderer and the donkey share the "Wanderer" unit and the same left-facing look, so
         // the donkey spawns beside the wanderer rather than at its own point.
-        CharacterManager.Spawn(defaultState: "Wanderer", followLookAt: Vector3.left, lookAtTarget: false,
-            unitChild: "Wanderer", unitParent: "MarahCitySquare", currentScenario: "MarahCitySquare");
+        CharacterManager.Spawn(recipe: "Wanderer", look: Vector3.left,
+            spot: "Wanderer", spotScenario: "MarahCitySquare", chunkParent: "MarahCitySquare");
 
-        // Only the donkey gets charExcludeMove, 3 units to the left.
-        CharacterManager.Spawn(defaultState: "Donkey", charExcludeMove: Vector3.left * 3f, followLookAt: Vector3.left, lookAtTarget: false,
-            unitChild: "Wanderer", unitParent: "MarahCitySquare", currentScenario: "MarahCitySquare");
+        // Only the donkey gets an offset, 3 units to the left.
+        CharacterManager.Spawn(recipe: "Donkey", offset: Vector3.left * 3f, look: Vector3.left,
+            spot: "Wanderer", spotScenario: "MarahCitySquare", chunkParent: "MarahCitySquare");
     }
 }

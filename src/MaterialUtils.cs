@@ -214,4 +214,58 @@ public static class MaterialUtils
         // TrueForAll returns true for an empty list.
         return props.TrueForAll(prop => material.HasProperty(prop));
     }
+
+    /// <summary>
+    /// Fades the alpha of every material of every renderer under go, from its present alpha to
+    /// alpha over duration seconds, on coroutines of mono.
+    /// </summary>
+    public static void FadeAlphaAll(this MonoBehaviour mono, GameObject go, float alpha, float duration)
+    {
+        foreach (var renderer in go.GetComponentsInChildren<Renderer>())
+        {
+            foreach (var material in renderer.materials)
+            {
+                mono.StartCoroutine(material.FadingAlpha(material.color.a, alpha, duration));
+            }
+        }
+    }
+    /// <summary>
+    /// Starts FadingAlphaFromDecalColor on a coroutine of mono.
+    /// </summary>
+    public static void FadeAlphaFromDecalColor(this MonoBehaviour mono, SkinnedMeshRenderer[] renderers, float firstAlphaBefore, float firstAlphaAfter, float duration)
+    {
+        mono.StartCoroutine(mono.FadingAlphaFromDecalColor(renderers, firstAlphaBefore, firstAlphaAfter, duration));
+    }
+    /// <summary>
+    /// Lerps the alpha of the "_DecalColor" of each renderer's first material from
+    /// firstAlphaBefore to firstAlphaAfter over duration seconds, so marks drawn as a decal fade in
+    /// or out. The last step sets firstAlphaAfter exactly.
+    /// </summary>
+    public static IEnumerator FadingAlphaFromDecalColor(this MonoBehaviour mono, SkinnedMeshRenderer[] renderers, float firstAlphaBefore, float firstAlphaAfter, float duration)
+    {
+        float currentTime = 0;
+
+        while (true)
+        {
+            SetDecalAlpha(renderers, Mathf.Lerp(firstAlphaBefore, firstAlphaAfter, currentTime / duration));
+
+            currentTime += Time.deltaTime;
+            if (currentTime >= duration)
+            {
+                SetDecalAlpha(renderers, Mathf.Lerp(firstAlphaBefore, firstAlphaAfter, 1));
+                break;
+            }
+
+            yield return new WaitForEndOfFrame();
+        }
+    }
+    private static void SetDecalAlpha(SkinnedMeshRenderer[] renderers, float a)
+    {
+        foreach (var renderer in renderers)
+        {
+            var c = renderer.material.GetColor("_DecalColor");
+            c.a = a;
+            renderer.material.SetColor("_DecalColor", c);
+        }
+    }
 }

@@ -47,12 +47,11 @@ public class MealFromBirds : Stage
         var position = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, 3), new Vector2(-6, -6) };
 
         CharacterManager.SpawnMultiple(
-            spawnProfile: string.Empty,
-            spawnCloth: string.Empty,
-            toSpawn: hebreus,
+            variation: string.Empty,
+            recipes: hebreus,
             spot: "CloudEnd",
             spotScenario: "ValleyNorthEast",
-            positionY: position,
+            offset_arrayxz: position,
             look: Vector3.right);
         // Miriam carries a basket before Staging starts, as she is the one who collects the food
         // later.
@@ -71,7 +70,7 @@ public class MealFromBirds : Stage
             true, true, true, 1, false, 4, 1, -1, new Vector3());
         #endregion
 
-        CameraManager.SetCamSettings(fov: -1, width: -1);
+        CameraManager.SetCamSettings(fov: -1);
 
         WeatherManager.FadeSky("VerySunny");
         yield return Waiting(0.1f);
@@ -103,7 +102,7 @@ public class MealFromBirds : Stage
 
         // The birds are turned on only after the swipe, so they appear as the answer to Moses'
         // gesture.
-        ScenarioManager.SetPropActive("ValleyNorthEast", "Birds", setActive: true);
+        ScenarioManager.SetPropActive("ValleyNorthEast", "Birds", on: true);
         yield return Waiting(1);
         yield return CameraMovement.MovingPath(null, null, "Birds", "ValleyNorthEast", true, 0, 40, false, new Vector3());
 
@@ -123,29 +122,29 @@ public class MealFromBirds : Stage
         yield return CompleteMultipleTasksController.GameplayCompleteTaskNearObjects(
             "Miriam", null, new Vector3(), string.Empty, string.Empty, null, null, null, null, string.Empty, string.Empty, "Birds", "ValleyNorthEast", string.Empty, string.Empty, null, string.Empty, string.Empty, "Comida", "Food", 10, "Bird", true, true, true, true, null, "Collecting", null, string.Empty, 10, null, string.Empty, string.Empty, string.Empty, string.Empty, false, true, true,
             "Colete o alimento provido dos passáros chegando perto deles e apertando a ação.", "Collect the food provided by the birds getting near them and pressing the action.");
-        // The birds are set active again, with addItem off, after the task ends.
-        ScenarioManager.SetPropActive("ValleyNorthEast", "Birds", addItem: false, setActive: true);
+        // The birds are set active again after the task ends.
+        ScenarioManager.SetPropActive("ValleyNorthEast", "Birds", on: true);
         yield return DialogManager.SayingSequence(
             "Miriam", "Coletamos as carnes dos passáros por hoje!", "we collected the meat from birds today",
             "Miriam", "Vou achar a saída desse vale", "I am going to find the exit of this valley");
         yield return MoveManager.GameplayMoving(
               0,
-              current: "Miriam",
+              nickname: "Miriam",
               spot: "Exit",
-              scenarioTo: "ValleySouthEast",
-              hint: "Vá em frente e encontre saída do vale",
-              clue: "Find the valley's exit");
+              spotScenario: "ValleySouthEast",
+              helpbra: "Vá em frente e encontre saída do vale",
+              helpusa: "Find the valley's exit");
 
         // Moses trails Miriam 20 units along forward before the panoramic view.
         MoveManager.SetCharacterPosRot(
             "Moses",
-            follow: "Miriam",
-            yFollowOffset: Vector3.forward * 20);
+            toNickname: "Miriam",
+            offset: Vector3.forward * 20);
         CameraManager.SetCamViewMode(CamViewMode.Panoramic, false);
 
         yield return MoveManager.Looking(
-            nearPoint: "Moses",
-            cameraGoTo: "Miriam");
+            nickname: "Moses",
+            toNickname: "Miriam");
         // Positional call: Moses walks 15 units forward in his own local space, so the direction
         // depends on where he is facing.
         yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", new Vector3(), null, null, string.Empty, null,

@@ -17,25 +17,25 @@ public class MiriamDies : Stage
     /// </summary>
     public override IEnumerator Initializing()
     {
-        CharacterManager.Spawn(npcName: "Moses", position: Vector3.left,
-                               chunk: "MosesTent", neighboorChunk: "MountNeboEntrance", isPlayer: true);
-        CharacterManager.Spawn(npcName: "Joshua", offset: Vector3.back * 4, position: Vector3.left,
-                               chunk: "MosesTent", neighboorChunk: "MountNeboEntrance");
+        CharacterManager.Spawn(recipe: "Moses", position: Vector3.left,
+                               spot: "MosesTent", spotScenario: "MountNeboEntrance");
+        CharacterManager.Spawn(recipe: "Joshua", offset: Vector3.back * 4, position: Vector3.left,
+                               spot: "MosesTent", spotScenario: "MountNeboEntrance");
         // Aarao starts thirty units to the left so his run to Moses in Staging covers visible
         // ground.
-        CharacterManager.Spawn(npcName: "Aarao", offset: Vector3.left * 30f,
-                               chunk: "MosesTent", neighboorChunk: "MountNeboEntrance");
-        CharacterManager.Spawn(npcName: "Miriam",
-                               chunk: "MiriamTent", neighboorChunk: "MountNeboEntrance");
-        CharacterManager.SpawnMultiple(prefabs: new string[] { "HebrewMan", "HebrewWoman" },
-                                       isDead: false, number: 6, lastIndex: 1, deadIndex: -1, range: 10f,
-                               chunk: "MiriamTent", neighboorChunk: "MountNeboEntrance");
+        CharacterManager.Spawn(recipe: "Aarao", offset: Vector3.left * 30f,
+                               spot: "MosesTent", spotScenario: "MountNeboEntrance");
+        CharacterManager.Spawn(recipe: "Miriam",
+                               spot: "MiriamTent", spotScenario: "MountNeboEntrance");
+        CharacterManager.SpawnMultiple(randomRecipes: new string[] { "HebrewMan", "HebrewWoman" },
+                                       total: 6, randomOffsetRangeMax: 10f,
+                               spot: "MiriamTent", spotScenario: "MountNeboEntrance");
         // Turns the four named characters toward Miriam before her death state is applied, so the
         // closing scene opens already facing her.
-        MoveManager.Look(statementsOff: new string[] { "Moses", "Miriam", "Joshua", "Aarao" }, lookAt: "Miriam");
+        MoveManager.Look(nicknames: new string[] { "Moses", "Miriam", "Joshua", "Aarao" }, toNickname: "Miriam");
         // Miriam is placed dead from the start even though the dialogue treats her as alive; the
         // player only discovers it on reaching her.
-        CharacterManager.SetDeath("Miriam", isDead: true);
+        CharacterManager.SetDeath("Miriam", dead: true);
         WeatherManager.FadeSky("VerySunny");
         // Short wait lets spawning and the sky fade begin before Staging starts.
         yield return Waiting(0.1f);
@@ -50,16 +50,16 @@ public class MiriamDies : Stage
         "Moses", "Não se preocupe, irei chamar Miriam minha irmã", "Worry no more, I will call my sister Miriam.",
         "Moses", "Ela é boa para achar fontes de água limpa.", "She is good for finding good sources of clean water.");
 
-        yield return MoveManager.Moving(startUpOf: "Aarao", endUpOf: "Moses", speedOf: 4f);
+        yield return MoveManager.Moving(nickname: "Aarao", toNickname: "Moses");
         yield return DialogManager.SayingSequence(
         "Aarao", "MOISÉS!!", "MOSES!!",
         "Aarao", "É a Miriam! Ela não está bem!", "It is Miriam! She is not feeling well!");
 
         // Control passes to the player here, and Staging waits until Moses reaches Miriam before
         // the camera and gesture steps continue.
-        yield return MoveManager.GameplayMoving(statementOff: "Moses", move: "Miriam");
+        yield return MoveManager.GameplayMoving(nickname: "Moses", toNickname: "Miriam");
         CameraFollow.CamFollow(false, null, "Miriam");
-        MoveManager.Look(statementOff: "Moses", lookAt: "Miriam");
+        MoveManager.Look(nickname: "Moses", toNickname: "Miriam");
         CharacterManager.GestureStart("Moses", gesture: "TouchGround");
         yield return DialogManager.Saying("Moses", "Miriam...Não...", "Miriam...No...");
         yield return Waiting(2f);

@@ -23,7 +23,7 @@ public class MosesAtRiver : Stage
             true, 1f, true, Vector3.zero, "", null, "", true, Vector3.back * 20, 1f,
             false, false);
 
-        yield return Waiting(delay: 0.1f);
+        yield return Waiting(duration: 0.1f);
     }
 
     public override IEnumerator Staging()
@@ -69,7 +69,7 @@ public class MosesAtRiver : Stage
             false, null, Vector3.zero, false, false);
         yield return Waiting(4);
 
-        MoveManager.Look(lookAt: "Baby", lookPos: Vector3.right);
+        MoveManager.Look(nickname: "Baby", dir: Vector3.right);
 
         yield return CameraFollow.CamLooking("", false, false, -1f, -1f, Vector3.left, "", "", 5f, false, 0f);
 
@@ -89,7 +89,7 @@ public class MosesAtRiver : Stage
 
         yield return NarrativeManager.Narrative("Os olhos do Senhor era com menino", "The Lord's eyes were with the boy");
       
-        SpotLightController.AddConeLight("Baby", "Baby", scenario: Vector3.up * 10, point: new Vector3(10, 50,10));
+        SpotLightController.AddConeLight("Baby", "Baby", offset: Vector3.up * 10, sizev: new Vector3(10, 50,10));
         // The player steers the baby among the alligators; touching one shows the caught message.
         yield return DirectionAvoidObstaclesController.AvoidObstaclesGameplay(null, "Baby", null, null, "", null,
             "Alligators", "HebrewBeach", Vector3.zero, null, "", "", "Baby", "", true, true,

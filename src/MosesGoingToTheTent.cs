@@ -25,30 +25,27 @@ public class MosesGoingToTheTent : Stage
         // from that point.
         CharacterManager.Spawn
             (
-        name: "Moses",
-        lookingDir: Vector3.right,
-        autoLook: "MosesTent",
+        recipe: "Moses",
+        look: Vector3.right,
         position: Vector3.left * 50,
-        randomLook: false,
-        stageCharacter: true
+        randomLook: false
             );
 
         // Ten Hebrews are drawn from the two names and spread along +x from the same start point
         // as Moses.
         CharacterManager.SpawnMultiple
             (
-        names: new string[2]
+        randomRecipes: new string[2]
         {
             "HebrewMan",
             "HebrewWoman"
         },
-        lookingDir: Vector3.left,
-        position: Vector3.left * 50,
-        spreadDir: Vector3.right * 4,
-        spreadDistance: 8,
-        scenario: "MosesTent",
-        scaleVariation: 0.2f,
-        quantity: 10
+        look: Vector3.left,
+        offset: Vector3.left * 50,
+        offsetIndexed: Vector3.right * 4,
+        randomOffsetRangeMax: 8,
+        spotScenario: "MosesTent",
+        total: 10
             );
 
         CameraZoom.ZoomTo(0f, 0f);
@@ -65,7 +62,7 @@ public class MosesGoingToTheTent : Stage
         CameraFollow.CamLook(false, false, -1f, 0f, Vector3.left, 2f, false);
         CameraManager.SetCamSettings(-1f, 0.2f, false, false, null, null);
 
-        yield return MoveManager.Moving(name: "Moses", localPosition: Vector3.left * 10, time: 6, autoLook: "MosesTent", space: Space.World);
+        yield return MoveManager.Moving(nickname: "Moses", dir: Vector3.left * 10, dirSpace: Space.World);
 
         // This ends the auto-look started at the top of Staging, before the camera is freed and
         // the group walk begins.
@@ -73,30 +70,25 @@ public class MosesGoingToTheTent : Stage
         CameraFollow.CamStopFollow();
         CameraMovement.CamMoveDir(Vector3.left * 10, -1f, 2f);
 
-        // With toXPosAfter set, the call is awaited, so the Hebrew line only plays after the whole
-        // group has arrived.
+        // The call is awaited, so the Hebrew line only plays after the walk has ended.
         yield return MoveManager.MovingThem
             (
-                name: "Moses",
-                spacing: 5,
-                localPosition: Vector3.left * 20,
-                time: 15,
-                autoLook: "MosesTent",
-                space: Space.World,
-                toXPosAfter: 5
+                nicknameThem: "Moses",
+                dir: Vector3.left * 20,
+                dirSpace: Space.World
             );
         yield return Waiting(2f);
 
-        MoveManager.Look(name: "Moses", lookAt: "MosesTent", offset: Vector3.right * 5);
+        MoveManager.Look(nickname: "Moses", spot: "MosesTent", offset: Vector3.right * 5);
 
         yield return DialogManager.Saying(
-            who: "Hebrew",
-            TextBR: "Olha! Uma luz na tenda do Moisés!",
-            TextEN: "Look! A light in Moses's Tent!");
+            nickname: "Hebrew",
+            bra: "Olha! Uma luz na tenda do Moisés!",
+            usa: "Look! A light in Moses's Tent!");
 
         // Moses still has TouchGround on when this stage ends. The tent stage starts the same
         // gesture again.
-        CharacterManager.GestureStart(name: "Moses", gesture: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Moses", gesture: "TouchGround");
 
         yield return SpotLightController.LightingEverything("Moses", Vector3.zero, 5f, 10f, 5f, 200f, 200f);
     }

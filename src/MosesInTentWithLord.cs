@@ -22,41 +22,39 @@ public class MosesInTentWithLord : Stage
     {
         // ACTORS
 
-        ScenarioManager.SetPropActive(scenario: "MosesTent", prop: "MosesTent", isActive: true);
+        ScenarioManager.SetPropActive(chunk: "MosesTent", prop: "MosesTent", on: true);
 
         // Moses spawns at x = -30 at the Entrance point. Position x = -8 is where he stands for
         // the scene.
         CharacterManager.Spawn(
-                name: "Moses",
+                recipe: "Moses",
                 position: Vector3.left * 8,
-                lookingDir: Vector3.right,
-                spawnPos: Vector3.left * 30,
-                spawnPoint: "Entrance",
-                scenario: "MosesTent",
-                randomLook: false,
-                stageCharacter: true
+                look: Vector3.right,
+                offset: Vector3.left * 30,
+                spot: "Entrance",
+                spotScenario: "MosesTent",
+                randomLook: false
             );
 
         CharacterManager.SpawnMultiple(
-            names: new string[2]
+            randomRecipes: new string[2]
             {
                 "HebrewMan",
                 "HebrewWoman"
             },
-            position: Vector3.left * 20,
-            lookingDir: Vector3.right,
-            spawnPoint: "Entrance",
-            scenario: "MosesTent",
-            spreadDistance: 10,
-            scaleVariation: 1f,
-            quantity: 15
+            offset: Vector3.left * 20,
+            look: Vector3.right,
+            spot: "Entrance",
+            spotScenario: "MosesTent",
+            randomOffsetRangeMax: 10,
+            total: 15
             );
 
-        CharacterManager.GestureStart(name: "Moses", gesture: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Moses", gesture: "TouchGround");
 
         // The fire and the Lord both hang off the Brasero prop. Moving Moses to Brasero therefore
         // brings him face to face with the Lord.
-        EffectManager.SpawnEffect(effect: "FireLarge", parent: "Brasero", scenarioGroup: "MosesTent");
+        EffectManager.SpawnEffect(id: "FireLarge", spot: "Brasero", spotScenario: "MosesTent");
 
         CharacterManager.CreateCharacter("Lord", "Senhor", "Brasero", "MosesTent");
 
@@ -69,9 +67,9 @@ public class MosesInTentWithLord : Stage
         yield return CameraMovement.CamMovingDir(Vector3.right * 30, -1f, 5);
 
         yield return DialogManager.Saying(
-            who: "Moses",
-            TextBR: "Senhor! Por favor nos ajude!",
-            TextEN: "Lord! Help us please!");
+            nickname: "Moses",
+            bra: "Senhor! Por favor nos ajude!",
+            usa: "Lord! Help us please!");
 
         // Camera settings change only after the opening pan and first line, just before Moses
         // walks.
@@ -79,21 +77,20 @@ public class MosesInTentWithLord : Stage
 
         yield return MoveManager.GameplayMoving
             (
-            name: "Moses",
-            targetProp: "Brasero",
-            targetScenario: "MosesTent",
-            time: 3
+            nickname: "Moses",
+            spot: "Brasero",
+            spotScenario: "MosesTent"
             );
 
         yield return DialogManager.Saying(
-            who: "Lord",
-            TextBR: "Moisés! Moisés!",
-            TextEN: "Moses! Moses!");
+            nickname: "Lord",
+            bra: "Moisés! Moisés!",
+            usa: "Moses! Moses!");
 
-        yield return MoveManager.Looking(name: "Moses", lookAt: "Lord");
+        yield return MoveManager.Looking(nickname: "Moses", toNickname: "Lord");
 
         // TouchGround was already started in Initializing. Only the stop below ends it.
-        CharacterManager.GestureStart(who: "Moses", gesture: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Moses", gesture: "TouchGround");
 
         // The array is read in triples: speaker, Portuguese line, English line. Its length must
         // stay a multiple of three, here 7 lines = 21 entries.
@@ -108,7 +105,7 @@ public class MosesInTentWithLord : Stage
                 "Moses", "Mãos a obra!",                                                   "Lets work "
             });
 
-        CharacterManager.GestureStop(who: "Moses", gesture: "TouchGround");
+        CharacterManager.GestureStop(nickname: "Moses", gesture: "TouchGround");
         yield return Waiting(2f);
     }
 }

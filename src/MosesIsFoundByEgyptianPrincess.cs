@@ -15,11 +15,11 @@ public class MosesIsFoundByEgyptianPrincess : Stage
     {
         CharacterManager.Spawn
         (
-            characterType: "Pitra",
-            characterPosition: Vector3.right * 30f,
-            faceDirection: Vector3.left,
-            startChunk: "Beach",
-            crossRoomStartChunk: "EgyptYard"
+            recipe: "Pitra",
+            offset: Vector3.right * 30f,
+            look: Vector3.left,
+            spot: "Beach",
+            spotScenario: "EgyptYard"
         );
         yield return Waiting(0.1f);
     }
@@ -36,33 +36,32 @@ public class MosesIsFoundByEgyptianPrincess : Stage
                  "Pitra", "Espero que os bebes fiquem bem.",
                  "I hope the hebrew newborn are fine."
                  );
-         // The player walks Pitra 3 units left within 4 seconds; Staging resumes only once this
-         // guided move ends.
+         // The player walks Pitra to 3 units left of Beach; Staging resumes only once this guided
+         // move ends.
          yield return MoveManager.GameplayMoving
              (
-                 characterType: "Pitra",
-                 position: Vector3.left * 3f,
-                 startChunk: "Beach",
-                 crossRoomStartChunk: "EgyptYard",
-                 timeActionTo: 4f,
-                 action: "Vá para beira do Rio Nilo.",
-                 actionLocalized: "Go to Nilo River garden"
+                 nickname: "Pitra",
+                 offset: Vector3.left * 3f,
+                 spot: "Beach",
+                 spotScenario: "EgyptYard",
+                 helpbra: "Vá para beira do Rio Nilo.",
+                 helpusa: "Go to Nilo River garden"
                  );
          yield return Waiting(0.5f);
         // Pitra is turned to face left after the walk so she looks toward the river when the
         // camera centers on her.
-        MoveManager.Look(faceString: "Pitra", faceDirection: Vector3.left);
-         yield return CameraFollow.CamLooking(characterType: "Pitra");
+        MoveManager.Look(nickname: "Pitra", dir: Vector3.left);
+         yield return CameraFollow.CamLooking(toNickname: "Pitra");
 
         // spawn hebrew woman
         CharacterManager.SpawnMultiple
             (
-                characterTypes: new string[] { "HebrewWomanBrown", "HebrewWomanOrange" },
-                characterPosition: Vector3.right * 30f,
-                charactersOffsets: new Vector2[] { new Vector2(0, 0), new Vector2(0, -4) },
-                faceDirection: Vector3.left,
-                startChunk: "Beach",
-                crossRoomStartChunk: "EgyptYard"
+                recipes: new string[] { "HebrewWomanBrown", "HebrewWomanOrange" },
+                offset: Vector3.right * 30f,
+                offset_arrayxz: new Vector2[] { new Vector2(0, 0), new Vector2(0, -4) },
+                look: Vector3.left,
+                spot: "Beach",
+                spotScenario: "EgyptYard"
             );
         // Awaited so both companions are in place beside Pitra before anyone in the group speaks;
         // they were spawned 4 units apart vertically so they do not overlap on arrival.
@@ -124,10 +123,9 @@ public class MosesIsFoundByEgyptianPrincess : Stage
                 false, true, true, 1f, false, Vector3.zero, string.Empty, null, string.Empty, false,
                 Vector3.zero, 1f, false, false
             );
-        SoundManager.PlayAudio(sound:"BabyCrying", volume: 0.5f);
-        // Kinematic with a deltaTimeScale of 0, so the basket is driven only by the scripted move
-        // below rather than by physics, and the river drift plays out exactly as staged.
-        MoveManager.SetCharacterAttributes(character: "Baby", velocity: 3f,friction: 1, mass: 1, deltaTimeScale: 0, kinematic: true);
+        SoundManager.PlayAudio(id:"BabyCrying", volume: 0.5f);
+        // The basket's move speed is set to 3 for the scripted river drift below.
+        MoveManager.SetCharacterAttributes(nickname: "Baby", speed: 3f);
         yield return NarrativeManager.Narrative
             (
                 "O bebê hebreu desce todo o rio Nilo...",
@@ -145,26 +143,26 @@ public class MosesIsFoundByEgyptianPrincess : Stage
                 );
 
         // pitra looking over the baby
-        MoveManager.Looking(lookString: "Pitra", sprite: "Baby");
+        MoveManager.Looking(nickname: "Pitra", toNickname: "Baby");
         yield return DialogManager.Saying("Pitra", "Olha! Um cesto!", "Look one basket!");
 
         // pitra touching the baby
-        CharacterManager.GestureStart(characterType: "Pitra", trigger: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Pitra", gesture: "TouchGround");
         yield return Waiting(0.5f);
         // IsCarrying is triggered before TouchGround is stopped, so the animator switches straight
         // from kneeling into carrying with no idle frame in between.
-        CharacterManager.GestureStart(characterType: "Pitra", trigger: "IsCarrying");
-        CharacterManager.GestureStop(characterType: "Pitra", trigger: "TouchGround");
+        CharacterManager.GestureStart(nickname: "Pitra", gesture: "IsCarrying");
+        CharacterManager.GestureStop(nickname: "Pitra", gesture: "TouchGround");
         yield return Waiting(0.5f);
 
         // The crying loop is stopped before the laughing sound starts, so the two baby sounds
         // never overlap once Pitra picks the basket up.
-        SoundManager.StopAudio(sound: "BabyCrying");
-        SoundManager.PlayAudio(sound: "BabyLaughing", volume: 0.5f);
+        SoundManager.StopAudio(id: "BabyCrying");
+        SoundManager.PlayAudio(id: "BabyLaughing", volume: 0.5f);
         // The floating baby character is destroyed and replaced by the CarriedBaby item on Pitra,
         // so every later step refers to Pitra alone and "Baby" can no longer be targeted by name.
-        CharacterManager.DestroyCharacter(characterType: "Baby");
-        ItemManager.AddItem(item: "CarriedBaby", character: "Pitra");
+        CharacterManager.DestroyCharacter(nickname: "Baby");
+        ItemManager.AddItem(item: "CarriedBaby", nickname: "Pitra");
         yield return DialogManager.SayingSequence
             (
                 "Pitra", "Um bebê! Cuidarei dele! O seu nome será Moisés.",
@@ -172,9 +170,8 @@ public class MosesIsFoundByEgyptianPrincess : Stage
                 "Pitra", "Da água foi tirado!",
                 "Pulled from the river!"
                 );
-        // Pitra's physics are reset to non-kinematic values before the player-driven walk, so the
-        // carrying section moves under player control with friction 0.8 and mass 0.5.
-        MoveManager.SetCharacterAttributes(character: "Pitra", velocity: 0f, friction: 0.8f, mass: 0.5f, deltaTimeScale: 0, kinematic: false);
+        // Speed 0 leaves Pitra's move speed as it is for the player-driven walk.
+        MoveManager.SetCharacterAttributes(nickname: "Pitra", speed: 0f);
         // Started without yield so the two adoption lines below play while the player is already
         // walking; the 8 second timer and the "ToEgyptYard" to "YardHall" target are in effect
         // from here.
@@ -192,9 +189,8 @@ public class MosesIsFoundByEgyptianPrincess : Stage
                 "Pitra", "Irei educá-lo e cuidar de ti pequeno Moisés.",
                 "I will educate and take care of your Moses."
                 );
-        CameraManager.SetCamSettings(camSize: -1, cutscene: false);
-        // Blocks until the player finishes the guided walk started above; camera control is handed
-        // back first so the walk is not framed as a cutscene.
+        CameraManager.SetCamSettings(fov: -1);
+        // Blocks until the player finishes the guided walk started above.
         yield return MoveManager.WaitingGameplayMove();
         // After the guided walk, Pitra is scripted 20 units to the right and then held for 2
         // seconds as the chapter closes.

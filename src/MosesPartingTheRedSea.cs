@@ -98,10 +98,10 @@ public class MosesPartingTheRedSea : Stage
             });
         // The player steers Moses to "MountTop" here. The scene does not continue until he reaches
         // it.
-        yield return MoveManager.GameplayMoving(delayMultiplicator: 0, name: "Moses",
-            location: "MountTop", scenarioName: "RedSeaEgypt", description:
-            "Suba a rocha para ver todo o Mar Vermelho.", descriptionEN:
-            "Climb the rock to see all the Red Sea.", setCamPosRot: true);
+        yield return MoveManager.GameplayMoving(delay: 0, nickname: "Moses",
+            spot: "MountTop", spotScenario: "RedSeaEgypt", helpbra:
+            "Suba a rocha para ver todo o Mar Vermelho.", helpusa:
+            "Climb the rock to see all the Red Sea.");
         // Chunk updating is stopped before the two scenario chunks are loaded. This keeps
         // "RedSeaMiddle" and "RedSeaSimDesert" in place for the crossing that follows, whatever
         // the player's position would otherwise stream in or out.

@@ -16,10 +16,10 @@ public class MosesYoungVisitsHebrews : Stage {
         /***************\
             Characters
         \***************/
-            CharacterManager.Spawn (character:"MosesYoung", blink:false, disabled:true, direction:new Vector3(0,0,-1), position:new Vector3(0,0,-1)*30, faceDirection: "Staff", lockPosX: true, lockPosY: true, chunk:"ToPharaohPalace", scene: "PharaohHall");
+            CharacterManager.Spawn (recipe:"MosesYoung", look:new Vector3(0,0,-1), offset:new Vector3(0,0,-1)*30, spot:"ToPharaohPalace", spotScenario: "PharaohHall");
             // Pitra has no position, so it comes from Spawn; her later moves take her along -Z to
             // 20 and then 8, nearer the origin each time.
-            CharacterManager.Spawn (character:"Pitra", blink:false, disabled:false, direction:new Vector3(0,0,-1), lockPosX: true, lockPosY: true, chunk:"ToPharaohPalace", scene: "PharaohHall");
+            CharacterManager.Spawn (recipe:"Pitra", look:new Vector3(0,0,-1), spot:"ToPharaohPalace", spotScenario: "PharaohHall");
         
         // The short yield lets the spawns settle before Staging starts.
         yield return Waiting (0.1f);
@@ -29,22 +29,22 @@ public class MosesYoungVisitsHebrews : Stage {
         /***************\
             Movements
         \***************/
-            yield return MoveManager.Moving (position: new Vector3 (0, 0, -1) * 30, character:"Moses", speed:2f, wait:true);
+            yield return MoveManager.Moving (point: new Vector3 (0, 0, -1) * 30, nickname:"Moses");
             // With wait false, Pitra walks while her first line is spoken.
-            yield return MoveManager.Moving (position: new Vector3 (0, 0, -1) * 20, character:"Pitra", speed:2f, wait:false);
+            MoveManager.Move (point: new Vector3 (0, 0, -1) * 20, nickname:"Pitra");
         
         /***************\
             dialog1
         \***************/
             yield return DialogManager.Saying(
-                _CharacterName:"Pitra",
-                _P:"Filho!",
-                _E:"My son!"
+                nickname:"Pitra",
+                bra:"Filho!",
+                usa:"My son!"
             );
             
         // He turns to +Z, toward Pitra, before she speaks.
-        yield return MoveManager.Looking(character:"Moses", faceDirection:new Vector3(0,0,1));
-        yield return MoveManager.Moving (position: new Vector3 (0, 0, -1) * 8, character:"Pitra", speed:2f, wait:false);
+        yield return MoveManager.Looking(nickname:"Moses", dir:new Vector3(0,0,1));
+        MoveManager.Move (point: new Vector3 (0, 0, -1) * 8, nickname:"Pitra");
 
         /***************\
             dialog2
@@ -60,36 +60,31 @@ public class MosesYoungVisitsHebrews : Stage {
             );
         
         // Turning back to -Z faces him along the route he is about to take.
-        yield return MoveManager.Looking(character:"Moses", faceDirection:new Vector3(0,0,-1));
+        yield return MoveManager.Looking(nickname:"Moses", dir:new Vector3(0,0,-1));
 
         
         // Pitra keeps this line as an interaction, so what she says about his family is still
         // there to read during the free walk that follows.
         InteractionManager.AddInteraction (
-                creator:"Pitra",
-                mp:"Sua mãe é Joquebede e seus irmãos Aarão e Miriam.",
-                ee:"Your mother is Joquebede and your brother Aron and sister Miriam."
+                nickname:"Pitra",
+                bra:"Sua mãe é Joquebede e seus irmãos Aarão e Miriam.",
+                usa:"Your mother is Joquebede and your brother Aron and sister Miriam."
             );
         
-        // Chunks are visited in this order, with ExitMiddle both second and last.
+        // Two chunk positions in order, then the spot ToHebrewVillage of the ExitMiddle chunk.
         string[] path = new string[] {"CityMiddle","ExitMiddle","ToHebrewVillage","ExitMiddle"};
 
 
         // The player walks the path; the scene stays on this call until it returns.
-        yield return MoveManager.GameplayMoving (character:"Moses", 
-                                                pathChunks: path, 
-                                                pathConnectionsStart: new Vector3 (), 
-                                                pathConnectionsEnd: new Vector3 (),
-                                                interaction:true,
-                                                missionActive: true,
-                                                missionEntranceReturn: "Vá visitar seus amigos hebreus.",
-                                                missionEntranceReturnTranslation: "Go visit some hebrew friends.",
-                                                developCenter: 8
+        yield return MoveManager.GameplayMoving (nickname:"Moses", 
+                                                chunksPosAndSpotScenario: path, 
+                                                helpbra: "Vá visitar seus amigos hebreus.",
+                                                helpusa: "Go visit some hebrew friends."
                 );
 
        // Not yielded, so this walk and the two-second wait run at the same time.
-       MoveManager.Move (position: new Vector3 (0, 0, -1) * 20, character:"Moses", speed:2f);
+       MoveManager.Move (point: new Vector3 (0, 0, -1) * 20, nickname:"Moses");
 
-       yield return Waiting (seconds:2f);
+       yield return Waiting (duration:2f);
    }
 }

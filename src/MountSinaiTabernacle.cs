@@ -5,85 +5,85 @@ public class MountSinaiTabernacle : ScenarioChunk
     public override void GenerateCharacters()
     {
 
-		// Every pilgrim here shares the "Entrance" unit, so only the min/max distance bands keep
+		// Every pilgrim here shares the "Entrance" spot, so only the min/max distance bands keep
 		// them apart: 2–6, 6–8, 8–10, 10–12, 15–18, 18–20, 20–22. Bands touch end to end, with a
 		// gap between 12 and 15.
 		CharacterManager.Spawn(
-			characterName: "HebrewMan",
-			charExcludeMove: Vector3.right * 20f,
-			dialoghint: "Tabernáculo significa Tenda!", dialog: "Tabernacle means tent!",
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle",
-			minDistance: 2f, maxDistance: 6f,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			recipe: "HebrewMan",
+			offset: Vector3.right * 20f,
+			interaction_bra: "Tabernáculo significa Tenda!", interaction_usa: "Tabernacle means tent!",
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle",
+			randomOffsetRangeMin: 2f, randomOffsetRangeMax: 6f,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
-		// dialogs alternates Portuguese then English, two lines per pair, unlike the single
-		// dialoghint/dialog pair used by the others.
+		// interaction_sequence alternates Portuguese then English, two lines per pair, unlike the single
+		// interaction_bra/interaction_usa pair used by the others.
 		CharacterManager.Spawn(
-			characterName: "HebrewWoman",
-			charExcludeMove: Vector3.right * 20f, dialogs: new string[] {"Faz sentido uma tenda portátil", "It makes sense a portate tent!"
+			recipe: "HebrewWoman",
+			offset: Vector3.right * 20f, interaction_sequence: new string[] {"Faz sentido uma tenda portátil", "It makes sense a portate tent!"
 			, "Estamos em peregrinação e constatemente movendo.", "We are in a pilgrimage and constantly moving."},
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle", minDistance: 6f, maxDistance: 8f,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle", randomOffsetRangeMin: 6f, randomOffsetRangeMax: 8f,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
 		CharacterManager.Spawn(
-			characterName: "HebrewWoman",
-			charExcludeMove: Vector3.right * 20f,
-			dialoghint: "Já vou preparar minhas ofertas, teremos uma grande festa depois!",
-			dialog: "I am going to prepare the my offerings, great party later!",
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle", minDistance: 8f, maxDistance: 10f,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			recipe: "HebrewWoman",
+			offset: Vector3.right * 20f,
+			interaction_bra: "Já vou preparar minhas ofertas, teremos uma grande festa depois!",
+			interaction_usa: "I am going to prepare the my offerings, great party later!",
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle", randomOffsetRangeMin: 8f, randomOffsetRangeMax: 10f,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
 		CharacterManager.Spawn(
-			characterName: "HebrewMan",
-			charExcludeMove: Vector3.right * 20f,
-			dialoghint: "Santuário é símbolo da convivência ou encontro entre Deus e o homem!",
-			dialog: "Sanctuary is a symbol of companionship with God and men.",
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle",
-			minDistance: 10f, maxDistance: 12f,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			recipe: "HebrewMan",
+			offset: Vector3.right * 20f,
+			interaction_bra: "Santuário é símbolo da convivência ou encontro entre Deus e o homem!",
+			interaction_usa: "Sanctuary is a symbol of companionship with God and men.",
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle",
+			randomOffsetRangeMin: 10f, randomOffsetRangeMax: 12f,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
-		// rightSize of 0.8 on every axis makes this speaker smaller than the rest, which fits the
+		// scale of 0.8 on every axis makes this speaker smaller than the rest, which fits the
 		// child's line about "Mommy".
 		CharacterManager.Spawn(
-			characterName: "HebrewWoman",
-			charExcludeMove: Vector3.right * 20f,
-			dialoghint: "Mamãe falou que irá ser a maior tenda de todas!",
-			dialog: "Mommy said it is going to be the biggest tent of the camp!",
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle",
-			minDistance: 15f, maxDistance: 18f,
-            rightSize: 0.8f * Vector3.one,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			recipe: "HebrewWoman",
+			offset: Vector3.right * 20f,
+			interaction_bra: "Mamãe falou que irá ser a maior tenda de todas!",
+			interaction_usa: "Mommy said it is going to be the biggest tent of the camp!",
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle",
+			randomOffsetRangeMin: 15f, randomOffsetRangeMax: 18f,
+            scale: 0.8f * Vector3.one,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
 		CharacterManager.Spawn(
-			characterName: "HebrewSlave",
-			charExcludeMove: Vector3.right * 20f,
-			dialoghint: "Será uma construção de gerações!",
-			dialog: "It is going to be used for generations!.",
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle",
-			minDistance: 18f, maxDistance: 20f,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			recipe: "HebrewSlave",
+			offset: Vector3.right * 20f,
+			interaction_bra: "Será uma construção de gerações!",
+			interaction_usa: "It is going to be used for generations!.",
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle",
+			randomOffsetRangeMin: 18f, randomOffsetRangeMax: 20f,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
 		CharacterManager.Spawn(
-			characterName: "HebrewSlave",
-			charExcludeMove: Vector3.right * 20f,
-			dialoghint: "Deus se manifestará no Tabernáculo!",
-			dialog: "God will signal us in the Tabernacle!",
-			unitChild: "Entrance", unitParent: "MountSinaiTabernacle",
-			minDistance: 20f, maxDistance: 22f,
-            followLookAt: Vector3.zero,
-			currentScenario: "MountSinaiTabernacle"
+			recipe: "HebrewSlave",
+			offset: Vector3.right * 20f,
+			interaction_bra: "Deus se manifestará no Tabernáculo!",
+			interaction_usa: "God will signal us in the Tabernacle!",
+			spot: "Entrance", spotScenario: "MountSinaiTabernacle",
+			randomOffsetRangeMin: 20f, randomOffsetRangeMax: 22f,
+            look: Vector3.zero,
+			chunkParent: "MountSinaiTabernacle"
         );
 
 	}

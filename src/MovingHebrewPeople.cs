@@ -12,7 +12,7 @@ public class MovingHebrewPeople : CharacterAction
 	{
 
 		string[] followers = {"Moses", "Aarao", "Miriam"};
-		MoveManager.MoveThem(destPos: (50 * Vector3.forward), minStep: 5, charactersNicknames: followers);
+		MoveManager.MoveThem(dir: (50 * Vector3.forward), nicknames: followers);
 
 
 		// Repeated entries make sheep, horses, donkeys and slaves more likely to be picked at
@@ -24,19 +24,19 @@ public class MovingHebrewPeople : CharacterAction
 			for (int j = 0; j < 3; j++) {
 				var character = CharacterManager.Spawn
 				(
-					name: characters.GetRandomElement(),
-					position: (40f * Vector3.left) + RandomUtils.GetRandomPointInCircle(radius: 4f),
-					forward: Vector3.right,
+					recipe: characters.GetRandomElement(),
+					offset: (40f * Vector3.left) + RandomUtils.GetRandomPointInCircle(radius: 4f),
+					look: Vector3.right,
 
-					near:"ToExitMiddle",
-					action:"ExitCityHall"
+					spot:"ToExitMiddle",
+					spotScenario:"ExitCityHall"
 				);
 
 				MoveManager.Move
 				(
 					character: character,
-					destPos: 60f * Vector3.right,
-					space: Space.World
+					dir: 60f * Vector3.right,
+					dirSpace: Space.World
 				);
 			}
 

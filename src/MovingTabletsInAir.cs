@@ -40,9 +40,8 @@ public class MovingTabletsInAir : CharacterAction
 
 		SpotLightController.AddFlare
 		(
-			name:"TenLawsMiracle",
-			position: tablets.tablet1.transform.position/2 + tablets.tablet2.transform.position/2,
-			angle: 0f
+			id:"TenLawsMiracle",
+			point: tablets.tablet1.transform.position/2 + tablets.tablet2.transform.position/2
 		);
 		
 		yield return SpotLightController.FadingFlare("TenLawsMiracle", -1f, 2f, duration);

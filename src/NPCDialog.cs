@@ -129,9 +129,9 @@ public class NPCDialog : MonoBehaviour
 			yield return DialogManager.Saying(string.Empty, 
 				bra,
 				interaction.dialogsUSA[i],
-				talker_nickname : character.GetLocalizedNickname(),
-				action_view : true,
-				transform_to_speak_in_screen : t);
+				speakerName : character.GetLocalizedNickname(),
+				isInteraction : true,
+				speaker : t);
 		}
 		
 		yield return new WaitForSeconds (0.6f);

@@ -11,28 +11,28 @@ public class PartingRedSea : CharacterAction
 {
 	public override IEnumerator Executing(CustomHash hash)
 	{
-		CharacterManager.GestureStart("Moses", animation: "RaiseHand");
+		CharacterManager.GestureStart("Moses", gesture: "RaiseHand");
 		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowLightningAtSea");
 		yield return StageManager.Waiting(3f);
 		LightningEffect.AddConstantLightning("MosesLighting", new Vector3(), "Staff", "Moses");
 		SoundManager.PlayAudio("Action", volume: 0.5f);
 		yield return ActionBarController.GameplayActionBar
 		(
-			actionName:string.Empty,
-			inputName:"Lightning", 
+			loseText:string.Empty,
+			iconId:"Lightning", 
 
-			holdHandlerWaitTime : 0.1f, 
-			successValue : 0.05f,
-			incrementValue : 0f,
+			opponentForce : 0.1f, 
+			selfForce : 0.05f,
+			initialValue : 0f,
 	
-			timeLimit : 1f,
+			winValue : 1f,
 
-			healthPoints : -1f,
+			loseValue : -1f,
 			
-			horizontalSpace:1000f, 
-			verticalSpace:1000f,
+			timeToWin:1000f, 
+			timeToLose:1000f,
 
-			onProgress : () => {
+			onupdate : () => {
 				// Past half progress a second lightning is added, and both lightnings scale with
 				// progress.
 				var progress = ActionBarController.instance.actionBar.fillAmout;
@@ -42,7 +42,7 @@ public class PartingRedSea : CharacterAction
 				LightningEffect.SetConstantLightningForce(string.Empty, new string[]{"MosesLighting", "MosesLighting2"}, progress);
 			},
 			
-				color : Color.blue 
+				foregroundColor : Color.blue 
 					
 		);
 

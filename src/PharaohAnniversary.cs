@@ -37,17 +37,17 @@ public class PharaohAnniversary : Stage
     public override IEnumerator Initializing()
     {
         string _CharacterName = "MosesYoung";
-        // Moses spawns 40 units behind the origin as the player; all three share the same
-        // NearPharaoh/PharaohPalace block pair, so none can leave the palace chunk.
-        CharacterManager.Spawn(null, name: _CharacterName, position: Vector3.back * 40, focusPosition: Vector3.forward, blockAt : "NearPharaoh", blockTo: "PharaohPalace", isPlayer: true);
+        // Moses spawns 40 units behind the spot; all three are placed around the same
+        // NearPharaoh spot of the PharaohPalace chunk.
+        CharacterManager.Spawn(null, recipe: _CharacterName, offset: Vector3.back * 40, look: Vector3.forward, spot : "NearPharaoh", spotScenario: "PharaohPalace");
 
         _CharacterName = "Rameses";
-        CharacterManager.Spawn(null, name: _CharacterName, position: Vector3.back * 15, focusPosition: Vector3.forward, weapon:"Sword", blockAt: "NearPharaoh", blockTo: "PharaohPalace");
+        CharacterManager.Spawn(null, recipe: _CharacterName, offset: Vector3.back * 15, look: Vector3.forward, add_item:"Sword", spot: "NearPharaoh", spotScenario: "PharaohPalace");
 
         _CharacterName = "Pitra";
         // Pitra stands 4 units to the right facing back, toward the other two who spawn behind the
-        // origin.
-        CharacterManager.Spawn(null, name: _CharacterName, position: Vector3.right * 4, focusPosition: Vector3.back, blockAt: "NearPharaoh", blockTo: "PharaohPalace");
+        // spot.
+        CharacterManager.Spawn(null, recipe: _CharacterName, offset: Vector3.right * 4, look: Vector3.back, spot: "NearPharaoh", spotScenario: "PharaohPalace");
 
         // The short wait gives the spawned characters a moment to settle before Staging starts.
         yield return Waiting(0.2f);
@@ -65,36 +65,35 @@ public class PharaohAnniversary : Stage
 
         // The player walks until within 5 units of Rameses; the following scripted move then snaps
         // Moses to exactly 5 units left of him.
-        yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Rameses", distance: 5F, textPTBR: "Mova próximo ao príncipe Rameses", textUS: "Move near the prince Rameses");
+        yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Rameses", destArea: 5F, helpbra: "Mova próximo ao príncipe Rameses", helpusa: "Move near the prince Rameses");
 
-        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, "Rameses", offsetVector: Vector3.left * 5);
+        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, "Rameses", offset: Vector3.left * 5);
 
-        yield return MoveManager.Looking(null, string.Empty, "Moses", lookPosition: Vector3.forward);
+        yield return MoveManager.Looking(null, string.Empty, "Moses", dir: Vector3.forward);
 
         // Called without yield, so the camera switch to Rameses runs alongside his forward step.
         CameraFollow.CamFollow(false, null, "Rameses", null, 0);
 
         // Rameses steps 10 units forward, ahead of Moses, before presenting his gift.
-        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Rameses", pushVector: Vector3.forward * 10);
+        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Rameses", dir: Vector3.forward * 10);
 
         yield return DialogManager.Saying("Rameses", "Meu pai te trago um presente!", "My father bring you a sword!");
-        CharacterManager.GestureStart("Rameses", override_Gesture_Over_Idle: "RaiseHand");
+        CharacterManager.GestureStart("Rameses", gesture: "RaiseHand");
         yield return Waiting(2);
         yield return DialogManager.Saying("Rameses", "Um espada! Simboliza poder!", "The symbol of power!");
-        CharacterManager.GestureStop("Rameses", restore_Gesture_After_Over: "RaiseHand");
+        CharacterManager.GestureStop("Rameses", gesture: "RaiseHand");
 
 
-        // Controls stay hidden here, since the player already saw them at the first guided move.
-        yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Rameses", pushVector: Vector3.left * 3F, textPTBR: "Mova próximo ao Faraó para mostrar seu presente", textUS: "Move near Pharaoh to show your gift.", showControls : false );
+        yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Rameses", offset: Vector3.left * 3F, helpbra: "Mova próximo ao Faraó para mostrar seu presente", helpusa: "Move near Pharaoh to show your gift." );
 
-        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, "Rameses", offsetVector: Vector3.left * 5);
+        yield return MoveManager.Moving(0, null, false, string.Empty, string.Empty, "Moses", Vector3.zero, null, null, "Rameses", offset: Vector3.left * 5);
 
-        yield return MoveManager.Looking(null, string.Empty, "Moses", lookPosition: Vector3.forward);
+        yield return MoveManager.Looking(null, string.Empty, "Moses", dir: Vector3.forward);
 
         yield return DialogManager.Saying("Moses", "Te tra-go um-um cajado!", "I bring-g you-u a staff!");
-        CharacterManager.GestureStart("Moses", override_Gesture_Over_Idle: "RaiseHand");
+        CharacterManager.GestureStart("Moses", gesture: "RaiseHand");
         yield return Waiting(2);
-        CharacterManager.GestureStop("Moses", restore_Gesture_After_Over: "RaiseHand");
+        CharacterManager.GestureStop("Moses", gesture: "RaiseHand");
 
         yield return DialogManager.SayingSequence(new[]
         {
@@ -104,7 +103,7 @@ public class PharaohAnniversary : Stage
         }
         );
 
-        yield return MoveManager.Looking(null, string.Empty, "Rameses", lookTransform: false, focus_Target: "Moses");
+        yield return MoveManager.Looking(null, string.Empty, "Rameses", toNickname: "Moses");
 
         yield return DialogManager.Saying("Rameses", "Um covarde, não parece ser um egípcio.", "A coward, does not seems egyptian.");
 
@@ -113,7 +112,7 @@ public class PharaohAnniversary : Stage
         // Following ends before the push so the camera stays put while Moses runs 50 units back.
         CameraFollow.CamStopFollow();
 
-        MoveManager.Move(0, null, string.Empty, "Moses", pushVector: Vector3.back * 50, isGameplayMoment: true);
+        MoveManager.Move(0, null, string.Empty, "Moses", dir: Vector3.back * 50);
 
         yield return Waiting(2);
 
@@ -121,7 +120,7 @@ public class PharaohAnniversary : Stage
 
         // Pitra chases toward a point 6 units behind Moses; neither Move is awaited, so the
         // closing 2-second wait sets how long the chase is shown.
-        MoveManager.Move(0, null, string.Empty, "Pitra", Vector3.zero, null, null, "Moses", offsetVector: Vector3.back * 6, isGameplayMoment: true);
+        MoveManager.Move(0, null, string.Empty, "Pitra", Vector3.zero, null, null, "Moses", offset: Vector3.back * 6);
 
         yield return Waiting(2);
     }

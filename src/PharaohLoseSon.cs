@@ -106,9 +106,8 @@ public class PharaohLoseSon : Stage {
 
 		yield return CameraZoom.ZoomingTo(1, 0.5f);
 
-		// Slow turning and acceleration make Pharaoh walk heavily while carrying the body; zero
-		// patience is passed along with them.
-		MoveManager.SetCharacterAttributes("Pharaoh", null, angularSpeed: 1f, acceleration: 0.3f, patience: 0);
+		// A slow speed makes Pharaoh walk heavily while carrying the body.
+		MoveManager.SetCharacterAttributes("Pharaoh", null, speedModifier: 0.3f);
 
 		CameraZoom.ZoomTo(0, 8);
 

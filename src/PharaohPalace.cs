@@ -15,77 +15,76 @@ public class PharaohPalace : ScenarioChunk {
     {
         // The Pharaoh is placed at the local point named "Pharaoh" and faces Vector3.back, the
         // same direction the guards are turned to later.
-        CharacterManager.Spawn(spawnFacing: Vector3.back,
-                               searchLocalName: "Pharaoh",
-                               characterType: "Pharaoh",
-                               location: "PharaohPalace" );
+        CharacterManager.Spawn(look: Vector3.back,
+                               spot: "Pharaoh",
+                               recipe: "Pharaoh",
+                               spotScenario: "PharaohPalace" );
 
-        // Each dialog array holds pairs of strings: Portuguese first, then English. Arrays with
-        // more lines, as for the wizards, keep the same alternating order, so every entry must
-        // stay in pairs.
-        CharacterManager.SpawnMultiple(numTimes: 1,
-                                       characterType: "Guard",
-                                       position: Vector3.left,
-                                       groupName: "Guards",
-                                       location: "PharaohPalace",
-                                       dialogRight: new string[]{ "Somos os guardas do Palácio", "We are guards of Pharaoh Palace" },
-                                       dialogLeft: new string[]{ "Depois iremos coletar alguns impostos hehehe", "After this we will collect some taxes hehehe" },
-                                       dialogMiddle: new string[]{ "Poucos tem a oportunidade de falar com Faraó", "Few have the opportunity to talk with the Pharaoh" } );
+        // Each dialog line is given in Portuguese (bra) and then English (usa). The wizards'
+        // two-line interaction keeps the same order, so every line must stay in pairs.
+        CharacterManager.SpawnMultiple(total: 1,
+                                       recipe: "Guard",
+                                       offset: Vector3.left,
+                                       spotArray: "Guards",
+                                       spotArrayScenario: "PharaohPalace",
+                                       interaction1_bra: "Somos os guardas do Palácio", interaction1_usa: "We are guards of Pharaoh Palace",
+                                       interaction2_bra: "Depois iremos coletar alguns impostos hehehe", interaction2_usa: "After this we will collect some taxes hehehe",
+                                       interaction_bra: "Poucos tem a oportunidade de falar com Faraó", interaction_usa: "Few have the opportunity to talk with the Pharaoh" );
 
-        CharacterManager.SpawnMultiple(numTimes: 1,
-                                       characterType: "Wizard",
-                                       position: Vector3.right,
-                                       groupName: "Wizards",
-                                       location: "PharaohPalace",
-                                       dialogRight: new string[]{ "Somos feiticeiros do Faraó", "We are the wizards" },
-                                       dialogLeft: new string[]{ "Você conhece os deuses egipícios?", "Do you know the Egypt's Gods?" },
-                                       dialogMiddle: new string[]{ "Existe mais de 2 mil deuses no egito!", "There over 2 thousand of them!",
-                                                                   "O próprio faraó é uma divindade e a ponte entre nós e nossos Deuses.", 
-                                                                   "The Pharaoh itself is a godness and the bridge from us to the Gods." } );
+        CharacterManager.SpawnMultiple(total: 1,
+                                       recipe: "Wizard",
+                                       offset: Vector3.right,
+                                       spotArray: "Wizards",
+                                       spotArrayScenario: "PharaohPalace",
+                                       interaction1_bra: "Somos feiticeiros do Faraó", interaction1_usa: "We are the wizards",
+                                       interaction2_bra: "Você conhece os deuses egipícios?", interaction2_usa: "Do you know the Egypt's Gods?",
+                                       interaction_bra: "Existe mais de 2 mil deuses no egito!", interaction_usa: "There over 2 thousand of them!",
+                                       interaction_bra1: "O próprio faraó é uma divindade e a ponte entre nós e nossos Deuses.", 
+                                       interaction_usa1: "The Pharaoh itself is a godness and the bridge from us to the Gods." );
 
-        // The townspeople are anchored to "RightHall" or "LeftHall", and their position vectors
+        // The townspeople are anchored to "RightHall" or "LeftHall", and their offset vectors
         // are given together with that anchor. Example: Vector3.back * 12 + Vector3.right * 2 is
         // (2, 0, -12).
-        CharacterManager.Spawn(position: Vector3.forward * 5f,
-                               spawnFacing: Vector3.left, 
-                               characterType: "EgyptianMan",
-                               dialogRight: new string[]{ "Já aprendi 50 hieróglifos!", "I am learning almost 50 hieragraphs!" },
-                               dialogMiddle: new string[]{ "Então consiguirei ler e escrever, poucos tems esse previlégio!", "So I can learn to write and read, only few have this previlege!", 
+        CharacterManager.Spawn(offset: Vector3.forward * 5f,
+                               look: Vector3.left, 
+                               recipe: "EgyptianMan",
+                               interaction1_bra: "Já aprendi 50 hieróglifos!", interaction1_usa: "I am learning almost 50 hieragraphs!",
+                               interaction_sequence: new string[]{ "Então consiguirei ler e escrever, poucos tems esse previlégio!", "So I can learn to write and read, only few have this previlege!", 
                                                            "Existe milhares de hieróglifos para aprender, isso pode demorar um pocuo...", "There are thousand of hieragraphs to learn, it may take a while..." },
-                               location: "PharaohPalace",
-                               searchLocalName: "RightHall" );
+                               spotScenario: "PharaohPalace",
+                               spot: "RightHall" );
 
-        CharacterManager.Spawn(position: Vector3.back * 12 + Vector3.right * 2,
-                               spawnFacing: Vector3.left, 
-                               characterType: "EgyptianWoman",
-                               dialogMiddle: new string[]{ "Mulheres tem muitos direitos iguais aos homens aqui", "Women have many equal rights to men in Egypt",
+        CharacterManager.Spawn(offset: Vector3.back * 12 + Vector3.right * 2,
+                               look: Vector3.left, 
+                               recipe: "EgyptianWoman",
+                               interaction_sequence: new string[]{ "Mulheres tem muitos direitos iguais aos homens aqui", "Women have many equal rights to men in Egypt",
                                                            "Em outros lugares isso é bem diferente!", "In other places this is diferent!" },
-                               searchLocalName: "RightHall",
-                               location: "PharaohPalace" );
+                               spot: "RightHall",
+                               spotScenario: "PharaohPalace" );
 
-        CharacterManager.Spawn(spawnFacing: Vector3.right, 
-                               characterType: "EgyptianWoman",
-                               dialogRight: new string[]{ "Percebeu minha maquiagem hoje?", "Have you noticed my new make up today?" },
-                               dialogMiddle: new string[]{ "Todos no egito usam maquiagem incluindo homens!", "Everyone in egypt use make up including men!",
+        CharacterManager.Spawn(look: Vector3.right, 
+                               recipe: "EgyptianWoman",
+                               interaction1_bra: "Percebeu minha maquiagem hoje?", interaction1_usa: "Have you noticed my new make up today?",
+                               interaction_sequence: new string[]{ "Todos no egito usam maquiagem incluindo homens!", "Everyone in egypt use make up including men!",
                                                            "Alguns acreditam que cura doenças, mas eu uso porque gosto mesmo!", "Some believe that it cures, but I only use because I like it!" },
-                               searchLocalName: "LeftHall",
-                               location: "PharaohPalace" );
+                               spot: "LeftHall",
+                               spotScenario: "PharaohPalace" );
 
-        CharacterManager.Spawn(position: Vector3.left * 4f + Vector3.back * 8,
-                               spawnFacing: Vector3.right,
-                               characterType: "EgyptianMan",
-                               dialogMiddle: new string[]{ "Que dia fresco!", "What a fresh day!", "Bom que jovens não precisam usar roupas no egito!", "Good that young dont need to use clothes in egypt!",
+        CharacterManager.Spawn(offset: Vector3.left * 4f + Vector3.back * 8,
+                               look: Vector3.right,
+                               recipe: "EgyptianMan",
+                               interaction_sequence: new string[]{ "Que dia fresco!", "What a fresh day!", "Bom que jovens não precisam usar roupas no egito!", "Good that young dont need to use clothes in egypt!",
                                                            "O Egito costuma ser muito quente!", "Egypt use to be very hot!" },
-                               searchLocalName: "LeftHall",
-                               location: "PharaohPalace" );
+                               spot: "LeftHall",
+                               spotScenario: "PharaohPalace" );
 
-        CharacterManager.Spawn(position: Vector3.right * 2f + Vector3.back * 20,
-                               spawnFacing: Vector3.left, 
-                               characterType: "EgyptianMan",
-                               dialogLeft: new string[]{ "Eu amo pão.", "I love bread." },
-                               dialogMiddle: new string[]{ "Vai um pão?", "Served with some bread?" },
-                               location: "PharaohPalace",
-                               searchLocalName: "RightHall" );
+        CharacterManager.Spawn(offset: Vector3.right * 2f + Vector3.back * 20,
+                               look: Vector3.left, 
+                               recipe: "EgyptianMan",
+                               interaction2_bra: "Eu amo pão.", interaction2_usa: "I love bread.",
+                               interaction_sequence: new string[]{ "Vai um pão?", "Served with some bread?" },
+                               spotScenario: "PharaohPalace",
+                               spot: "RightHall" );
     }
     
     public
@@ -97,46 +96,38 @@ public class PharaohPalace : ScenarioChunk {
         base.GenerateItems ();
         // The RightHall and LeftHall calls use the same count, offset and spacing, so both halls
         // get matching rows of five copper coins.
-        ItemManager.GenerateMultipleItems (quantity: 5,
-                                           itemTypeName: "CoinCopper",
-                                           position: Vector3.back * 4,
-                                           searchInLocal: "RightHall",
-                                           location: "PharaohPalace",
-                                           groupPosition: Vector3.back * 3,
-                                           makeItVisible: true,
-                                           shouldPersistInSave: true,
-                                           makeItSurvive: true );
+        ItemManager.GenerateMultipleItems (total: 5,
+                                           recipe: "CoinCopper",
+                                           offset: Vector3.back * 4,
+                                           spot: "RightHall",
+                                           spotScenario: "PharaohPalace",
+                                           offsetIndexed: Vector3.back * 3,
+                                           unique: true );
 
-        ItemManager.GenerateMultipleItems (quantity: 5,
-                                           itemTypeName: "CoinCopper",
-                                           position: Vector3.back * 4,
-                                           searchInLocal: "LeftHall",
-                                           location: "PharaohPalace",
-                                           groupPosition: Vector3.back * 3,
-                                           makeItVisible: true,
-                                           shouldPersistInSave: true,
-                                           makeItSurvive: true );
+        ItemManager.GenerateMultipleItems (total: 5,
+                                           recipe: "CoinCopper",
+                                           offset: Vector3.back * 4,
+                                           spot: "LeftHall",
+                                           spotScenario: "PharaohPalace",
+                                           offsetIndexed: Vector3.back * 3,
+                                           unique: true );
 
-        ItemManager.GenerateMultipleItems (quantity: 0,
-                                           itemTypeName: "CoinGold",
-                                           searchInLocal: new string[] {
+        ItemManager.GenerateMultipleItems (total: 0,
+                                           recipe: "CoinGold",
+                                           spots: new string[] {
                                                "CornerNorthWest",
                                                "CornerSouthWest",
                                                "CornerNorthEast",
                                                "CornerSouthEast",
                                            },
-                                           location: "PharaohPalace",
-                                           makeItVisible: true,
-                                           shouldPersistInSave: true,
-                                           makeItSurvive: true );
+                                           spotsChunk: "PharaohPalace",
+                                           unique: true );
 
-        ItemManager.GenerateMultipleItems (quantity: 0,
-                                           itemTypeName: "CoinSilver",
-                                           searchInLocal: "Statue",
-                                           location: "PharaohPalace",
-                                           makeItVisible: true,
-                                           shouldPersistInSave: true,
-                                           makeItSurvive: true );
+        ItemManager.GenerateMultipleItems (total: 0,
+                                           recipe: "CoinSilver",
+                                           spot: "Statue",
+                                           spotScenario: "PharaohPalace",
+                                           unique: true );
     }
 
     /// <summary>
@@ -146,63 +137,47 @@ public class PharaohPalace : ScenarioChunk {
     /// </summary>
     public IEnumerator MovingGuardsNearPharaoh()
     {
-        yield return CharacterManager.WaitingCharacterExists(name: "Guard",
-                                                             specificGroupName: "PharaohPalace",
-                                                             requiredQuantity: 3);
+        yield return CharacterManager.WaitingCharacterExists(allWithNickname: "Guard",
+                                                             filterByChunkParent: "PharaohPalace",
+                                                             countNickname: 3);
 
         var guards = CharacterManager.FindCharacters(withTag: "Guard",
-                                                     location: "PharaohPalace");
+                                                     filterByChunkParent: "PharaohPalace");
 
         var guard = guards[0];
         // The three offsets from "NearPharaoh" are left * 3, none and right * 3. That puts the
         // guards at world x -3, 0 and +3 around the anchor, with the middle one on the anchor
         // itself.
-        MoveManager.Move (seconds: 0, 
+        MoveManager.Move (delay: 0, 
                           character: guard,
-                          moveToPosition: Vector3.left * 3,
-                          searchLocalName: "NearPharaoh",
-                          location: "PharaohPalace",
-                          spaceMove: Space.World,
-                          doNotStop: false,
-                          blockCollission: false,
-                          makeItSurvive: false,
-                          normalSpeed: 2,
-                          shouldPersistInSave: false );
+                          offset: Vector3.left * 3,
+                          spot: "NearPharaoh",
+                          spotScenario: "PharaohPalace",
+                          dirSpace: Space.World );
 
         guard = guards[1];
         // No moveToPosition is given, so this guard goes to the "NearPharaoh" point with no
         // offset.
-        MoveManager.Move (seconds: 0, 
+        MoveManager.Move (delay: 0, 
                           character: guard,
-                          searchLocalName: "NearPharaoh",
-                          location: "PharaohPalace",
-                          spaceMove: Space.World,
-                          doNotStop: false,
-                          blockCollission: false,
-                          makeItSurvive: false,
-                          normalSpeed: 2,
-                          shouldPersistInSave: false );
+                          spot: "NearPharaoh",
+                          spotScenario: "PharaohPalace",
+                          dirSpace: Space.World );
 
         guard = guards[2];
         // Only this third move is yielded. The first two guards start walking without waiting and
         // move at the same time, so the coroutine goes on once the last guard has arrived.
-        yield return MoveManager.Moving (seconds: 0, 
+        yield return MoveManager.Moving (delay: 0, 
                                          character: guard,
-                                         moveToPosition: Vector3.right * 3,
-                                         searchLocalName: "NearPharaoh",
-                                         location: "PharaohPalace",
-                                         spaceMove: Space.World,
-                                         doNotStop: false,
-                                         blockCollission: false,
-                                         makeItSurvive: false,
-                                         normalSpeed: 2,
-                                         shouldPersistInSave: false );
+                                         offset: Vector3.right * 3,
+                                         spot: "NearPharaoh",
+                                         spotScenario: "PharaohPalace",
+                                         dirSpace: Space.World );
 
         // This runs only after the yielded move, so every guard is turned to face back once the
         // line is complete.
-        MoveManager.Look (searchCharacterName: "Guard",
-                          forward: Vector3.back,
-                          doNotStop: false); 
+        MoveManager.Look (nicknameThem: "Guard",
+                          dir: Vector3.back); 
 
         // Fast mode skips the 1.5 second pause so the sequence can be played through quickly. In
         // normal play the pause gives the player time to see the guards in place.
@@ -211,16 +186,15 @@ public class PharaohPalace : ScenarioChunk {
     }
 
     /// <summary>
-    /// Sends every "Guard"-tagged character toward "ToPharaohHall" after a five second wait.
+    /// Sends every "Guard" character toward "ToPharaohHall" after a five second wait.
     /// </summary>
     public void MoveGuardsOutside()
     {
-        MoveManager.MoveThem (nextScenarioWalkPosition: 0,
-                              tag: "Guard",
-                              waitingTime: 5,
-                              next_searchInLocal: "ToPharaohHall",
-                              next_location: "PharaohPalace",
-                              actionWhenFinish: (n) => {
+        MoveManager.MoveThem (nickname: "Guard",
+                              delay: 5,
+                              spot: "ToPharaohHall",
+                              spotScenario: "PharaohPalace",
+                              oncomplete: (n) => {
                                          // Finished guards are deactivated, not destroyed. They
                                          // drop out of the scene, but their GameObjects still
                                          // exist.

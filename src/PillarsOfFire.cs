@@ -54,9 +54,9 @@ public class PillarsOfFire : Stage
             "Miriam",
             "Joshua"
         },
-        spawnType: "End",
-        spawnChunk: "ValleySouthEast",
-        IndividualSpawnPositions: new Vector2[]
+        spot: "End",
+        spotScenario: "ValleySouthEast",
+        offset_arrayxz: new Vector2[]
         {
             new Vector2(-7,-7),
             new Vector2(-7,7),
@@ -65,18 +65,17 @@ public class PillarsOfFire : Stage
         });
         // Sixteen Hebrews are scattered at random within radius 14 of the FirePillar spawn point,
         // the crowd the push task later works on.
-        CharacterManager.SpawnMultiple("", "", modelPrefab: "Hebrew",
-         spawnType: "FirePillar",
-         spawnChunk: "ValleySouthEast",
-         amount: 16,
-         radius: 14,
-         RandomSpawnPoint: true);
+        CharacterManager.SpawnMultiple("Hebrew", "",
+         spot: "FirePillar",
+         spotScenario: "ValleySouthEast",
+         total: 16,
+         randomOffsetRangeMax: 14);
          // A fade time of 0 switches to the night sky at once, so the level never shows daylight.
          WeatherManager.FadeSky("DarkNight",0f);
          // Everyone but Moses starts shivering here; Moses is the one who calls the pillar, and
          // the Cold gesture is stopped later only for the named characters and for each pushed
          // Hebrew.
-         CharacterManager.GestureStart(charactersName: new string[] 
+         CharacterManager.GestureStart(nicknames: new string[] 
          {
              "Hebrew",  "Aarao",  "Joshua",  "Miriam"
              },
@@ -98,15 +97,15 @@ public class PillarsOfFire : Stage
         SoundManager.PlayAudio("Confirm");
         // The orange spot light hangs 10 units above the FirePillar and points straight down (90
         // degrees about the x axis), giving the pillar its light.
-        SpotLightController.AddLight("FireLight", itemEffectLocation:"FirePillar", chunkLocation:"ValleySouthEast",colorName:"orange",lightType:LightType.Spot,rotation:Vector3.right*90,intensity:20, angle:120, lampPosition:Vector3.up*10);
+        SpotLightController.AddLight("FireLight", spot:"FirePillar", spotScenario:"ValleySouthEast",color:"orange",lightType:LightType.Spot,rotation:Vector3.right*90,intensity:20, angle:120, offset:Vector3.up*10);
         // Runs before Moses lowers his hand, so the raised-hand gesture lasts through the
         // PushNearFire action.
         yield return CharacterManager.Actioning("action", "PushNearFire");
         yield return Waiting(1f);
         CharacterManager.GestureStop("Moses", gesture: "RaiseHand");
 
-        CameraFollow.CamFollow(targetCharacter: "Joshua");
-        CharacterManager.GestureStop(gesture: "Cold", charactersName: new string[]{
+        CameraFollow.CamFollow(nickname: "Joshua");
+        CharacterManager.GestureStop(gesture: "Cold", nicknames: new string[]{
             "Joshua","Aarao","Miriam","Moses"
         });
         
@@ -114,30 +113,28 @@ public class PillarsOfFire : Stage
         // The offsets are taken relative to the FirePillar, in the same order as the names, so
         // each leader ends up beside the fire.
         yield return MoveManager.MovingThem(
-         charactersName: new string[] {"Joshua","Aarao","Miriam","Moses"},
-         IndividualPositions: new Vector2[]
+         nicknames: new string[] {"Joshua","Aarao","Miriam","Moses"},
+         offset_arrayxz: new Vector2[]
          {
 new Vector2(-4,2),
 new Vector2(-1,-4),
 new Vector2(-2,1),
 new Vector2(-4,-5)
          },
-         itemLocation: "FirePillar",
-         chunkLocation: "ValleySouthEast",
-         speed: 5f
+         spot: "FirePillar",
+         spotScenario: "ValleySouthEast"
          );
          
          // The self-illuminated cyan shader marks the still-cold Hebrews; Helping swaps it for a
          // plain diffuse shader once a person has been pushed.
-         CharacterManager.Customize(charactersName: new string[]{"Skin", "Cloth", "ClothBase", "ClothMiddleDetail"}, humanType: "Hebrew",
-         itemSkinName: "cyan", shader: "Legacy Shaders/Self-Illumin/Diffuse");
+         CharacterManager.Customize(materials: new string[]{"Skin", "Cloth", "ClothBase", "ClothMiddleDetail"}, nicknameThem: "Hebrew",
+         color: "cyan", shader: "Legacy Shaders/Self-Illumin/Diffuse");
 
         yield return DialogManager.SayingSequence(new string[]
         {
             "Joshua",  "Vamos povo! confiem no fogo!",  "Lets go people! Trust the fire!",  "Miriam",  "Estou com medo! fogo queima!","I am afraid of this fire!",  "Joshua",  "Só precisa chegar perto","Just get near them to warm up", "Moses" ,"Josué eles só precisam de um empurrãozinho ","Joshua they need a little help"});
-        // taskSum names the Helping coroutine, which runs once per pushed Hebrew; the task ends
-        // after 3 pushes, not after all 16.
-        yield return CompleteMultipleTasksController.GameplayCompleteTaskNearObjects(runsActionCutScene: "Joshua",charactersNames: "Hebrew", optionalTextPT: "Hebreu", optionalTextEN: "Hebrew", minAmountDone: 3, interactionType: "Push", showTheItem: true, showTask: true, showSlider: true, showHand: true, taskSum: "Helping",speed: 10f, instructionPT: "Empurre as pessoas para perto do fogo chegando perto delas e apertando o botão de ação.", instructionEN: "Push people near the fire by getting near them and pressing the action button.",onBill:false, showInfo: true);
+        // oncompletecoroutine names the Helping coroutine, which runs once per pushed Hebrew.
+        yield return CompleteMultipleTasksController.GameplayCompleteTaskNearObjects(nickname: "Joshua",charactersWithNickname: "Hebrew", labelbra: "Hebreu", labelusa: "Hebrew", iconId: "Push", oncompletecoroutine: "Helping", helpbra: "Empurre as pessoas para perto do fogo chegando perto delas e apertando o botão de ação.", helpusa: "Push people near the fire by getting near them and pressing the action button.");
         yield return DialogManager.Saying("Joshua", "Todos estão bem!", "All people is rested!");
         yield return Waiting(2f);
     }
@@ -148,16 +145,16 @@ new Vector2(-4,-5)
     /// </summary>
     IEnumerator Helping()
     {
-        yield return MoveManager.Looking(target: "Joshua");
-        CameraFollow.CamFollow(targetCharacter: "Joshua");
-        yield return DialogManager.Saying(speechPT: "Eu estou...Congelando", speechEN: "I am... freezing..", lookAtTarget: "Joshua");
-        yield return MoveManager.Pushing(pusher:"Joshua", itemLocation: "FirePillar", chunkLocation:"ValleySouthEast");
-        CharacterManager.GestureStop(gesture: "Cold", pusher: "Joshua");
+        yield return MoveManager.Looking(toNickname: "Joshua");
+        CameraFollow.CamFollow(nickname: "Joshua");
+        yield return DialogManager.Saying(bra: "Eu estou...Congelando", usa: "I am... freezing..", nearestTo: "Joshua");
+        yield return MoveManager.Pushing(nickname:"Joshua", spot: "FirePillar", spotScenario:"ValleySouthEast");
+        CharacterManager.GestureStop(gesture: "Cold", nearestTo: "Joshua");
         yield return DialogManager.Saying("Joshua", "Não passará mais frio", "No more cold");
-        // Switching back to the plain diffuse shader with zero exposition takes away the cyan cold
-        // glow, so warmed people stand out from the cold ones.
-        CharacterManager.Customize(charactersName: new string[]{"Skin", "Cloth", "ClothBase", "ClothMiddleDetail"}, character1Name: "Joshua", shader: "Legacy Shaders/Diffuse Fast",initialExposition: 0);
-        yield return MoveManager.Looking(character1Name:"Joshua", lookingTarget: "Joshua");
-        yield return DialogManager.Saying(speechPT: "Obrigado Josué!", speechEN: "Thank you Joshua!", lookAtTarget: "Joshua");
+        // Switching back to the plain diffuse shader takes away the cyan cold glow, so warmed
+        // people stand out from the cold ones.
+        CharacterManager.Customize(materials: new string[]{"Skin", "Cloth", "ClothBase", "ClothMiddleDetail"}, nearestTo: "Joshua", shader: "Legacy Shaders/Diffuse Fast");
+        yield return MoveManager.Looking(nearestTo:"Joshua", toNickname: "Joshua");
+        yield return DialogManager.Saying(bra: "Obrigado Josué!", usa: "Thank you Joshua!", nearestTo: "Joshua");
     }
 }

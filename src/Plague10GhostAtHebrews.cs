@@ -65,7 +65,7 @@ public class Plague10GhostAtHebrews : Stage {
 
     public override IEnumerator Staging() {
 
-        yield return NarrativeManager.Narrative("Nas casas onde moravam os hebreus o anjo da morte não entrava.","The ghost avoided the the houses where hebrews lived",durationbefore: 1f,time: 5);
+        yield return NarrativeManager.Narrative("Nas casas onde moravam os hebreus o anjo da morte não entrava.","The ghost avoided the the houses where hebrews lived",transitionTime: 1f,duration: 5);
        
         // Not awaited, so the brothers walk while the 2 second wait and the first dialog run.
         MoveManager.MoveThem(0f,string.Empty,string.Empty,5f,new string[] {"Alon","Abner"},string.Empty,
@@ -259,9 +259,9 @@ public class Plague10GhostAtHebrews : Stage {
         SoundManager.PlayAudio("WaterSplash",volume:0.5f);
 
         // Named arguments keep this clear of the positional overload used in Initializing; with
-        // state false and character Miriam it acts on the BloodMarks entry nearest her, which the
-        // task treats as this door.
-        ScenarioManager.SetPropActive(state:false,character:"Miriam",name:"BloodMarks",locationChunk:"HebrewVillage");
+        // on false and toNearestNickname Miriam it acts on the BloodMarks entry nearest her, which
+        // the task treats as this door.
+        ScenarioManager.SetPropActive(on:false,toNearestNickname:"Miriam",toNearestPropChild:"BloodMarks",toNearestPropChildScenario:"HebrewVillage");
         
         yield return MoveManager.Looking(null,string.Empty,"Miriam",null,string.Empty,null,string.Empty,null,string.Empty,default(Vector3),
             null,null,string.Empty,null,false,1,

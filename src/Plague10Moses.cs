@@ -31,38 +31,37 @@ public class Plague10Moses : Stage
 
         public override IEnumerator Initializing()
         {
-            // The three movePosition entries pair by index with the names: Moses, Miriam,
+            // The three offset_arrayxz entries pair by index with the names: Moses, Miriam,
             // AaraoWithStaff.
-            CharacterManager.SpawnMultiple(forceAdd: false, names: new string[]
+            CharacterManager.SpawnMultiple(recipes: new string[]
             {
                 "Moses", "Miriam", "AaraoWithStaff"
-            }, locationName: "FarPharaoh", chunkName: StartChunk,
-            position: default,
-            movePosition: new Vector2[]
+            }, spot: "FarPharaoh", spotScenario: StartChunk,
+            offset: default,
+            offset_arrayxz: new Vector2[]
             {
                 Vector2.zero, new Vector2(3, 0), new Vector2(-3, -2)
-            }, lookPosition: Vector3.forward);
+            }, look: Vector3.forward);
 
-            // The -1 values and false flags are passed as they stand to the camera settings.
-            CameraManager.SetCamSettings(projectionSize: -1, fov: -1, forceMove: false, forceRotation: false,
-                useProjection: false);
+            // The -1 value is passed as it stands to the camera settings.
+            CameraManager.SetCamSettings(fov: -1);
 
             yield return Waiting(0.2f);
         }
 
         public override IEnumerator Staging()
         {
-            yield return NarrativeManager.Narrative(pt: "Ainda uma praga trarei sobre o Egito e Faraó vos deixara ir",
-       en: "There will be loud wailing throughout Egypt",
-       textColor: string.Empty, textVelocity: 1f, displayTime: 5);
+            yield return NarrativeManager.Narrative(bra: "Ainda uma praga trarei sobre o Egito e Faraó vos deixara ir",
+       usa: "There will be loud wailing throughout Egypt",
+       duration: 5);
 
 
-            yield return MoveManager.GameplayMoving(cond: "NearPharaoh", chunkpos: "PharaohPalace", stopDistance: 8,
-                cursor: "Vá Falar com o Faraó", cursorEn: "Move near Pharaoh", name: "Moses");
+            yield return MoveManager.GameplayMoving(spot: "NearPharaoh", spotScenario: "PharaohPalace", destArea: 8,
+                helpbra: "Vá Falar com o Faraó", helpusa: "Move near Pharaoh", nickname: "Moses");
 
             // The dialogue arguments come in triples of speaker, Portuguese line, English line;
             // dropping one string misaligns every speaker after it.
-            yield return DialogManager.SayingSequence(namesTags:
+            yield return DialogManager.SayingSequence(
                          "Moses", "Deixai o meu povo ir para que sirva nosso Deus!", "Let my people go Pharaoh",
                          "Moses", "A meia noite sairei pelo meio do Egito.", "About midnight our lord will go throughout Egypt.",
                          "Pharaoh", "Mostrem a saída para ele!", "Show him the exit! I have enough problems already");
@@ -73,7 +72,7 @@ public class Plague10Moses : Stage
             yield return ScenarioManager.Executing("PharaohPalace", "MovingGuardsNearPharaoh");
 
             yield return DialogManager.SayingSequence
-                (namesTags: "Moses",
+                ("Moses",
                 "Todos os primogênitos do Egito morrerão.",
                 "Every firstborn son in Egypt will die.",
                 "Moses",
@@ -90,26 +89,26 @@ public class Plague10Moses : Stage
             // at the same z of -25, so the second scroll is only sought once the first is found.
             yield return FindItem.GameplayFindItem("Moses", "Plague10Part1", true, true,
             "FarPharaoh", "PharaohPalace", new Vector3(-6, 0, -25),
-            cursorPTBR: "Ache o pergaminho da Décima na Plantação do Faraó.",
-            cursorUSENG: "Find the scroll for the Tenth Plague at Phraoh's Plantations.");
+            helpbra: "Ache o pergaminho da Décima na Plantação do Faraó.",
+            helpusa: "Find the scroll for the Tenth Plague at Phraoh's Plantations.");
 
             yield return DialogManager.Saying("Moses", "Preciso achar o segundo pergaminho da Décima Praga!", "I need to find the second scroll for the Ten plague!");
 
             yield return FindItem.GameplayFindItem("Moses", "Plague10Part2", true, true,
             "FarPharaoh", "PharaohPalace", new Vector3(6, 0, -25),
-            cursorPTBR: "Ache o pergaminho da Décima na Plantação do Faraó.",
-            cursorUSENG: "Find the scroll for the Tenth Plague at Phraoh's Plantations.");
+            helpbra: "Ache o pergaminho da Décima na Plantação do Faraó.",
+            helpusa: "Find the scroll for the Tenth Plague at Phraoh's Plantations.");
 
 
             yield return DialogManager.Saying("Moses", "Estou Pronto!", "I am ready!");
 
-            yield return MoveManager.GameplayMoving(targetName: "Miriam", stopDistance: 8,
-                cursor: "Junte-se a Miriam e Aarão", cursorEn: "Move near Miriam and Aarao", name: "Moses");
-            yield return MoveManager.Looking(name: "Moses", targetName: "Miriam", focusTarget: false, layerId: -1);
+            yield return MoveManager.GameplayMoving(toNickname: "Miriam", destArea: 8,
+                helpbra: "Junte-se a Miriam e Aarão", helpusa: "Move near Miriam and Aarao", nickname: "Moses");
+            yield return MoveManager.Looking(nickname: "Moses", toNickname: "Miriam");
 
 
 
-            yield return DialogManager.SayingSequence(namesTags:
+            yield return DialogManager.SayingSequence(
             "Moses",
             "Miriam vá para nosso povo e avise sobre a Décima Praga",
             "Miriam go to our people and warn them about the tenth plague",
@@ -119,8 +118,8 @@ public class Plague10Moses : Stage
 
             // Not awaited, so Miriam walks 50 units back while Moses keeps acting; the 2-second
             // wait below only gives her a head start before the next line.
-            MoveManager.Move( name: "Miriam",
-                movePosition: Vector3.back * 50, speed: 2, layerId: -1);
+            MoveManager.Move( nickname: "Miriam",
+                dir: Vector3.back * 50);
 
             yield return Waiting(2);
 
@@ -130,18 +129,18 @@ public class Plague10Moses : Stage
             // tenth entry.
             yield return The10Plagues.GameplayPlagues(9);
 
-            CharacterManager.GestureStart("Moses", reactToCamera: "RaiseHand");
+            CharacterManager.GestureStart("Moses", gesture: "RaiseHand");
 
             yield return Waiting(2);
 
 
-            SoundManager.PlayAudio(audioName: "Confirm", volume: 0.5f);
+            SoundManager.PlayAudio(id: "Confirm", volume: 0.5f);
 
             // The 10-second sky fade is not awaited, so about half of it plays out during the
             // 5-second wait below.
-            WeatherManager.FadeSky(skybox: "SoftNight", time: 10);
+            WeatherManager.FadeSky(skyId: "SoftNight", time: 10);
 
-            SoundManager.PlayBackground(song: "DarkTheme");
+            SoundManager.PlayBackground(id: "DarkTheme");
 
             yield return Waiting(5);
 
@@ -150,13 +149,13 @@ public class Plague10Moses : Stage
             yield return DialogManager.Saying("Aarao", "Já está anoitecendo...", "It is already getting dark...");
 
 
-            MoveManager.Look(name: "Aarao",
-                        position: Vector3.back);
+            MoveManager.Look(nickname: "Aarao",
+                        dir: Vector3.back);
 
-            // callFinishMove is false and the call is not awaited, so the scene goes on to the
+            // The call is not awaited, so the scene goes on to the
             // next line of dialogue while Aarao is still walking.
-            MoveManager.Move(name: "Aarao",
-                movePosition: Vector3.back * 3, speed: 2, callFinishMove: false);
+            MoveManager.Move(nickname: "Aarao",
+                dir: Vector3.back * 3);
 
 
 

@@ -91,7 +91,7 @@ public class Plague2Frogs : Stage {
         
         // Every spawned frog gets the same jump: 8 units forward, height 5, speed 50. This runs
         // after the spawn, so any frog spawned later would not get it.
-        CharacterManager.ExecuteActionForCharacters (GameProgress.CharactersNames.Frog, null, "action", "JumpingFrog", "forwardJumpDistance", 8f, "heightJump", 5f, "speed", 50f);
+        CharacterManager.ExecuteActionForCharacters (GameProgress.CharactersNames.Frog, null, new object[] {"action", "JumpingFrog", "forwardJumpDistance", 8f, "heightJump", 5f, "speed", 50f});
 
 		yield return DialogManager.SayingSequence(new string[]{
             GameProgress.CharactersNames.Pharaoh, "Guardaasss!! Ajudaa!","Guardsssss!! Help!",

@@ -87,9 +87,9 @@ public class Plague2MosesPharaoh : Stage {
 
         yield return NarrativeManager.Narrative ("Se recusares deixá-lo ir, ferirei com râs todo o território.", "If you refuse to let them go, I will plague your whole country with frogs.");
         yield return DialogManager.Saying(CharactersNames.Moses, "Sim senhor", "Sir!");
-        // Moses raises his hand as an interruptible gesture. The waits of 2, 2 and 3 seconds let
+        // Moses raises his hand. The waits of 2, 2 and 3 seconds let
         // the confirm sound and the dark theme play out before the scene ends.
-        CharacterManager.GestureStart (CharactersNames.Moses, null, "", "", null, null, null, GesturesNames.RaiseHand, uninterruptable: false);
+        CharacterManager.GestureStart (CharactersNames.Moses, null, "", "", null, null, null, GesturesNames.RaiseHand);
         yield return Waiting (2f);
 
         SoundManager.PlayAudio (AudiosNames.Confirm, null, 0.5f, -1);

@@ -22,21 +22,17 @@ public class Plague3Lices : Stage {
 	}
 	public override IEnumerator Initializing () {
 		// Both townspeople are placed on the room's "Points" markers; the helper comes in ten
-		// units to the right of the entrance and cannot move.
+		// units to the right of the entrance.
 		CharacterManager.SpawnMultiple (
-			uniqueCharacters: new String[]{"EgyptianMan","EgyptianWoman"},
-			pointsChunkLocal: "Points",
-			pointsChunkParent: "PharaohPublicRoom",
-			usePoints: true,
-			pointIndex: -1);
+			recipes: new String[]{"EgyptianMan","EgyptianWoman"},
+			spotArray: "Points",
+			spotArrayScenario: "PharaohPublicRoom");
 		CharacterManager.Spawn (
-			existingIdentification: "HebrewWomanOrange",
 			prefab: "Adara",
-			spawnChunkLocal: "Entrance",
-			spawnChunkParent: "PharaohPublicRoom",
-			spawnOffset: Vector3.right * 10f,
-			lookDirection: Vector3.right,
-			lockMovement: true);
+			spot: "Entrance",
+			spotScenario: "PharaohPublicRoom",
+			offset: Vector3.right * 10f,
+			look: Vector3.right);
 		// A short wait gives the spawned characters one moment to settle before the staging
 		// begins.
 		yield return Waiting (0.1f);
@@ -44,29 +40,27 @@ public class Plague3Lices : Stage {
 	public override IEnumerator Staging () {
 		// The swarm effect starts before any line is spoken, so the panic reacts to something
 		// already visible.
-		EffectManager.SpawnEffect ("Lices", spawnPosition: Vector3.zero, lightTimer: -1);
-		CharacterManager.GestureStart (uniqueCharacter: "Egyptian", backgroundCheck: "IsProtectingHead");
+		EffectManager.SpawnEffect ("Lices", point: Vector3.zero);
+		CharacterManager.GestureStart (nicknameThem: "Egyptian", gesture: "IsProtectingHead");
 		yield return DialogManager.Saying ("Egyptian_0", "O que está acontecendo!","I can't believe it... a wave of lices coming!");
 		
 		// The townspeople turn toward the helper's side, the same direction she was spawned in.
-		yield return MoveManager.Looking (uniqueCharacter: "Egyptian", targetName: "", targetPosition: Vector3.right);
+		yield return MoveManager.Looking (nicknameThem: "Egyptian", toNickname: "", dir: Vector3.right);
 		yield return DialogManager.SayingSequence(new string[]{ "Egyptian_1","Uma infestação que horror!!", "An infestation!!", "Egyptian_1","Aaaaa","Ahhhh" });
 		yield return DialogManager.Saying ("Adara","Eu posso ajudar!","I can help!");
 
-		// The counted, timed mission runs Helping at each townsperson and finishes only when all
+		// The counted mission runs Helping at each townsperson and finishes only when all
 		// are reached.
 		yield return CompleteMultipleTasksController.GameplayCompleteTaskNearObjects (
-			actorIdentification:"Adara",
-			hotSpot: "Egyptian",
-			vocalPt: "Egípicio",
-			vocalEn: "Egyptian",
-			task: "Talk",
-			stepCoroutine: "Helping",
-			actionMessagePt: "Avise as pessoas sobre a praga.",
-			actionMessageEn: "Warn people about the plague.",
-			showCount: true,
-			showTimer: true,
-			showMission: true
+			nickname:"Adara",
+			charactersWithNickname: "Egyptian",
+			labelbra: "Egípicio",
+			labelusa: "Egyptian",
+			iconId: "Talk",
+			oncompletecoroutine: "Helping",
+			helpbra: "Avise as pessoas sobre a praga.",
+			helpusa: "Warn people about the plague.",
+			showCounter: true
 		);
 		yield return DialogManager.Saying ("Adara","Todos estão organizados","All are organized");
 	}
@@ -75,13 +69,13 @@ public class Plague3Lices : Stage {
 	/// the entrance.
 	/// </summary>
 	IEnumerator Helping(){
-		yield return MoveManager.Looking (uniqueCharacter:"Adara", lookAtFocus:true, accelerate:true);
+		yield return MoveManager.Looking (nickname:"Adara", toNearest:true);
 		yield return DialogManager.Saying ("Adara","Está tendo uma praga de piolhos!","A plague of lices came to egypt!");
 		yield return DialogManager.Saying ("Adara", "Vá para os hebreus eles ajudarão a lhe tratar!", "Go to the hebrews they will help you!");
-		yield return DialogManager.Saying ("", "Obrigado!", "Thank you!", listener: "Adara");
+		yield return DialogManager.Saying ("", "Obrigado!", "Thank you!", nearestTo: "Adara");
 		// The walk is not awaited, so the helper heads off while the one-second wait closes the
 		// step.
-		MoveManager.Move (uniqueCharacter: "Adara", chunkLocal: "Entrance",chunkParent: "PharaohPublicRoom", lockCamera: false, showinMap:false, findTarget:false, speedBoost:2);
+		MoveManager.Move (nickname: "Adara", spot: "Entrance",spotScenario: "PharaohPublicRoom");
 		yield return Waiting (1f);
 	}
 

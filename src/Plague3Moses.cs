@@ -18,15 +18,13 @@ public class Plague3Moses : Stage {
 	public override IEnumerator Initializing () {
 		// The three start in a row, offset from the first by the given grid values.
 		CharacterManager.SpawnMultiple (
-			characters: new string[]{ "Moses","Miriam","AaraoWithStaff"},
-			placement: Vector3.forward,
-			order: new Vector2[] { new Vector2(0,0),new Vector2(3,0),new Vector2(-3,-2)},
-			spawnChunkLocal: "FarPharaoh",
-			spawnChunkParent: "PharaohPalace",
-			usePoints: false,
-			pointIndex: 0
+			recipes: new string[]{ "Moses","Miriam","AaraoWithStaff"},
+			look: Vector3.forward,
+			offset_arrayxz: new Vector2[] { new Vector2(0,0),new Vector2(3,0),new Vector2(-3,-2)},
+			spot: "FarPharaoh",
+			spotScenario: "PharaohPalace"
 		);
-		CameraManager.SetCamSettings (orbitSpeedY: -1, fixedPosition: false, openingMode: false);
+		CameraManager.SetCamSettings (fov: -1, set_zoom_disabled: false, setCamViewPanoramicOnMoveEnd: false);
 		yield return Waiting (0.2f);
 	}
 	public override IEnumerator Staging () {
@@ -34,17 +32,17 @@ public class Plague3Moses : Stage {
 			"Moses","Deus falou comigo a Dizer a Aarão estenda a tua vara","God speaked to me Aarao raise your rod"});
 		yield return DialogManager.Saying ("Moses","Preciso achar o pergaminho da Terceira Praga!","I need to find the scroll for the Third plague!");
 		// The scene waits here until the scroll is found in the public room.
-		yield return FindItem.GameplayFindItem("Moses","Plague3",true,true,chunkParent:"PharaohPublicRoom",
-			descriptionPt:"Ache o pergaminho da Terceira Praga no Salão Real.", descriptionEn:"Find the scroll for the Third Plague at Pharaoh's Room.");
+		yield return FindItem.GameplayFindItem("Moses","Plague3",true,true,spawnItemSpotScenario:"PharaohPublicRoom",
+			helpbra:"Ache o pergaminho da Terceira Praga no Salão Real.", helpusa:"Find the scroll for the Third Plague at Pharaoh's Room.");
 		yield return DialogManager.Saying ("Moses","Estou Pronto!","I am ready!");
-		yield return MoveManager.GameplayMoving (uniqueCharacter:"Moses",hotSpot:"Aarao", descriptionPt:"Volte para Miriam e Aarão", descriptionEn:"Come back to Miriam and Aarao");
+		yield return MoveManager.GameplayMoving (nickname:"Moses",toNickname:"Aarao", helpbra:"Volte para Miriam e Aarão", helpusa:"Come back to Miriam and Aarao");
 		// Index 2 selects the third plague, assuming the numbering starts at zero.
 		yield return The10Plagues.GameplayPlagues(2);
 		yield return DialogManager.SayingSequence(new string[]{ "Moses","E fere o pó da terra para que se transforme em piolho.", "and smite the dust of the land to become lice", 
 			"Aarao","Irei fazê-lo.","I will do it." });
 		// The step back clears space before the raised-hand gesture.
-		yield return MoveManager.Moving (uniqueCharacter:"Aarao", findTarget:false, targetPosition:Vector3.back*4f, showinMap:false);
-		CharacterManager.GestureStart (identification: "Aarao",backgroundCheck: "RaiseHand");
+		yield return MoveManager.Moving (nickname:"Aarao", dir:Vector3.back*4f);
+		CharacterManager.GestureStart (nickname: "Aarao",gesture: "RaiseHand");
 		// The pauses let the gesture play out before the sound cue and after the music change.
 		yield return Waiting (2f);
 		SoundManager.PlayAudio ("Confirm");

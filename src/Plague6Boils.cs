@@ -105,7 +105,7 @@ public class Plague6Boils : Stage
         // spawned Egyptians show it.
         yield return CharacterManager.Actioning("action", "ShowDisease", "nicknameThem", "Egyptian", "getRangeCount", 2);
 
-        yield return Waiting();
+        yield return Waiting(2f);
         // Marks the Egyptians as dead or fallen so they become carryable bodies for the task
         // below.
         CharacterManager.SetDeath(string.Empty, string.Empty, null, "Egyptian");
@@ -130,7 +130,7 @@ public class Plague6Boils : Stage
             "Aziza", "Meus Deuses!", "The Gods!",
             "Hebrew", "Meu Senhor!", "Lord!");
 
-        yield return Waiting();
+        yield return Waiting(2f);
 
         // Hebrew faces a second Egyptian, Egyptian_1, so the two women look at different bodies.
         MoveManager.Look(null, "Hebrew", null, string.Empty, string.Empty, null, null,

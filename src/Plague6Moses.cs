@@ -109,7 +109,7 @@ public class Plague6Moses : Stage
         yield return DialogManager.Saying(
             "Moses", "Sim, meu senhor!", "Alright");
 
-        yield return Waiting();
+        yield return Waiting(2f);
 
         // Index 5 is zero-based, so this triggers the sixth plague and matches this chapter's
         // title.

@@ -12,12 +12,12 @@ public class Plague7StormHails : Stage
     public override System.Collections.IEnumerator Initializing()
     {
         #region CHARACTERS
-        CharacterManager.Spawn("Guard", position: Vector3.right, chunk: "ToNiloRiverDock", startChunk: "NiloRiverEntrance");
-        CharacterManager.Spawn("EgyptianMan", anchor: "Bast", position: Vector3.right, chunk: "ToNiloRiverDock", startChunk: "NiloRiverEntrance", offset: 3 * Vector3.back);
-        CharacterManager.Spawn("EgyptianWoman", anchor: "Abasi", position: Vector3.right, chunk: "ToNiloRiverDock", startChunk: "NiloRiverEntrance", offset: 2 * Vector3.forward);
+        CharacterManager.Spawn(recipe: "Guard", position: Vector3.right, spot: "ToNiloRiverDock", spotScenario: "NiloRiverEntrance");
+        CharacterManager.Spawn(recipe: "EgyptianMan", nickname: "Bast", position: Vector3.right, spot: "ToNiloRiverDock", spotScenario: "NiloRiverEntrance", offset: 3 * Vector3.back);
+        CharacterManager.Spawn(recipe: "EgyptianWoman", nickname: "Abasi", position: Vector3.right, spot: "ToNiloRiverDock", spotScenario: "NiloRiverEntrance", offset: 2 * Vector3.forward);
         #endregion
 
-        CameraManager.SetCamSettings(desiredYaw: -1, desiredPitch: 0.5f);
+        CameraManager.SetCamSettings(fov: -1, clipPlaneModifier: 0.5f);
         WeatherManager.FadeSky("SoftNight");
         WeatherManager.SetLighting(true);
 
@@ -30,7 +30,7 @@ public class Plague7StormHails : Stage
         #region First Stage scene -> The storm reaches the river dock
         yield return DialogManager.Saying("Guard_0", "Acho que agora estamos bem...", "I think we are fine now...");
 
-        yield return CharacterManager.Actioning(action: "LightingTrees", chunk: "NiloRiverEntrance", propChildren: "TreesToFall");
+        yield return CharacterManager.Actioning("action", "LightingTrees", "chunk", "NiloRiverEntrance", "propChildren", "TreesToFall");
         // Following stops before the storm so the camera holds still while the hail starts and the
         // dock characters react, and resumes only once the guard is given control.
         CameraFollow.CamStopFollow();
@@ -46,7 +46,7 @@ public class Plague7StormHails : Stage
 
         // Not awaited, so the guard's call for help plays while Abasi and Bast are still running
         // off.
-        MoveManager.MoveThem(0, string.Empty, string.Empty, 5f, new string[] { "Abasi", "Bast" }, rotation: Vector3.right * 50);
+        MoveManager.MoveThem(0, string.Empty, string.Empty, 5f, new string[] { "Abasi", "Bast" }, dir: Vector3.right * 50);
 
         yield return DialogManager.Saying("Guard_0", "Ei! Esperem por mim!", "Hey! Wait for me!");
         #endregion
@@ -54,16 +54,16 @@ public class Plague7StormHails : Stage
         yield return NarrativeManager.Narrative("Ache um abrigo das pedras e fogo!", "Find shelter and a way out of the storm!");
         // Following is restored for the guard alone before gameplay movement, so the player's run
         // to the entrance stays in view.
-        CameraFollow.CamFollow(false, guard: "Guard_0");
+        CameraFollow.CamFollow(false, nickname: "Guard_0");
 
         // Blocks the scene until the guard reaches "Middle" and then "Entrance" in the entrance
-        // chunk; desiredTime of 8 is passed along with the on-screen objective.
-        yield return MoveManager.GameplayMoving(null, "Guard_0", new string[] { "Middle", "Entrance" }, "NiloRiverEntrance", desiredTime: 8, descriptionPT: "Vá para entrada da cidade do Faraó.", descriptionEN: "Run to the entrance of Pharaoh's City.");
+        // chunk, within a destination area of 8, with the on-screen objective.
+        yield return MoveManager.GameplayMoving(character: null, nickname: "Guard_0", spots: new string[] { "Middle", "Entrance" }, spotsScenario: "NiloRiverEntrance", destArea: 8, helpbra: "Vá para entrada da cidade do Faraó.", helpusa: "Run to the entrance of Pharaoh's City.");
 
         yield return DialogManager.Saying("Guard_0", "Faráó precisa parar com essas pragas!", "Pharaoh need to finish with these plagues!");
         // The exit walk is not awaited; the two-second wait below lets it play before the stage
         // ends.
-        MoveManager.Move(null, "Guard_0", "ToEntranceHall", "NiloRiverEntrance", rotationOffset: Vector3.forward * 20, needForward: true);
+        MoveManager.Move(character: null, nickname: "Guard_0", spot: "ToEntranceHall", spotScenario: "NiloRiverEntrance", offset: Vector3.forward * 20);
         yield return Waiting(2f);
     }
 }

@@ -14,20 +14,20 @@ public class Plague8Locusts : Stage
         #region CHARACTERS
         // The guard starts 6 units back and 3 to the left of the spawn point, and the slaves spawn
         // further back at 8.
-        CharacterManager.Spawn("Guard", offset: Vector3.back * 6 + Vector3.left * 3, position: Vector3.left, chunk: "Start", startChunk: "EgyptPlantations");
+        CharacterManager.Spawn(recipe: "Guard", offset: Vector3.back * 6 + Vector3.left * 3, position: Vector3.left, spot: "Start", spotScenario: "EgyptPlantations");
 
         // Eight offsets yield eight slaves; the repeated zero offsets give several slaves the same
         // lateral position.
-        CharacterManager.SpawnMultiple("HebrewSlave", startPosition: Vector3.back * 8, offsets: new Vector2[] { 
+        CharacterManager.SpawnMultiple(recipe: "HebrewSlave", offset: Vector3.back * 8, offset_arrayxz: new Vector2[] { 
             Vector2.zero, Vector2.right * 3, Vector2.left * 3,
             Vector2.zero, Vector2.zero, Vector2.right * 3,
-            Vector2.zero, Vector2.left * 2 }, chunk: "Start", startChunk: "EgyptPlantations");
+            Vector2.zero, Vector2.left * 2 }, spot: "Start", spotScenario: "EgyptPlantations");
 
         #endregion
 
-        // Unlike the storm stage, goalYaw is false and no sky or lighting is set, so the
-        // plantation keeps its default weather.
-        CameraManager.SetCamSettings(desiredYaw: -1, desiredPitch: -1, goalYaw: false);
+        // Unlike the storm stage, the panoramic view at move end is off and no sky or lighting is
+        // set, so the plantation keeps its default weather.
+        CameraManager.SetCamSettings(fov: -1, clipPlaneModifier: -1, setCamViewPanoramicOnMoveEnd: false);
         yield return Waiting(0.2f);
     }
 
@@ -36,7 +36,7 @@ public class Plague8Locusts : Stage
         #region Scene 2 -> Hebrews prepare harvest and hear strange noises
         yield return NarrativeManager.Narrative("As plantações do Faraó naquele ano davam muito lucro graças a cheia do rio Nilo.", "The plantations of Pharaoh profited well that year thanks to full river Nilo.");
 
-        yield return MoveManager.Looking("Hebrew_0", "Hebrew_1", Vector3.zero, raw: true);
+        yield return MoveManager.Looking(nickname: "Hebrew_0", toNickname: "Hebrew_1", offset: Vector3.zero);
 
         yield return DialogManager.SayingSequence(
             "Hebrew_0", "Ouvi dizer de um profeta que chegou ao Egito", "I heard a man came to egypt to guide us to a better land",
@@ -45,9 +45,9 @@ public class Plague8Locusts : Stage
             "Hebrew_0", "Veja o desastre do rio de sangue e ele não ajudou ninguém.", "See all the disasters and yet he remains the same.",
             "Guard", "Menos conversa e mais Trabalho!!", "Less talk and more work!!");
 
-        // Addressed by the "Hebrew" prefix, so every spawned slave starts kneeling; -1 for both
-        // points is passed through unchanged.
-        CharacterManager.GestureStart(target: "Hebrew", gesture: "TouchGround", startPoint: -1, endPoint: -1);
+        // Addressed by the "Hebrew" prefix, so every spawned slave starts kneeling; an end time of -1
+        // sets no timed stop.
+        CharacterManager.GestureStart(nicknameThem: "Hebrew", gesture: "TouchGround", endInSecs: -1);
         yield return Waiting(2f);
 
         SoundManager.PlayAudio("Grasshoppers");
@@ -57,15 +57,15 @@ public class Plague8Locusts : Stage
 
         // The step is relative to the guard's own facing, so it moves toward the slaves whatever
         // way he spawned.
-        yield return MoveManager.Moving("Guard", 3 * Vector3.forward, Space.Self);
+        yield return MoveManager.Moving(nickname: "Guard", dir: 3 * Vector3.forward, dirSpace: Space.Self);
         yield return DialogManager.Saying("Guard", "Uhm...", "Uhm...");
 
-        yield return MoveManager.Looking("Guard", Vector3.back);
+        yield return MoveManager.Looking(nickname: "Guard", dir: Vector3.back);
         yield return DialogManager.SayingSequence("Guard", "Ahh que isso?!!", "Ahh what is that?!!", "Guard", "Eu não ganho pra isso!", "I do not work for this!");
 
         // Not awaited, so the guard's flight overlaps the gesture stop and the narration that
         // follows.
-        MoveManager.Move(0, null, "Guard", offset: Vector3.back * 25, needForward: true);
+        MoveManager.Move(0, null, nickname: "Guard", offset: Vector3.back * 25);
         // Only Hebrew_0 stops kneeling, because it is the one who turns and speaks; the others
         // keep touching the ground.
         CharacterManager.GestureStop("Hebrew_0", gesture: "TouchGround");
@@ -74,14 +74,14 @@ public class Plague8Locusts : Stage
 
         yield return NarrativeManager.Narrative("Os insetos tomaram conta da plantação devorando tudo pela frente", "Grasshoppers took over the wheat plantations");
 
-        yield return CharacterManager.Actioning(action: "WavingGrasshoppers");
+        yield return CharacterManager.Actioning("action", "WavingGrasshoppers");
 
-        yield return MoveManager.Looking("Hebrew_0", Vector3.right);
+        yield return MoveManager.Looking(nickname: "Hebrew_0", dir: Vector3.right);
 
         yield return DialogManager.SayingSequence("Hebrew_0", "Toda a plantação do Faraó se foi!", "All wheat fields are gone!", "Hebrew_0", "Suponho que será férias para nós!", "I guess we wont have to work for a while!");
         // Hebrew_0 leaves last; the one-second wait below covers the start of this walk before the
         // stage ends.
-        MoveManager.Move(0, null, "Hebrew_0", offset: Vector3.back * 20);
+        MoveManager.Move(0, null, nickname: "Hebrew_0", offset: Vector3.back * 20);
 
         yield return Waiting(1f);
     }

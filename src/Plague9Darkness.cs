@@ -16,13 +16,13 @@ public class Plague9Darkness : Stage
     {
         // Papers are spread over both port chunks, each batch tied to the "Points" id, so the
         // search covers north and south halves alike.
-        ItemManager.GenerateMultipleItems(itemName: "Parchment", position: new Vector3(0, 0, 0), destination: new Vector3(0, 0, 0), idActive: "Points", chunkId: "EgyptPortNorth");
-        ItemManager.GenerateMultipleItems(itemName: "Parchment", position: new Vector3(0, 0, 0), destination: new Vector3(0, 0, 0), idActive: "Points", chunkId: "EgyptPortSouth");
+        ItemManager.GenerateMultipleItems(recipe: "Parchment", point: new Vector3(0, 0, 0), offset: new Vector3(0, 0, 0), spotArray: "Points", spotArrayScenario: "EgyptPortNorth");
+        ItemManager.GenerateMultipleItems(recipe: "Parchment", point: new Vector3(0, 0, 0), offset: new Vector3(0, 0, 0), spotArray: "Points", spotArrayScenario: "EgyptPortSouth");
 
-        CharacterManager.Spawn(characterName: "HebrewManBlack", facingDirection: Vector3.left, chunkId: "EgyptPortNorth", targetObject: "Entrance", idle: true);
-        // The guard is spawned non-idle, two units right and three back from the Hebrew, so both
+        CharacterManager.Spawn(recipe: "HebrewManBlack", look: Vector3.left, spotScenario: "EgyptPortNorth", spot: "Entrance");
+        // The guard is spawned two units right and three back from the Hebrew, so both
         // are visible for the opening talk.
-        CharacterManager.Spawn(characterName: "Guard", facingDirection: Vector3.left, position: Vector3.right * 2 + Vector3.back * 3, chunkId: "EgyptPortNorth", targetObject: "Entrance", idle: false);
+        CharacterManager.Spawn(recipe: "Guard", look: Vector3.left, offset: Vector3.right * 2 + Vector3.back * 3, spotScenario: "EgyptPortNorth", spot: "Entrance");
 
         CameraManager.SetCamSettings(-1f, -1f, false, false, false, false);
 
@@ -40,23 +40,20 @@ public class Plague9Darkness : Stage
             "Hebrew", "Certo", "Okay");
 
 
-        // waitEnd holds the stage until the guard has walked off, so the collection task begins
+        // The yield holds the stage until the guard has walked off, so the collection task begins
         // with him out of the way.
-        yield return MoveManager.Moving(character: "Guard", joyVector: Vector3.right * 30, waitEnd: true);
-        // completedChunkId and finishedChunkId name the Collecting and Darkness routines of this
-        // class; renaming either method must be matched here.
+        yield return MoveManager.Moving(nickname: "Guard", dir: Vector3.right * 30);
+        // oncompletecoroutine and onreachhalfcoroutine name the Collecting and Darkness routines of
+        // this class; renaming either method must be matched here.
         yield return CompleteMultipleTasksController.GameplayCompleteTaskNearObjects(
-            character: "Hebrew",
-            itemName: "Parchment",
-            titles: new DataLocalized("Papéis", "Papers"),
-            timeLimit: 3,
-            pickupMode: "Scroll",
-            hideOnFail: true,
-            hideOnComplete: true,
-            waitInventory: true,
-            completedChunkId: "Collecting",
-            finishedChunkId: "Darkness",
-            goalDescription: DataLocalized.Construct("Ache os papéis perdidos no porto da cidade do Faraó.", "Find the lost papers at port of Pharaoh's city."));
+            nickname: "Hebrew",
+            toItemPoints: "Parchment",
+            labelbra: "Papéis", labelusa: "Papers",
+            iconId: "Scroll",
+            hideMoveAtEnd: true,
+            oncompletecoroutine: "Collecting",
+            onreachhalfcoroutine: "Darkness",
+            helpbra: "Ache os papéis perdidos no porto da cidade do Faraó.", helpusa: "Find the lost papers at port of Pharaoh's city.");
 
         yield return DialogManager.SayingSequence(
             "Hebrew", "Pronto! Todos os papéis coletados!", "All papers collected!",
@@ -64,17 +61,16 @@ public class Plague9Darkness : Stage
 
         // The exit goal is met within 8 units of the south chunk's "Entrance" object.
         yield return MoveManager.GameplayMoving(
-           character: "Hebrew",
-           objectTarget: "Entrance",
-           chunkId: "EgyptPortSouth",
-           minimumDistance: 8,
-           title: DataLocalized.Construct("Saia do porto através da entrada sul.", "Exit the port through the south entrance."));
+           nickname: "Hebrew",
+           spot: "Entrance",
+           spotScenario: "EgyptPortSouth",
+           destArea: 8,
+           helpbra: "Saia do porto através da entrada sul.", helpusa: "Exit the port through the south entrance.");
 
         // Move runs without yield, so the camera stops following at once while the Hebrew keeps
         // walking right out of frame.
-        MoveManager.Move(characterTwo: "Hebrew",
-            joyVector: Vector3.right * 40,
-            gizmo: true);
+        MoveManager.Move(nickname: "Hebrew",
+            dir: Vector3.right * 40);
 
         CameraFollow.CamStopFollow();
 
@@ -87,15 +83,15 @@ public class Plague9Darkness : Stage
     System.Collections.IEnumerator Collecting()
     {
         yield return MoveManager.Looking(
-            character: "Hebrew",
-            item: "Parchment");
+            nickname: "Hebrew",
+            nearestItemPos: "Parchment");
 
         yield return DialogManager.Saying(
             "Hebrew", "Mais um papel!", "One more!");
 
         yield return ItemManager.CapturingAnimation(
               itemName: "Parchment",
-              characterTwo: "Hebrew");
+              nickname: "Hebrew");
 
         yield return Waiting(1f);
     }
@@ -119,12 +115,12 @@ public class Plague9Darkness : Stage
             "Uma escuridão cobre todo o Egito",
             "Darkness take most of Egypt");
 
-        // The light is added only after the sky has gone dark; relativeTransform keeps it five
+        // The light is added only after the sky has gone dark; followTarget keeps it five
         // units above the Hebrew as he moves.
         SpotLightController.AddLight("DarknessPlague",
-            targetCharacter: "Hebrew",
-            position: Vector3.up * 5,
-            relativeTransform: true);
+            toNicknameTarget: "Hebrew",
+            offset: Vector3.up * 5,
+            followTarget: true);
 
         yield return NarrativeManager.Narrative(
             "Mas o Senhor cobre o seu povo com luz",

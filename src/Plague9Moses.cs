@@ -13,14 +13,13 @@ public class Plague9Moses : Stage
 
     public override System.Collections.IEnumerator Initializing()
     {
-        // All three spawn at the palace in FarPharaoh and patrol the three listed points.
+        // All three spawn at the palace in FarPharaoh, offset by the three listed points.
         CharacterManager.SpawnMultiple(
-            characterNames: new[] { "Moses", "Miriam", "AaraoWithStaff" },
-            facingDirection: Vector3.forward,
-            chunkId: "FarPharaoh",
-            targetObject: "PharaohPalace",
-            patrolPoints: new[] { Vector2.zero, new Vector2(3,2), new Vector2(-3,-2) },
-            lookingBack: true);
+            recipes: new[] { "Moses", "Miriam", "AaraoWithStaff" },
+            look: Vector3.forward,
+            spot: "FarPharaoh",
+            spotScenario: "PharaohPalace",
+            offset_arrayxz: new[] { Vector2.zero, new Vector2(3,2), new Vector2(-3,-2) });
 
         yield return Waiting(.2f);
     }
@@ -32,24 +31,24 @@ public class Plague9Moses : Stage
 
         yield return DialogManager.Saying("Moses", "Preciso achar o pergaminho da Nona Praga!", "I need to find the scroll for the Nineth plague!");
 
-        // Moses holds the scroll twenty units back once found, and the stage waits here until it
+        // The scroll is placed twenty units back from FarPharaoh, and the stage waits here until it
         // is found.
         yield return FindItem.GameplayFindItem(
-            character: "Moses",
-            itemName: "Plague9",
-            displayItem: true, holdItem: true,
-            chunkId: "FarPharaoh", targetObject: "PharaohPalace",
-            holdAt: Vector3.back * 20,
-            goalDescription: DataLocalized.Construct("Ache o pergaminho da Nona Praga na Plantação do Faraó.", "Find the scroll for the Nineth Plague at Phraoh's Plantations."));
+            nickname: "Moses",
+            item: "Plague9",
+            spawnItem: true,
+            spawnItemSpot: "FarPharaoh", spawnItemSpotScenario: "PharaohPalace",
+            offset: Vector3.back * 20,
+            helpbra: "Ache o pergaminho da Nona Praga na Plantação do Faraó.", helpusa: "Find the scroll for the Nineth Plague at Phraoh's Plantations.");
 
         yield return DialogManager.Saying("Moses", "Estou Pronto!", "I am ready!");
 
         // Waits until Moses is within 8 units of Aarao.
         yield return MoveManager.GameplayMoving(
-                  character: "Moses",
-                  characterTwo: "Aarao",
-                  minimumDistance: 8,
-                  title: DataLocalized.Construct("Mova próximo a Aarão", "Move near Aarao"));
+                  nickname: "Moses",
+                  toNickname: "Aarao",
+                  destArea: 8,
+                  helpbra: "Mova próximo a Aarão", helpusa: "Move near Aarao");
 
         yield return NarrativeManager.NarrativeSequence(
                 "O Faraó continua obstinado",
@@ -69,13 +68,13 @@ public class Plague9Moses : Stage
         // The gesture is started without yield; the two-second wait gives the animation time
         // before the confirm sound.
         CharacterManager.GestureStart(
-            character: "Moses",
-            animationName: "RaiseHand");
+            nickname: "Moses",
+            gesture: "RaiseHand");
 
         yield return Waiting(2f);
 
         SoundManager.PlayAudio(
-           audioName: "Confirm");
+           id: "Confirm");
 
         yield return Waiting(2f);
     }

@@ -15,25 +15,25 @@ public class PushNearFire : CharacterAction
 
 		yield return ActionBarController.GameplayActionBar
 		(
-			actionName:string.Empty,
-			inputName:"Fire", 
+			loseText:string.Empty,
+			iconId:"Fire", 
 
-			holdHandlerWaitTime : 0.08f, 
-			successValue : 0.05f,
-			incrementValue : 0.2f,
+			opponentForce : 0.08f, 
+			selfForce : 0.05f,
+			initialValue : 0.2f,
 	
-			timeLimit : 1f,
+			winValue : 1f,
 
-			healthPoints:0f,
+			loseValue:0f,
 			
-			horizontalSpace:200f, 
-			verticalSpace:200f,
+			timeToWin:200f, 
+			timeToLose:200f,
 
-			onProgress : () => {
+			onupdate : () => {
 				var progress = ActionBarController.instance.actionBar.fillAmout;
 				SpotLightController.ModifyLight
 				(
-					name: "FireLight",
+					id: "FireLight",
 					intensity: progress * maxIntensity
 				);
 
@@ -42,27 +42,27 @@ public class PushNearFire : CharacterAction
 				if(progress > 0.3f && !(EffectManager.Exists("Fire_0")))
 					EffectManager.SpawnEffect
 					(
-						effect: "Fire",
-						chunk: "ValleySouthEast",
-						parentName: "FirePillar"
+						id: "Fire",
+						spotScenario: "ValleySouthEast",
+						spot: "FirePillar"
 					);
 
 				if(progress > 0.5f && !(EffectManager.Exists("Fire_1")))
 					EffectManager.SpawnEffect
 					(
-						effect: "Fire",
-						chunk: "ValleySouthEast",
-						parentName: "FirePillar",
-						rotation: Vector3.up * 6
+						id: "Fire",
+						spotScenario: "ValleySouthEast",
+						spot: "FirePillar",
+						offset: Vector3.up * 6
 					);
 
 				if(progress > 0.7f && !(EffectManager.Exists("Fire_2")))
 					EffectManager.SpawnEffect
 					(
-						effect: "Fire",
-						chunk: "ValleySouthEast",
-						parentName: "FirePillar",
-						rotation: Vector3.up * 10
+						id: "Fire",
+						spotScenario: "ValleySouthEast",
+						spot: "FirePillar",
+						offset: Vector3.up * 10
 					);
 			}
 		);

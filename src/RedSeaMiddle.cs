@@ -67,12 +67,12 @@ public class RedSeaMiddle : ScenarioChunk {
 		// Particle systems are stopped first so emission ends, and the prop is deactivated only
 		// after duration so live particles can fade out.
 		ScenarioManager.GetProp(typeof(RedSeaMiddle).Name, "WaterEffects/Right").GetComponentsInParent<ParticleSystem>().ToList().ForEach(p =>p.Stop());
-		ExecuteIn(duration, () => {
+		this.ExecuteIn(duration, () => {
 			ScenarioManager.SetPropActive(typeof(RedSeaMiddle).Name, "WaterEffects/Right", null, string.Empty, string.Empty, string.Empty, false, null, false);
 		});
 
 		ScenarioManager.GetProp(typeof(RedSeaMiddle).Name, "WaterEffects/Left").GetComponentsInParent<ParticleSystem>().ToList().ForEach(p =>p.Stop());
-		ExecuteIn(duration, () => {
+		this.ExecuteIn(duration, () => {
 			ScenarioManager.SetPropActive(typeof(RedSeaMiddle).Name, "WaterEffects/Left", null, string.Empty, string.Empty, string.Empty, false, null, false);
 		});
 	}

@@ -454,7 +454,7 @@ public class ScenarioChunk : MonoBehaviour
 			// keys unique within this chunk even when spot names repeat.
 			var key = name + "_" + spot.name + index;
 			ItemManager.GenerateItem(spot.name, spot.position,
-				scenarioChunk: transform, key_index: key);
+				parent: transform, id: key);
 		}
 	}
 	#endregion

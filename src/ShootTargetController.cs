@@ -35,7 +35,7 @@ public class ShootTargetController : MonoBehaviour {
 		// Reset each run. RaiseCounter increments it, and the run is won when it equals total.
 		instance.targetsShot = 0;
 		
-		yield return instance.panel.Showing();
+		yield return instance.panel.Showing(Direction.Down);
 		
 		yield return NarrativeManager.Narrative("Toque na tela para atirar no alvo.", "Touch the screen to shoot at the targets.");
 		
@@ -93,7 +93,7 @@ public class ShootTargetController : MonoBehaviour {
 			
 		});
 		
-		yield return instance.panel.Hiding();
+		yield return instance.panel.Hiding(Direction.Down);
 		
 		instance.gameObject.SetActive(false);
 		

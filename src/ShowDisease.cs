@@ -24,10 +24,10 @@ public class ShowDisease : CharacterAction
 		var fovOffset = hash.Get<Vector3>("fov_offset", new Vector3());
 		
         //--// Magnifier start...
-        MagnifierManager.MagnifierShow(fovValue:fov, fieldOfViewOffsetValue:fovOffset);
+        MagnifierManager.MagnifierShow(fovValue:fov, direction:fovOffset);
         //--// Magnifier end...
 
-		foreach(var disease in CharacterManager.FindCharacters(nicknameThem, nicknames, range:5f, getRangeCount:getRangeCount))
+		foreach(var disease in CharacterManager.FindCharacters(nicknameThem, nicknames, around_nickname_radius:5f, getRangeCount:getRangeCount))
 		{
 			// The camera visits each chosen character and fades its marks in over one second.
 			CameraFollow.CamFollow
@@ -49,7 +49,7 @@ public class ShowDisease : CharacterAction
 
 		// A second search without the count limit shows the marks on every character in range
 		// almost at once, including those not visited.
-		foreach(var disease in CharacterManager.FindCharacters(nicknameThem, nicknames, range:5f))
+		foreach(var disease in CharacterManager.FindCharacters(nicknameThem, nicknames, around_nickname_radius:5f))
 		{
 			Singleton<Game>.instance.FadeAlphaFromDecalColor(disease.GetSkinnedMeshRenderers.ToArray(),
 			firstAlphaBefore: 0f, firstAlphaAfter: 1f,

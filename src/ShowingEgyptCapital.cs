@@ -56,12 +56,12 @@ public class ShowingEgyptCapital : Stage {
 
 	//Staging ------------------------------------------------------------------------------------------
 	public override IEnumerator Staging () {
-		CameraManager.SetCamSettings(foV: 60f);
+		CameraManager.SetCamSettings(fov: 60f);
 		// Stops streaming so chunks are not unloaded as the camera moves away from CityMiddle.
 		ChunkController.StopChunkUpdating();
 
 		// start animation
-		CameraMovement.MovePath(state: "ShowEgypt", nearScenario: "CityMiddle", moveToStart: true, timeToMove: 10, durationPausedMove: 40);
+		CameraMovement.MovePath(spotParent: "ShowEgypt", chunk: "CityMiddle", useSpotForRot: true, cameraRotationSpeed: 10, cameraSpeed: 40);
 
 		// Lets the camera start moving before the first narrative line appears.
 		yield return Waiting(2f);
@@ -80,8 +80,8 @@ public class ShowingEgyptCapital : Stage {
 			}
 		);
 
-		// Narration may finish before the 10s move plus 40s pause; this keeps the stage open until
-		// the path ends.
+		// Narration may finish before the camera path does; this keeps the stage open until the
+		// path ends.
 		yield return CameraMovement.WaitingCameraMove();
 
 		// Loading screen covers the unload so the scenery does not vanish on screen.

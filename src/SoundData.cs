@@ -3,6 +3,16 @@ using UnityEngine;
 [CreateAssetMenu]
 public class SoundData : ScriptableObject
 {
+    /// <summary>
+    /// Sound names, used through ToString().
+    /// </summary>
+    public enum Key
+    {
+        Confirm,
+        DarkTheme,
+        Flies
+    }
+
     public AudioClip clip;
     public bool loop;
     /// <summary>

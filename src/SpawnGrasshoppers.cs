@@ -39,7 +39,7 @@ public class SpawnGrasshoppers : CharacterAction
 			var circlePos = CircleUtils.GetPosition(i * angleOffset, charPos, distanceToPoint, radiusOffset);
 
 			var newGrasshopper = 
-			EffectManager.SpawnEffect(effect:"Grasshopper", spawnPosition:circlePos, transformParent:grParent);
+			EffectManager.SpawnEffect(id:"Grasshopper", point:circlePos, parent:grParent);
 
 			// Local copy so each delayed bob animation targets its own grasshopper.
 			var instance = newGrasshopper;
@@ -47,10 +47,11 @@ public class SpawnGrasshoppers : CharacterAction
 
 
 			var newGrasshopperTrigger = newGrasshopper.SpawnChildComponent<TriggerArea>(string.Empty);
-			newGrasshopperTrigger.Setup(action:string.Empty,
-				coordinates: newGrasshopper.transform.position,
+			newGrasshopperTrigger.Setup(withTag:string.Empty,
+				position: newGrasshopper.transform.position,
 				rotation: Vector3.zero,
-				whileONAction:
+				parent: null,
+				onNear:
 				(me, other) => {
 					if(other.name == "Rock")
 					{
@@ -62,10 +63,11 @@ public class SpawnGrasshoppers : CharacterAction
 						GameplayManager.Get<ShootTargetController>().RaiseCounter();		
 					}
 				},
-				triggerTimeSet:2f,
-				colliderScale:Vector3.zero,
-				size:Vector3.zero,
-				tag:"Temp");
+				onFar: null, onEnter: null,
+				size:2f,
+				sizev:Vector3.zero,
+				offset:Vector3.zero,
+				layer:"Temp");
 		}
 
 		yield return 0;

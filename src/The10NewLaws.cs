@@ -92,14 +92,14 @@ public class The10NewLaws : Stage
 		yield return DialogManager.Saying("Moses", "Senhor!", "Lord!");
         // Every GestureStart is paired with a GestureStop of the same name further down; leaving
         // one unpaired keeps Moses stuck in that pose.
-        CharacterManager.GestureStart("Moses", gestureName: "TouchGround");
+        CharacterManager.GestureStart("Moses", gesture: "TouchGround");
         yield return DialogManager.SayingSequence(
             "Lord", "Moisés",
             "Moses", "Lord", @"Escreve estas palavras.", "Write thou these words.",
             "Lord", "Pois fiz aliança contigo e com Israel.", "For after the tenor of these words I have made a covenant with thee and with Israel.",
             "Moses", "Sim senhor!", "Yes Lord!"
         );
-        CharacterManager.GestureStop("Moses", assetName: "TouchGround");
+        CharacterManager.GestureStop("Moses", gesture: "TouchGround");
         yield return Waiting(1f);
         //move Moses
         yield return MoveManager.Moving(
@@ -110,26 +110,26 @@ public class The10NewLaws : Stage
             false, false);
         // Moses walks right six units but then turns left to face the Lord before the tablets
         // appear.
-        yield return MoveManager.Looking(targetOrigin: "Moses", destination: Vector3.left);
+        yield return MoveManager.Looking(nickname: "Moses", dir: Vector3.left);
         yield return CharacterManager.Actioning("action", "MovingTabletsInAir");
 		// The tablets are given only after the drag-and-drop puzzle completes, since this yield
 		// blocks until it returns.
 		yield return DragDropController.DragDropGameplay();
-		ItemManager.AddItem("Moses", itemAssetName:"TenLawsRock");
+		ItemManager.AddItem("Moses", item:"TenLawsRock");
 
-        CharacterManager.GestureStart("Moses", gestureName: "IsCarrying");
+        CharacterManager.GestureStart("Moses", gesture: "IsCarrying");
 		// Flare and light share the same offset, three units above Moses, so both stay over his
 		// head as he moves.
-		SpotLightController.AddFlare("MosesHeadFlare", "Moses", position: Vector3.up * 3f);
+		SpotLightController.AddFlare("MosesHeadFlare", "Moses", offset: Vector3.up * 3f);
 		SpotLightController.AddLight(
 			"MosesHeadLight",
-			parent: "Moses",
-			position: Vector3.up * 3f,
-			lightRange: 6f,
-			type: UnityEngine.LightType.Point
+			toNicknameTarget: "Moses", followTarget: true,
+			offset: Vector3.up * 3f,
+			range: 6f,
+			lightType: UnityEngine.LightType.Point
 		);
 		yield return SpotLightController.FadingFlare("TenLawsMiracle");
-		yield return MoveManager.Looking(targetOrigin: "Moses", destination: Vector3.right);
+		yield return MoveManager.Looking(nickname: "Moses", dir: Vector3.right);
 		yield return DialogManager.Saying("Moses", "Levarei para todos ver!", "Gonna show to everyone!");
 		// Inventory entry is added before the walk off, so the tablets are already held if the
 		// stage ends during the player-driven walk.

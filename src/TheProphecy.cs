@@ -55,7 +55,7 @@ public class TheProphecy : Stage {
 
 		/// Scene -----------------------------------
 
-		CameraFollow.CamFollow(state: false, target: "Pitra");
+		CameraFollow.CamFollow(instant: false, nickname: "Pitra");
 
 		// Characters go nearby
 		yield return MoveManager.Moving(0f, null, false, "", "", "Pitra", Vector3.zero, null, null, "", null,
@@ -66,7 +66,7 @@ public class TheProphecy : Stage {
 		MoveManager.Look(null, "Pitra", null, "", "", null, null, "", Vector3.zero, null, false, null,
 			"Pharaoh", "", "", "", Vector3.zero, Vector3.zero, null, false, Space.World, 0.5f, false);
 		// Camera moves to the oracle so the player sees it approach before it speaks.
-		CameraFollow.CamFollow(state: false, target: "Wizard_0");
+		CameraFollow.CamFollow(instant: false, nickname: "Wizard_0");
 
 		yield return MoveManager.Moving(0f, null, false, "", "", "Wizard_0", Vector3.zero, null, null, "", null,
 			"NearPharaoh", "PharaohPalace", "", "", "", "", "", "", "", Vector3.zero, "", "", "", "", -1, Vector3.zero, 0f, Vector3.zero, Space.World,
@@ -90,14 +90,14 @@ public class TheProphecy : Stage {
 			});
 		
 		// Refocuses on Pitra before the guards leave so their exit is seen from her viewpoint.
-		CameraFollow.CamFollow(state: false, target: "Pitra");
+		CameraFollow.CamFollow(instant: false, nickname: "Pitra");
 		yield return Waiting(1f);
 		// Guard movement lives in the PharaohPalace scenario and is started by name; that scenario
 		// must be loaded at this point.
 		ScenarioManager.ScenarioMethod("PharaohPalace", "MoveGuardsOutside");
 
 		// Waits for the camera to finish reaching Pitra before she turns away.
-		yield return CameraFollow.CamFollowing(state: false, target: "Pitra");
+		yield return CameraFollow.CamFollowing(instant: false, nickname: "Pitra");
 
 		yield return MoveManager.Looking(null, "", "Pitra", null, "", null, "", null, "", Vector3.zero, null, null,
 			"", null, false, -1, "", "", "", "", "", "", Vector3.zero, Vector3.back, null, false, Space.World, 0f, 0.5f, false);

@@ -68,8 +68,8 @@ public class TransparencyTrigger : TriggerArea
     }
 
     /// <summary>
-    /// Fades go to transparency on enter and back to 1 on exit, over duration seconds, for objects
-    /// tagged Props.
+    /// Fades go to transparency on enter and back to 1 on exit, over duration seconds, with the
+    /// area on the Props layer.
     /// </summary>
     public TransparencyTrigger SetupTransparency(float size, GameObject go, Vector3 pos = default(Vector3), Vector3 offset = default(Vector3), float transparency = 0.2f, float duration = 0.5f)
     {
@@ -85,7 +85,7 @@ public class TransparencyTrigger : TriggerArea
         Action<GameObject, GameObject> transparentCallbackExit = (GameObject other, GameObject me) => { this.FadeAlphaAll(go, 1.0f, duration); };
         Action<GameObject, GameObject> transparentCallback = (GameObject other, GameObject me) => { this.FadeAlphaAll(go, transparency, duration); };
 
-        Setup(hashTag, transparencyTargetPosition, stayPosition, radiusSelf: null, radiusOther: null, onEnter: transparentCallback, onExit: transparentCallbackExit, sizeSelf: radius, centerSelf: new Vector3(), offsetSelf: hashOffset, targetTag: "Props");
+        Setup(hashTag, transparencyTargetPosition, stayPosition, parent: null, onNear: null, onEnter: transparentCallback, onFar: transparentCallbackExit, size: radius, sizev: new Vector3(), offset: hashOffset, layer: "Props");
 
         return this;
     }

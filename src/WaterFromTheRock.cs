@@ -12,16 +12,16 @@ public class WaterFromTheRock : Stage
 
     public override IEnumerator Initializing()
     {
-        CharacterManager.Spawn(npcName: "Moses", position: Vector3.left,
-                               chunk: "Middle", neighboorChunk: "MountNeboEntrance", isPlayer: true);
-        CharacterManager.Spawn(npcName: "Aarao", offset: Vector3.forward * 4 + Vector3.right * 2,
-                               chunk: "Middle", neighboorChunk: "MountNeboEntrance");
+        CharacterManager.Spawn(recipe: "Moses", position: Vector3.left,
+                               spot: "Middle", spotScenario: "MountNeboEntrance");
+        CharacterManager.Spawn(recipe: "Aarao", offset: Vector3.forward * 4 + Vector3.right * 2,
+                               spot: "Middle", spotScenario: "MountNeboEntrance");
         
-        // The crowd is spawned at the rock, centred ten units left and facing that centre; the
-        // dialogue speakers Hebrew_0 and Hebrew_1 are expected to come from this crowd.
-        CharacterManager.SpawnMultiple(prefabs: new string[] { "HebrewMan", "HebrewWoman" },
-                                       isDead: false, number: 8, lastIndex: 1, deadIndex: -1, range: 8f,
-                               chunk: "RockToBreak", neighboorChunk: "MountNeboEntrance", positionFocus: Vector3.left * 10f, centerRange: 4f, lookToCenter: true);
+        // The crowd is spawned around the rock, centred ten units left; the dialogue speakers
+        // Hebrew_0 and Hebrew_1 are expected to come from this crowd.
+        CharacterManager.SpawnMultiple(randomRecipes: new string[] { "HebrewMan", "HebrewWoman" },
+                                       total: 8, randomOffsetRangeMax: 8f,
+                               spot: "RockToBreak", spotScenario: "MountNeboEntrance", offset: Vector3.left * 10f, randomOffsetRangeMin: 4f);
 
         WeatherManager.FadeSky("VerySunny");
         yield return Waiting(0.1f);
@@ -36,32 +36,32 @@ public class WaterFromTheRock : Stage
             "Moses", "Aghrrr", "Aghrrr");
 
         // Moses is moved by script, not by the player, so the walk to the rock cannot be skipped.
-        yield return MoveManager.Moving(startUpOf: "Moses", chunk: "RockToBreak", neighboorChunk: "MountNeboEntrance", isPlayer: false);
+        yield return MoveManager.Moving(nickname: "Moses", spot: "RockToBreak", spotScenario: "MountNeboEntrance");
 
 
         // After Moses arrives, the crowd closes in around him within an eight-unit radius.
-        yield return MoveManager.MovingThem(endUpOf: "Moses", speedOf: 5, chunk: "RockToBreak", neighboorChunk: "MountNeboEntrance", radiusCenter: 8f, radiusOldDistance: 4f);
+        yield return MoveManager.MovingThem(exceptNickname: "Moses", spot: "RockToBreak", spotScenario: "MountNeboEntrance", randomOffsetRange: 8f, stoppingDistance: 4f);
         CharacterManager.GestureStart("Moses", gesture: "Throw");
 
         yield return Waiting(1f);
 
         // The two Self-space rotations around the cry turn Moses back and forth before the second
         // strike; removing one leaves him facing a different way when the water appears.
-        yield return MoveManager.Looking(StatementOff: "Moses", rotation: Vector3.back, space: Space.Self);
+        yield return MoveManager.Looking(nickname: "Moses", dir: Vector3.back, dirSpace: Space.Self);
         yield return DialogManager.Saying("Moses", "Aghrrr", "Aghrrrr");
-        yield return MoveManager.Looking(StatementOff: "Moses", rotation: Vector3.back, space: Space.Self);
+        yield return MoveManager.Looking(nickname: "Moses", dir: Vector3.back, dirSpace: Space.Self);
 
         CharacterManager.GestureStart("Moses", gesture: "Throw");
         SoundManager.PlayAudio("Explosion");
-        // Water spawns one and a half units below the chunk origin so it rises from the rock base,
+        // Water spawns one and a half units below the rock spot so it rises from the rock base,
         // together with the strike sound and gesture.
-        EffectManager.SpawnEffect(effect: "WaterEffect", chunk: "RockToBreak", neighboorChunk: "MountNeboEntrance", position: Vector3.down * 1.5f);
+        EffectManager.SpawnEffect(id: "WaterEffect", spot: "RockToBreak", spotScenario: "MountNeboEntrance", offset: Vector3.down * 1.5f);
         yield return DialogManager.SayingSequence("Moses", "Ah! Veja! Pegue toda água que quiser agora!", "Ah! See! Take all the water you want now!",
             "Moses", "Vou para minha tenda agora, não me pertubem.", "I am going to my tent now, do not disturb.");
 
         // Control returns to the player for the walk to the tent; the narration waits until Moses
         // gets there.
-        yield return MoveManager.GameplayMoving(statementOff: "Moses", radiusCenter: 8f, chunk: "MosesTent", neighboorChunk: "MountNeboEntrance");
+        yield return MoveManager.GameplayMoving(nickname: "Moses", destArea: 8f, spot: "MosesTent", spotScenario: "MountNeboEntrance");
         CameraFollow.CamFollow(false, null, "Moses");
         CharacterManager.GestureStart("Moses", gesture: "TouchGround");
         yield return NarrativeManager.NarrativeSequence("Moisés, Moisés", "Moses, Moses",
@@ -71,6 +71,6 @@ public class WaterFromTheRock : Stage
         yield return DialogManager.Saying("Moses", "Meu Deus.", "My Lord.");
         // Ends the kneeling gesture begun before the narration, so Moses is left standing when the
         // stage finishes.
-        CharacterManager.GestureStop("Moses", gestureOff: "TouchGround");
+        CharacterManager.GestureStop("Moses", gesture: "TouchGround");
     }
 }

@@ -45,7 +45,7 @@ public class WavingGrasshoppers : CharacterAction
                 // again.
                 MoveManager.SetCharacterPosRot("Hebrew_0", string.Empty, null, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null, default(Vector3), default(Vector3), default(Vector3), 1f, default(Vector3), default(Vector3), string.Empty, "Start", "EgyptPlantations", string.Empty, string.Empty, string.Empty, false, default(Vector3), 0f, 0f, null, false, false);
                 CharacterManager.SetDeath("Hebrew_0", dead: false);
-	    		MoveManager.GameplayMove(1, null, "Hebrew_0", offset: Vector3.forward * 10, spot: "ToExitMiddle", spotScenario: "EgyptPlantations", distanceToEnd: 4, portugues: "Chegue ao final das plantações de trigo, espere ondas de gafanhotos passar para atravessar", english: "Get to the other side of wheat plantations, wait for the wave of grasshopper to pass");
+	    		MoveManager.GameplayMove(1, null, "Hebrew_0", offset: Vector3.forward * 10, spot: "ToExitMiddle", spotScenario: "EgyptPlantations", destArea: 4, helpbra: "Chegue ao final das plantações de trigo, espere ondas de gafanhotos passar para atravessar", helpusa: "Get to the other side of wheat plantations, wait for the wave of grasshopper to pass");
 
             },
             "",

@@ -16,26 +16,26 @@ public class YardHall : ScenarioChunk
 
     public override void GenerateCharacters()
     {
-        // Only this villager gets charExcludeMove, an offset of 3 left and 3 back from its unit.
+        // Only this villager gets an offset, 3 left and 3 back from its spot.
         CharacterManager.Spawn(
-           defaultState: "EgyptianWoman", dialoghint: "Decoramos as cheias do rio Nilo e ficou fácil plantar o que quisermos!", dialog: "Nilo river is predictable so it is easy to produce crops!", 
-           charExcludeMove: Vector3.left * 3f + Vector3.back * 3f,
-           unitChild: "ToCityMiddle", unitParent: "YardHall",
-           currentScenario: "YardHall" );
+           recipe: "EgyptianWoman", interaction_bra: "Decoramos as cheias do rio Nilo e ficou fácil plantar o que quisermos!", interaction_usa: "Nilo river is predictable so it is easy to produce crops!", 
+           offset: Vector3.left * 3f + Vector3.back * 3f,
+           spot: "ToCityMiddle", spotScenario: "YardHall",
+           chunkParent: "YardHall" );
 
         CharacterManager.Spawn(
-            defaultState: "EgyptianMan",
-            sendItem:"CarriedBook", dialoghint: "Existe Itens e Livros espalhados para ler", dialog: "There Items and books to find and read along the way",
-            unitChild: "Middle", unitParent: "YardHall",
-            currentScenario:  "YardHall"
+            recipe: "EgyptianMan",
+            add_item:"CarriedBook", interaction_bra: "Existe Itens e Livros espalhados para ler", interaction_usa: "There Items and books to find and read along the way",
+            spot: "Middle", spotScenario: "YardHall",
+            chunkParent:  "YardHall"
            
             );
 
         CharacterManager.Spawn(
-            defaultState: "EgyptianMan",
-            dialoghint: "Siga esse caminho e irá parar no rio Nilo!", dialog: "Follow this path and it will lead to Nilo River",
-            unitChild: "ToEgyptYard", unitParent: "YardHall",
-            currentScenario: "YardHall"
+            recipe: "EgyptianMan",
+            interaction_bra: "Siga esse caminho e irá parar no rio Nilo!", interaction_usa: "Follow this path and it will lead to Nilo River",
+            spot: "ToEgyptYard", spotScenario: "YardHall",
+            chunkParent: "YardHall"
             );
 
     }

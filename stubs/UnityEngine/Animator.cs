@@ -1,12 +1,18 @@
 // Stand-in for UnityEngine.Animator: keeps its parameters (bools, floats, ints, triggers) and
-// plays nothing.
+// plays nothing. With no controller asset, the parameters it lists are the ones set so far.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
     public enum HumanBodyBones { Hips = 0, LeftFoot = 5, RightFoot = 6, Spine = 7, Chest = 8, Neck = 9, Head = 10, LeftHand = 17, RightHand = 18 }
 
     public partial class RuntimeAnimatorController : Object { }
+
+    public partial class AnimatorControllerParameter
+    {
+        public string name { get; set; }
+    }
 
     public partial class Animator : Behaviour
     {
@@ -15,6 +21,9 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        public int parameterCount => parameters.Count;
+        public AnimatorControllerParameter GetParameter(int index) => new AnimatorControllerParameter { name = parameters.Keys.ElementAt(index) };
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;

@@ -31,6 +31,10 @@ namespace UnityEngine
     public partial class Mesh : Object
     {
         public Bounds bounds { get; set; } = new Bounds(Vector3.zero, Vector3.one);
+        public Vector3[] vertices { get; set; } = new Vector3[0];
+        public Vector3[] normals { get; set; } = new Vector3[0];
+        public Vector2[] uv { get; set; } = new Vector2[0];
+        public int[] triangles { get; set; } = new int[0];
     }
 
     public partial class Font : Object { }

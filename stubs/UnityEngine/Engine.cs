@@ -551,6 +551,8 @@ namespace UnityEngine
             }
         }
 
+        public static string DescribeCoroutines() => string.Join("\n", coroutines.Select(c => c.owner.name + "/" + c.owner.GetType().Name + ": " + string.Join(" < ", c.stack.Select(e => e.GetType().Name)) + " waiting " + (c.waitFor?.GetType().Name ?? "null")));
+
         // ---------------------------------------------------------------- Invoke
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
@@ -751,7 +753,10 @@ namespace UnityEngine
         /// Each serialized reference field (public or [SerializeField], not [HideInInspector]) of a
         /// GameObject or Component type that is still null gets a new child object named after the
         /// field carrying that type; where the object or an ancestor already carries that type, the
-        /// field points at it. A Button made so gets a child Text. Lists and arrays stay as they are.
+        /// field points at it. A Button or Toggle made so comes with an Image and a child Text. Under a RectTransform the new child
+        /// gets a RectTransform too, as Unity makes objects inside a UI. Lists, arrays and [Serializable]
+        /// classes left null become empty ones, as Unity's serialization makes them; their items stay as
+        /// the code leaves them.
         /// </summary>
         public static void FillSerializedReferences(GameObject root)
         {
@@ -773,8 +778,13 @@ namespace UnityEngine
             if (depth > 3 || IsStandInType(component.GetType())) return;
             foreach (FieldInfo f in SerializedFields(component.GetType()))
             {
-                if (f.IsDefined(typeof(HideInInspector), false)) continue;
                 Type type = f.FieldType;
+                if (f.GetValue(component) == null && IsSerializableType(type) && !typeof(Object).IsAssignableFrom(type))
+                {
+                    f.SetValue(component, type == typeof(string) ? string.Empty : type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : CreateInstance(type));
+                    continue;
+                }
+                if (f.IsDefined(typeof(HideInInspector), false)) continue;
                 bool isGameObject = type == typeof(GameObject);
                 if (!isGameObject && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)) continue;
                 if (f.GetValue(component) is Object existing && existing != null) continue;
@@ -792,6 +802,7 @@ namespace UnityEngine
                 }
                 var child = new GameObject(f.Name);
                 child.isAsset = component.gameObjectRef.isAsset;
+                if (component.transform is RectTransform) ConvertToRectTransform(child);
                 child.transform.SetParent(component.transform, false);
                 if (isGameObject)
                 {
@@ -800,17 +811,31 @@ namespace UnityEngine
                 }
                 Component made = AddComponent(child, type);
                 f.SetValue(component, made);
-                if (made is UI.Button)
-                {
-                    var label = new GameObject("Text") { isAsset = child.isAsset };
-                    label.transform.SetParent(child.transform, false);
-                    AddComponent(label, typeof(UI.Text));
-                }
+                AddSelectableParts(made);
                 if (made != null) FillReferences(made, depth + 1);
             }
         }
 
-        /// <summary>Builds a prefab asset (never in a scene, never awake) from component type names.</summary>
+        /// <summary>A Button or Toggle made for a scene comes as Unity makes a new one: an Image as its
+        /// target graphic and a child Text.</summary>
+        static void AddSelectableParts(Component made)
+        {
+            if (!(made is UI.Button) && !(made is UI.Toggle)) return;
+            var selectable = (UI.Selectable)made;
+            if (selectable.targetGraphic == null)
+                selectable.targetGraphic = made.gameObjectRef.GetComponent<UI.Image>() ?? (UI.Image)AddComponent(made.gameObjectRef, typeof(UI.Image));
+            if (made.gameObjectRef.GetComponentInChildren(typeof(UI.Text), true) != null) return;
+            var label = new GameObject("Text") { isAsset = made.gameObjectRef.isAsset };
+            ConvertToRectTransform(label);
+            label.transform.SetParent(made.transform, false);
+            AddComponent(label, typeof(UI.Text));
+        }
+
+        /// <summary>Host side: a prefab asset (never in a scene, never awake) carrying these component
+        /// types, its serialized references filled as for a scene.</summary>
+        public static GameObject BuildPrefab(string name, params Type[] componentTypes) => BuildAsset(name, componentTypes);
+
+        /// <summary>Builds a prefab asset (never in a scene, never awake) from component types.</summary>
         internal static GameObject BuildAsset(string name, IEnumerable<Type> componentTypes)
         {
             buildingAsset++;
@@ -819,7 +844,7 @@ namespace UnityEngine
                 var go = new GameObject(name);
                 go.isAsset = true;
                 foreach (Type t in componentTypes)
-                    if (go.GetComponent(t) == null || t == typeof(RectTransform)) go.AddComponent(t);
+                    if (go.GetComponent(t) == null || t == typeof(RectTransform)) AddSelectableParts(go.AddComponent(t));
                 FillSerializedReferences(go);
                 return go;
             }

@@ -1,0 +1,83 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Pilgrimage.Player
+{
+    /// <summary>
+    /// Loads the Start scene and runs frames: headless (-nographics) until the game quits by itself,
+    /// otherwise one command a line from standard input until quit or the end of the input.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            SystemInfo.HasGraphicsDevice = !args.Contains("-nographics");
+            Scenes.RegisterAll();
+            SceneManager.LoadScene("Start");
+            Engine.RunFrames(2);
+            if (!SystemInfo.HasGraphicsDevice)
+            {
+                return 0;
+            }
+            string line;
+            while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+                Run(line.Trim());
+            if (!Engine.QuitRequested) Application.Quit();
+            return 0;
+        }
+
+        /// <summary>key KEYCODE [seconds], click PATH, wait SECONDS, screen, quit.</summary>
+        public static void Run(string command)
+        {
+            string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return;
+            string argument = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "key":
+                    string[] key = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    if (key.Length == 0 || !Enum.TryParse(key[0], true, out KeyCode code))
+                    {
+                        Console.WriteLine("unknown key: " + argument);
+                        return;
+                    }
+                    float held = key.Length > 1 ? Seconds(key[1]) : 0f;
+                    Input.PressKey(code, Math.Max(1, Mathf.CeilToInt(held / Time.step)));
+                    Engine.Frame();
+                    break;
+                case "click":
+                    GameObject target = GameObject.Find(argument);
+                    if (target == null)
+                    {
+                        Console.WriteLine("no active object at: " + argument);
+                        return;
+                    }
+                    EventSystem.Click(target);
+                    Engine.Frame();
+                    break;
+                case "wait":
+                    Engine.RunSeconds(Seconds(argument));
+                    break;
+                case "screen":
+                    foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0))
+                        Console.WriteLine(Path(text.transform) + ": " + text.text);
+                    break;
+                case "quit":
+                    Application.Quit();
+                    break;
+                default:
+                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, wait <seconds>, screen, quit");
+                    break;
+            }
+        }
+
+        static float Seconds(string s) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;
+
+        static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+}

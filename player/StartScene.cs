@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Pilgrimage.Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>The title screen: StartPanel with its menus (hidden until asked for), the chapter
+        /// list beside it, and the games service kept across scenes.</summary>
+        static void BuildStart()
+        {
+            var startPanel = UI("StartPanel", null, typeof(StartPanel)).GetComponent<StartPanel>();
+            startPanel.chaptersPanel = UI("ChaptersPanel", null, typeof(ChaptersPanel)).GetComponent<ChaptersPanel>();
+            startPanel.chaptersPanel.chapterUIPrefab = Engine.BuildPrefab("ChapterUI", typeof(RectTransform), typeof(ChapterUI)).GetComponent<ChapterUI>();
+            Engine.FillSerializedReferences(startPanel.gameObject);
+            Engine.FillSerializedReferences(startPanel.chaptersPanel.gameObject);
+            startPanel.stageGuide.buttonUIPrefab = Engine.BuildPrefab("StageButton", typeof(RectTransform), typeof(Button)).GetComponent<Button>();
+            foreach (MonoBehaviour menu in new MonoBehaviour[] { startPanel.exitMenu, startPanel.stageGuide, startPanel.settingsMenu, startPanel.chaptersPanel })
+                menu.gameObject.SetActive(false);
+            new GameObject("GPGSManager").AddComponent<GPGSManager>();
+        }
+    }
+}

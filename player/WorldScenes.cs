@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Pilgrimage.Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>A chunk: a root named after it with its ScenarioChunk subclass (or ScenarioChunk),
+        /// its spots and spot arrays laid out from the baked data.</summary>
+        static void BuildChunk(MetaChunk meta)
+        {
+            Type type = typeof(ScenarioChunk).Assembly.GetType(meta.name);
+            if (type == null || !typeof(ScenarioChunk).IsAssignableFrom(type)) type = typeof(ScenarioChunk);
+            var root = new GameObject(meta.name);
+            root.transform.position = meta.pos;
+            root.transform.eulerAngles = meta.rot;
+            var box = root.AddComponent<BoxCollider>();
+            box.center = meta.boxCenter;
+            box.size = meta.size;
+            root.AddComponent(type);
+            Transform spots = Child("Spots", root.transform);
+            foreach (Spot spot in meta.spots.Values)
+            {
+                Transform t = Child(spot.name, spots);
+                t.position = spot.spot;
+                t.eulerAngles = spot.rot;
+            }
+            Transform arrays = Child("SpotsArray", root.transform);
+            foreach (SpotArray array in meta.spotsArray.Values)
+            {
+                Transform parent = Child(array.name, arrays);
+                for (int i = 0; i < array.spots.Length; i++)
+                {
+                    Transform t = Child(array.name + i, parent);
+                    t.position = array.spots[i];
+                    if (array.spotsRotation != null && i < array.spotsRotation.Length) t.eulerAngles = array.spotsRotation[i];
+                }
+            }
+            foreach (string group in new[] { "PropsNear", "PropsFar", "Items" })
+                Child(group, root.transform);
+        }
+    }
+}

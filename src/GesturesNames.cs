@@ -1,0 +1,7 @@
+/// <summary>
+/// Gesture names for CharacterManager.GestureStart and GestureStop.
+/// </summary>
+public static class GesturesNames
+{
+	public const string RaiseHand = "RaiseHand";
+}

@@ -1,0 +1,10 @@
+public static class Itens
+{
+	/// <summary>
+	/// Item names, used through ToString().
+	/// </summary>
+	public enum Key
+	{
+		Plague4
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Spot names.
+/// </summary>
+public static class Scenarios
+{
+	public const string Bed = "Bed";
+}
