@@ -23,7 +23,7 @@ namespace Pilgrimage.Player
             foreach (var region in ScenarioManager.metaRegions)
             {
                 Location location = region.Key;
-                SceneManager.Register(location.ToString(), () => new GameObject(location.ToString()).AddComponent<Region>());
+                SceneManager.Register(location.ToString(), () => BuildRegion(location));
                 foreach (MetaChunk meta in region.Value.Values)
                 {
                     MetaChunk chunk = meta;

@@ -9,8 +9,34 @@ namespace Pilgrimage.Player
 {
     public static partial class Scenes
     {
+        /// <summary>A region: a root named after it with Region, holding the region's props.</summary>
+        static void BuildRegion(Location location)
+        {
+            var root = new GameObject(location.ToString());
+            root.AddComponent<Region>();
+            AddProps(root.transform, location.ToString());
+        }
+
+        static Dictionary<string, string[]> props;
+
+        /// <summary>The props the scripts name in a region or chunk (Resources/Utils/scenario-props.json):
+        /// plain objects with a renderer, a path's parts nested.</summary>
+        static void AddProps(Transform parent, string owner)
+        {
+            if (props == null)
+                props = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string[]>>(Resources.Load<TextAsset>("Utils/scenario-props").text);
+            if (!props.TryGetValue(owner, out string[] paths)) return;
+            foreach (string path in paths)
+            {
+                Transform t = parent;
+                foreach (string part in path.Split('/'))
+                    t = t.Find(part) ?? Child(part, t);
+                if (t.GetComponent<Renderer>() == null) t.gameObject.AddComponent<MeshRenderer>();
+            }
+        }
+
         /// <summary>A chunk: a root named after it with its ScenarioChunk subclass (or ScenarioChunk),
-        /// its spots and spot arrays laid out from the baked data.</summary>
+        /// its spots and spot arrays laid out from the baked data, and its props.</summary>
         static void BuildChunk(MetaChunk meta)
         {
             Type type = typeof(ScenarioChunk).Assembly.GetType(meta.name);
@@ -42,6 +68,7 @@ namespace Pilgrimage.Player
             }
             foreach (string group in new[] { "PropsNear", "PropsFar", "Items" })
                 Child(group, root.transform);
+            AddProps(root.transform.Find("PropsFar"), meta.name);
         }
     }
 }
