@@ -19,12 +19,12 @@ namespace Pilgrimage.Player
         };
 
         /// <summary>The Game scene: the root Game (the canvas and event hub) holding every manager on a
-        /// child named after it, with the components that work beside it; then the parts of the
-        /// scene that the scripts find by name or keep as hidden templates.</summary>
+        /// child named after it (the parts each manager references come as its children), then the
+        /// parts of the scene that the scripts find by name, on their own object or as hidden templates.</summary>
         static void BuildGame()
         {
             Transform game = UI("Game", null, typeof(Game)).transform;
-            T Manager<T>(params Type[] beside) where T : Component => UI(typeof(T).Name, game, new[] { typeof(T) }.Concat(beside).ToArray()).GetComponent<T>();
+            T Manager<T>() where T : Component => UI(typeof(T).Name, game, typeof(T)).GetComponent<T>();
 
             Manager<StageManager>();
             Manager<PlaybackManager>();
@@ -32,12 +32,12 @@ namespace Pilgrimage.Player
             characters.actions = typeof(CharacterAction).Assembly.GetTypes()
                 .Where(t => typeof(CharacterAction).IsAssignableFrom(t) && t != typeof(CharacterAction) && !t.IsAbstract)
                 .Select(t => (CharacterAction)ScriptableObject.CreateInstance(t)).ToList();
-            Manager<MoveManager>(typeof(MovementUI), typeof(MoveDesetinationArea), typeof(CharactersNearPlayer));
-            var cameras = Manager<CameraManager>(typeof(CameraFollow), typeof(CameraZoom), typeof(CameraSettings), typeof(CameraUI), typeof(MarksController));
-            Manager<ScenarioManager>(typeof(ChunkController));
+            var moves = Manager<MoveManager>();
+            var cameras = Manager<CameraManager>();
+            Manager<ScenarioManager>();
             Manager<DialogManager>();
             Manager<NarrativeManager>();
-            var sounds = Manager<SoundManager>(typeof(BackgroundMusic));
+            var sounds = Manager<SoundManager>();
             sounds.soundDatas = Resources.LoadAll<SoundData>("Sounds").ToList();
             Manager<ItemManager>();
             Manager<EffectManager>();
@@ -58,7 +58,7 @@ namespace Pilgrimage.Player
             notifications.scrollPrefab = UI("Scroll", notifications.transform, typeof(Image));
             UI("Text", notifications.scrollPrefab.transform, typeof(Text));
             UI("Icon", notifications.scrollPrefab.transform, typeof(Image));
-            Manager<StatisticsManager>(typeof(FPSCounter), typeof(PerformanceCounter));
+            var statistics = Manager<StatisticsManager>();
             var gameplay = Manager<GameplayManager>();
             gameplay.parentControllers = UI("Controllers", gameplay.transform).transform;
             foreach (Type controller in gameplayControllers)
@@ -72,6 +72,10 @@ namespace Pilgrimage.Player
 
             Engine.FillSerializedReferences(game.gameObject);
             cameras.myCamera.tag = "MainCamera";
+            moves.moveDestinationArea.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+            sounds.backgroundMusic.gameObject.AddComponent<AudioSource>();
+            statistics.fpsCounter.gameObject.AddComponent<Text>();
+            statistics.performanceCounter.gameObject.AddComponent<Text>();
             foreach (MobileInputUI joystick in game.GetComponentsInChildren<MobileInputUI>(true))
                 if (joystick.GetComponent<Image>() == null) joystick.gameObject.AddComponent<Image>();
             notifications.scrollPrefab.SetActive(false);
