@@ -73,17 +73,23 @@ namespace Pilgrimage.Player
             Engine.FillSerializedReferences(game.gameObject);
             cameras.myCamera.tag = "MainCamera";
             moves.moveDestinationArea.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+            UnityEngine.Object.DestroyImmediate(moves.moveDestinationArea.particlesPrefab.gameObject);
+            moves.moveDestinationArea.particlesPrefab = Engine.BuildPrefab("PathMoveArea", typeof(PathMoveArea), typeof(SphereCollider), typeof(ParticleSystem)).GetComponent<PathMoveArea>();
+            moves.moveDestinationArea.particlesPrefab.sphereCollider.isTrigger = true;
             sounds.backgroundMusic.gameObject.AddComponent<AudioSource>();
             statistics.fpsCounter.gameObject.AddComponent<Text>();
             statistics.performanceCounter.gameObject.AddComponent<Text>();
             foreach (MobileInputUI joystick in game.GetComponentsInChildren<MobileInputUI>(true))
                 if (joystick.GetComponent<Image>() == null) joystick.gameObject.AddComponent<Image>();
+            // Hidden until the scripts show them: the move UI, the minimap, the narrative title,
+            // the world map, the dialog box, the notification template, the menus and the weather.
+            foreach (Component hidden in new Component[] { moves.moveDestinationArea, moves.movementUI.movementMobileInputUI,
+                moves.movementUI.nicknamesController, moves.charactersNearPlayer, minimap.minimap,
+                game.GetComponentInChildren<NarrativeManager>().titleBackground, game.GetComponentInChildren<DialogManager>().dialogBox,
+                menu.inventoryPanel, menu.settingsGame, weather.rainEffect, weather.hailEffect, weather.lightningEffect })
+                hidden.gameObject.SetActive(false);
+            game.GetComponentInChildren<WorldViewManager>().worldMap.SetActive(false);
             notifications.scrollPrefab.SetActive(false);
-            game.GetComponentInChildren<DialogManager>().dialogBox.gameObject.SetActive(false);
-            menu.inventoryPanel.gameObject.SetActive(false);
-            menu.settingsGame.gameObject.SetActive(false);
-            foreach (Component effect in new Component[] { weather.rainEffect, weather.hailEffect, weather.lightningEffect })
-                effect.gameObject.SetActive(false);
         }
     }
 }
