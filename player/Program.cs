@@ -31,7 +31,7 @@ namespace Pilgrimage.Player
             return 0;
         }
 
-        /// <summary>key KEYCODE [seconds], click PATH, wait SECONDS, screen, quit.</summary>
+        /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), wait SECONDS, screen, quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -47,11 +47,12 @@ namespace Pilgrimage.Player
                         return;
                     }
                     float held = key.Length > 1 ? Seconds(key[1]) : 0f;
-                    Input.PressKey(code, Math.Max(1, Mathf.CeilToInt(held / Time.step)));
-                    Engine.Frame();
+                    int frames = Math.Max(1, Mathf.CeilToInt(held / Time.step));
+                    Input.PressKey(code, frames);
+                    Engine.RunFrames(frames + 1);
                     break;
                 case "click":
-                    GameObject target = GameObject.Find(argument);
+                    GameObject target = Find(argument);
                     if (target == null)
                     {
                         Console.WriteLine("no active object at: " + argument);
@@ -78,6 +79,27 @@ namespace Pilgrimage.Player
 
         static float Seconds(string s) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;
 
-        static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+        /// <summary>The path of an object; among children of the same name, the n-th is written name#n.</summary>
+        static string Path(Transform t)
+        {
+            if (t.parent == null) return t.name;
+            var same = t.parent.Cast<Transform>().Where(c => c.name == t.name).ToList();
+            return Path(t.parent) + "/" + t.name + (same.Count > 1 ? "#" + (same.IndexOf(t) + 1) : string.Empty);
+        }
+
+        /// <summary>The active object at a path as <see cref="Path"/> writes it.</summary>
+        static GameObject Find(string path)
+        {
+            if (!path.Contains('#')) return GameObject.Find(path);
+            string[] names = path.Split('/');
+            GameObject found = GameObject.Find(names[0]);
+            for (int i = 1; i < names.Length && found != null; i++)
+            {
+                string[] name = names[i].Split('#');
+                int n = name.Length > 1 && int.TryParse(name[1], out int k) ? k : 1;
+                found = found.transform.Cast<Transform>().Where(c => c.name == name[0]).Skip(n - 1).FirstOrDefault()?.gameObject;
+            }
+            return found != null && found.activeInHierarchy ? found : null;
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.EventSystems: the pointer handler interfaces and PointerEventData; the
 // host's clicks and drags go to the first object up the hierarchy that handles each event, as
-// Unity's EventSystem sends them.
+// Unity's EventSystem sends them; a press selects a Selectable and the arrow keys step a selected slider.
 using System;
 using System.Linq;
 
@@ -43,6 +43,17 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
         public bool IsPointerOverGameObject() => false;
+
+        /// <summary>The object a press selected last (a Selectable).</summary>
+        internal static GameObject selected;
+
+        /// <summary>Left and right arrow keys move the selected slider, as Unity's input module sends them.</summary>
+        internal static void SendMove()
+        {
+            int direction = Input.GetKeyDown(KeyCode.RightArrow) ? 1 : Input.GetKeyDown(KeyCode.LeftArrow) ? -1 : 0;
+            if (direction == 0 || selected == null || !selected.activeInHierarchy) return;
+            foreach (UI.Slider slider in selected.GetComponents<UI.Slider>()) slider.Step(direction);
+        }
 
         /// <summary>Host side: a click on that object in the next frame: down, up, then click.</summary>
         public static void Click(GameObject target)

@@ -114,6 +114,7 @@ namespace UnityEngine
         internal static void DispatchPointerEvents()
         {
             while (pointerEvents.Count > 0) pointerEvents.Dequeue()();
+            EventSystems.EventSystem.SendMove();
         }
 
         internal static void ResetInput()
@@ -126,6 +127,7 @@ namespace UnityEngine
             mouseSteps.Clear();
             mouseHeld = mouseWasHeld = false;
             mousePosition = Vector3.zero;
+            EventSystems.EventSystem.selected = null;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI: the UI classes keep their state (text, colour, sprite, values,
 // listeners); CrossFadeAlpha reaches its alpha after its duration; nothing is drawn. Button and
-// Toggle answer pointer clicks as Unity's do.
+// Toggle answer pointer clicks as Unity's do; a pressed Selectable is selected, and a selected
+// Slider steps with the arrow keys.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -113,7 +114,7 @@ namespace UnityEngine.UI
         public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
     }
 
-    public partial class Selectable : UIBehaviour
+    public partial class Selectable : UIBehaviour, IPointerDownHandler
     {
         [SerializeField] bool interactableValue = true;
         public bool interactable { get { return interactableValue; } set { interactableValue = value; } }
@@ -121,6 +122,12 @@ namespace UnityEngine.UI
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual bool IsInteractable() => interactableValue && isActiveAndEnabled;
         public virtual void Select() { }
+
+        /// <summary>A press selects it, as Unity's Selectable does; the arrow keys then move the selection's value.</summary>
+        void IPointerDownHandler.OnPointerDown(PointerEventData eventData)
+        {
+            if (IsInteractable()) EventSystem.selected = gameObject;
+        }
     }
 
     public partial class Button : Selectable, IPointerClickHandler
@@ -181,6 +188,12 @@ namespace UnityEngine.UI
                 sliderValue = v;
                 onValueChanged.Invoke(v);
             }
+        }
+
+        /// <summary>An arrow key on the selected slider: a tenth of its range, or one with whole numbers, as Unity's Slider steps.</summary>
+        internal void Step(int direction)
+        {
+            if (IsInteractable()) value += direction * (wholeNumbers ? 1f : (maxValue - minValue) * 0.1f);
         }
 
         public float normalizedValue
