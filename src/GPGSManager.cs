@@ -54,6 +54,7 @@ public class GPGSManager : MonoBehaviour
         if (!Social.localUser.authenticated)
         {
             bool signInFinish = false;
+            Social.localUser.Authenticate((bool success) => signInFinish = true);
             yield return new WaitUntil(() => signInFinish);
         }
     }
