@@ -22,6 +22,7 @@ namespace Pilgrimage.Player
             Engine.RunFrames(2);
             if (!SystemInfo.HasGraphicsDevice)
             {
+                while (!Engine.QuitRequested) Engine.Frame();
                 return 0;
             }
             string line;
