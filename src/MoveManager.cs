@@ -432,7 +432,7 @@ public class MoveManager : Singleton<MoveManager>
                     }
 
 
-                    MoveManager.SetCharacterPosRot(null, string.Empty, character, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null, default, lastPoitToSend + RandomUtils.GetRandomPointInCircle(destArea * 0.1f), Vector3.zero, 1f, Vector3.zero, Vector3.zero, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, false, Vector3.zero, 0f, 0f, null, false, false);
+                    MoveManager.SetCharacterPosRot(string.Empty, string.Empty, character, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null, default, lastPoitToSend + RandomUtils.GetRandomPointInCircle(destArea * 0.1f), Vector3.zero, 1f, Vector3.zero, Vector3.zero, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, false, Vector3.zero, 0f, 0f, null, false, false);
                     CameraFollow.CamFollow(true, character);
                 }
             }
