@@ -660,7 +660,7 @@ namespace UnityEngine
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             var chain = new List<Type>();
-            for (Type t = type; t != null && t != typeof(object) && !IsStandInType(t); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(object) && (!IsStandInType(t) || t.IsValueType); t = t.BaseType)
                 chain.Add(t);
             chain.Reverse();
             foreach (Type t in chain)
