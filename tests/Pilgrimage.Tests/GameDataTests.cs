@@ -45,6 +45,7 @@ namespace Pilgrimage.Tests
                 foreach (var chunk in region.Value)
                 {
                     var box = new Bounds(chunk.Value.pos + chunk.Value.boxCenter, chunk.Value.size);
+                    Assert.NotEqual(new Vector3(), chunk.Value.size);
                     foreach (var spot in chunk.Value.spots)
                     {
                         Vector3 pos = ScenarioManager.GetSpotPos(chunk.Key, spot.Key);
