@@ -485,7 +485,7 @@ public class MoveManager : Singleton<MoveManager>
             Character character = characters[i];
             Vector3 point = points[i];
 
-            SetCharacterPosRot(null, string.Empty, character, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null, default, point, Vector3.zero, 1f, Vector3.zero, Vector3.zero, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, false, Vector3.zero, 0f, 0f, null, false, false);
+            SetCharacterPosRot(string.Empty, string.Empty, character, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null, default, point, Vector3.zero, 1f, Vector3.zero, Vector3.zero, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, false, Vector3.zero, 0f, 0f, null, false, false);
         }
     }
 

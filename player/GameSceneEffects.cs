@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Pilgrimage.Player
+{
+    /// <summary>The Game scene's statistics and reports, sound and music, weather and effects, and
+    /// the loading screen (J14, J16, J17).</summary>
+    public static partial class Scenes
+    {
+        static void BuildEffectsParts(Transform game)
+        {
+            Get<SoundManager>(game).soundDatas = new System.Collections.Generic.List<SoundData>(Resources.LoadAll<SoundData>("Sounds"));
+            UI("ErrorReporter", game, typeof(Button), typeof(ErrorReporter));
+            UI("PerfomanceReporter", game, typeof(Button), typeof(PerfomanceReporter));
+        }
+
+        static void FinishEffectsParts(Transform game)
+        {
+            Get<SoundManager>(game).backgroundMusic.gameObject.AddComponent<AudioSource>();
+            var statistics = Get<StatisticsManager>(game);
+            statistics.fpsCounter.gameObject.AddComponent<Text>();
+            statistics.performanceCounter.gameObject.AddComponent<Text>();
+            var weather = Get<WeatherManager>(game);
+            foreach (Component effect in new Component[] { weather.rainEffect, weather.hailEffect, weather.lightningEffect })
+                effect.gameObject.SetActive(false);
+        }
+    }
+}
