@@ -132,7 +132,7 @@ public class GameplayManager : Singleton<GameplayManager>
             } while ( true);
 
 
-            if (lose)
+            if (lose && !win)
             {
                 // Counted before logging, so the first loss reports 1.
                 loseamount++;
