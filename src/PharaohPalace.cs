@@ -24,6 +24,7 @@ public class PharaohPalace : ScenarioChunk {
         // two-line interaction keeps the same order, so every line must stay in pairs.
         CharacterManager.SpawnMultiple(total: 1,
                                        recipe: "Guard",
+                                       chunkParent: "PharaohPalace", tag: "Guard",
                                        offset: Vector3.left,
                                        spotArray: "Guards",
                                        spotArrayScenario: "PharaohPalace",
