@@ -551,7 +551,6 @@ namespace UnityEngine
             }
         }
 
-        public static string DescribeCoroutines() => string.Join("\n", coroutines.Select(c => c.owner.name + "/" + c.owner.GetType().Name + ": " + string.Join(" < ", c.stack.Select(e => e.GetType().Name)) + " waiting " + (c.waitFor?.GetType().Name ?? "null")));
 
         // ---------------------------------------------------------------- Invoke
 
