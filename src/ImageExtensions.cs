@@ -47,6 +47,7 @@ public static class ImageExtensions
             current = current + deltaTime;
             
             if (current >= duration) {
+                SetAlpha(image, final);
                 break;
             }
             alpha = Mathf.Lerp(initial, final, current / duration);
