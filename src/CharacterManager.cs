@@ -1256,6 +1256,8 @@ public class CharacterManager : Singleton<CharacterManager> {
 
         //tags
         SetupCharacterTags(newCharacter, tags, tag);
+        // Known before the dialog setup, which tells scenario interactions by it.
+        newCharacter.chunkParent = chunkParent;
 
         //setup
         newCharacter.Setup(characterRecipe);

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.SceneManagement: the host registers each scene as a function that
 // builds its root objects; LoadScene builds it at the end of the frame (Single destroys every
 // object not kept by DontDestroyOnLoad), Additive keeps the others, UnloadSceneAsync destroys a
-// scene's roots. An unknown name logs an error and loads nothing.
+// scene's roots. An unknown name logs an error and loads nothing. A Single load unloads the other
+// scenes newest first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -159,7 +160,7 @@ namespace UnityEngine.SceneManagement
         static void Load(string name, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single)
-                foreach (SceneData s in loaded.Where(s => s != dontDestroy).ToArray()) Unload(s);
+                foreach (SceneData s in loaded.Where(s => s != dontDestroy).Reverse().ToArray()) Unload(s);
             var scene = new SceneData { name = name, handle = ++nextHandle, buildIndex = buildOrder.IndexOf(name) };
             loaded.Add(scene);
             if (mode == LoadSceneMode.Single || active == null || !active.isLoaded)
