@@ -34,9 +34,6 @@ public class AaraoSearchingForGems : Stage
         // The string "Aarao" must match the spawned character's name for the dialogue to attach to
         // him.
         yield return DialogManager.Saying("Aarao", "Preciso coletar as 12 gemas de cada tribo!", "I need to collect the 12 gems of each tribe!");
-        // Only the name "Moses" is passed to the search call below, even though the scene spawns
-        // "Aarao".
-        string mosesName = "Moses";
         // The two arrays run in parallel, with twelve entries each, so order and length must stay
         // matched between gems and tribes.
         string[] itemsIds12Gems = {
@@ -47,7 +44,7 @@ public class AaraoSearchingForGems : Stage
         };
         // Each gem must be seen to count, and it is removed when taken. The closing line only
         // plays after all twelve are collected.
-        yield return FindItem.GameplayFindMultipleItem(mosesName, items: itemsIds12Gems, spawnItem: true, removeFromInventory: true, spawnItemSpots: characters12Tribes, spawnItemSpotScenario: "MountSinaiTabernacle", helpbra: "Colete as 12 gemas de cada tribo.", helpusa: "Collect the 12 gems of each tribe.");
+        yield return FindItem.GameplayFindMultipleItem("Aarao", items: itemsIds12Gems, spawnItem: true, removeFromInventory: true, spawnItemSpots: characters12Tribes, spawnItemSpotScenario: "MountSinaiTabernacle", offsets: new Vector3[12], points: new Vector3[12], helpbra: "Colete as 12 gemas de cada tribo.", helpusa: "Collect the 12 gems of each tribe.");
         yield return DialogManager.Saying("Aarao", "Agora podemos fazer a homenagem ao final da construção do tabernáculo!", "Now we can do the procedures at the end of construction for tabernacacle.");
     }
 }
