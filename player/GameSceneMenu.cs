@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Pilgrimage.Player
 {
@@ -7,13 +9,64 @@ namespace Pilgrimage.Player
     {
         static void BuildMenuParts(Transform game)
         {
+            // The menu window holds the buttons to the inventory and the settings and the stage's
+            // help; the panels they open sit beside it.
+            var menu = Get<MenuManager>(game);
+            menu.window = UI("window", menu.transform, typeof(MovingRectTransform)).GetComponent<MovingRectTransform>();
+            menu.inventoryButton = LabelledButton("inventoryButton", menu.window.transform);
+            menu.settingsButton = LabelledButton("settingsButton", menu.window.transform);
+            UI("HelpBook", menu.window.transform, typeof(HelpBook));
+
+            // The inventory's tabs are named after the item categories, the first one (Money, which
+            // the panel opens on) highlighted; each item's tile is a template.
+            var inventory = menu.inventoryPanel = UI("inventoryPanel", menu.transform, typeof(InventoryPanel)).GetComponent<InventoryPanel>();
+            inventory.tabsParent = UI("tabsParent", inventory.transform).transform;
+            foreach (string category in Enum.GetNames(typeof(ItemCategory)))
+                LabelledButton(category, inventory.tabsParent).image.color = category == nameof(ItemCategory.Money) ? Color.white : Color.grey;
+            inventory.itemUIPrefab = Engine.BuildPrefab("InventoryItemUI", typeof(RectTransform), typeof(Image), typeof(InventoryItemUI)).GetComponent<InventoryItemUI>();
+            // The count sits on its own badge, which the tile hides when it holds none; "New" sits on its badge.
+            GameObject countBadge = Engine.BuildPrefab("quantityBackground", typeof(RectTransform), typeof(Image));
+            countBadge.transform.SetParent(inventory.itemUIPrefab.transform, false);
+            inventory.itemUIPrefab.quantity.transform.SetParent(countBadge.transform, false);
+            inventory.itemUIPrefab.newText.transform.SetParent(inventory.itemUIPrefab.newBackground.transform, false);
+
+            // The tablets' book holds its two halves, each a page with the tablet and five laws.
+            var tablets = Resources.Load<CatalogBook>("Prefabs/Books/TenLawsTablets");
+            if (tablets.transform.Find("Part1") == null)
+                for (int part = 1; part <= 2; part++)
+                {
+                    Transform half = Engine.BuildPrefab("Part" + part, typeof(RectTransform), typeof(CatalogPage)).transform;
+                    half.SetParent(tablets.transform, false);
+                    Engine.BuildPrefab("Tablet", typeof(RectTransform), typeof(Image)).transform.SetParent(half, false);
+                    for (int law = 1; law <= 5; law++)
+                        Engine.BuildPrefab("Law" + ((part - 1) * 5 + law), typeof(RectTransform), typeof(Text)).transform.SetParent(half, false);
+                }
         }
 
         static void FinishMenuParts(Transform game)
         {
             var menu = Get<MenuManager>(game);
-            menu.inventoryPanel.gameObject.SetActive(false);
-            menu.settingsGame.gameObject.SetActive(false);
+            // A scroll has four paragraph slots on its tinted parchment.
+            ScrollReader scrollReader = menu.inventoryPanel.scrollReader;
+            for (int i = 1; i <= 4; i++)
+                UI("Paragraph" + i, scrollReader.textListParent, typeof(Text));
+            scrollReader.scroll.gameObject.AddComponent<Image>();
+            menu.settingsGame.controlCam.minValue = 1f;
+            menu.settingsGame.controlCam.maxValue = 5f;
+            // Hidden until the scripts show them: the menu window and its back button, and the
+            // panels that the menu's buttons and the inventory's items open.
+            foreach (Component hidden in new Component[] { menu.window, menu.backButton, menu.inventoryPanel, menu.settingsGame,
+                menu.inventoryPanel.inventoryInspector, menu.inventoryPanel.bookArea, scrollReader })
+                hidden.gameObject.SetActive(false);
+        }
+
+        /// <summary>A button as Unity makes a new one: its Image and a child Text.</summary>
+        static Button LabelledButton(string name, Transform parent)
+        {
+            var button = UI(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
+            button.targetGraphic = button.GetComponent<Image>();
+            UI("Text", button.transform, typeof(Text));
+            return button;
         }
     }
 }

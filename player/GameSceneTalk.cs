@@ -11,6 +11,12 @@ namespace Pilgrimage.Player
             Transform talkButtons = UI("ButtonsParent", Get<InteractionManager>(game).transform).transform;
             for (int i = 0; i < 3; i++)
                 UI("TalkButton" + i, talkButtons, typeof(Image), typeof(Button)).GetComponent<Button>().targetGraphic = talkButtons.GetChild(i).GetComponent<Image>();
+            // The caption's background is its button; the caption's text sits on it.
+            var narrative = Get<NarrativeManager>(game);
+            narrative.titleBackground = UI("titleBackground", narrative.transform, typeof(Image), typeof(Button)).GetComponent<Image>();
+            narrative.titleButton = narrative.titleBackground.GetComponent<Button>();
+            narrative.titleButton.targetGraphic = narrative.titleBackground;
+            narrative.textTitle = UI("textTitle", narrative.titleBackground.transform, typeof(Text)).GetComponent<Text>();
             var notifications = Get<NotificationManager>(game);
             notifications.scrollPrefab = UI("Scroll", notifications.transform, typeof(Image));
             UI("Text", notifications.scrollPrefab.transform, typeof(Text));
@@ -20,7 +26,9 @@ namespace Pilgrimage.Player
         static void FinishTalkParts(Transform game)
         {
             Get<NarrativeManager>(game).titleBackground.gameObject.SetActive(false);
-            Get<DialogManager>(game).dialogBox.gameObject.SetActive(false);
+            var dialog = Get<DialogManager>(game);
+            dialog.dialogBox.gameObject.SetActive(false);
+            dialog.dialogSubtitle.gameObject.SetActive(false);
             Get<NotificationManager>(game).scrollPrefab.SetActive(false);
         }
     }
