@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Pilgrimage.Tests
+{
+    /// <summary>
+    /// J12 (and J14's help event): the in-game menu opens with the stage's help and closes with
+    /// every panel in it; its settings save the volume, the camera speed and the third-person view.
+    /// </summary>
+    public class GameMenuTests : PlayingStageTest
+    {
+        [Fact]
+        public void TheMenuShowsTheStagesHelpAndSavesItsSettings()
+        {
+            PlayerPrefs.SetString("Language", "USA");
+            Play(0, 1);
+            Controlled();
+            var log = new List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            MenuManager menu = MenuManager.instance;
+
+            Click(menu.showButton);
+            Assert.Contains("OnShowMenu", events);
+            HelpBook help = menu.GetComponentInChildren<HelpBook>();
+            Assert.Equal("Cena : The Prophecy\n\nResumo: The Oracle bring a revelation to the Pharaoh which terrorize the hebrews", help.aboutStage.text);
+            Assert.Equal("Move near the Pharaoh to see the oracle", help.helpstage.text);
+            Assert.Contains("Analytics ClickedHelpStage {StageId=01-02}", log);
+
+            Click(menu.settingsButton);
+            SettingsGame settings = menu.settingsGame;
+            Click(settings.soundSlider);
+            Press(KeyCode.LeftArrow);
+            Click(settings.controlCam);
+            Press(KeyCode.RightArrow);
+            Click(settings.toggle3rdPerson);
+            Assert.Equal(("90%", "2.4"), (settings.soundText.text, settings.controlCamText.text));
+            Assert.Equal((0.9f, 2.4f, (int)CamViewMode.ThirdPerson), (PlayerPrefs.GetFloat("SoundVolume"), PlayerPrefs.GetFloat("CameraRotationOn"), PlayerPrefs.GetInt("CamViewMode")));
+
+            Click(menu.backButton);
+            Engine.RunSeconds(1f);
+            Assert.Contains("OnHideMenu", events);
+            Assert.False(menu.window.gameObject.activeSelf || settings.gameObject.activeSelf);
+        }
+    }
+}
