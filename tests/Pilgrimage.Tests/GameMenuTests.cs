@@ -29,13 +29,14 @@ namespace Pilgrimage.Tests
 
             Click(menu.settingsButton);
             SettingsGame settings = menu.settingsGame;
+            float volume = settings.soundSlider.value - 0.1f;
             Click(settings.soundSlider);
             Press(KeyCode.LeftArrow);
             Click(settings.controlCam);
             Press(KeyCode.RightArrow);
             Click(settings.toggle3rdPerson);
-            Assert.Equal(("90%", "2.4"), (settings.soundText.text, settings.controlCamText.text));
-            Assert.Equal((0.9f, 2.4f, (int)CamViewMode.ThirdPerson), (PlayerPrefs.GetFloat("SoundVolume"), PlayerPrefs.GetFloat("CameraRotationOn"), PlayerPrefs.GetInt("CamViewMode")));
+            Assert.Equal(((volume * 100f).ToString("00") + "%", "2.4"), (settings.soundText.text, settings.controlCamText.text));
+            Assert.Equal((volume, 2.4f, (int)CamViewMode.ThirdPerson), (PlayerPrefs.GetFloat("SoundVolume"), PlayerPrefs.GetFloat("CameraRotationOn"), PlayerPrefs.GetInt("CamViewMode")));
 
             Click(menu.backButton);
             Engine.RunSeconds(1f);
