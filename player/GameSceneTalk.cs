@@ -25,6 +25,9 @@ namespace Pilgrimage.Player
 
         static void FinishTalkParts(Transform game)
         {
+            // Hidden until the scripts show them: the talk buttons (while the player controls a
+            // character), the caption, the speech boxes and the notification's template.
+            Get<InteractionManager>(game).buttonsParent.gameObject.SetActive(false);
             Get<NarrativeManager>(game).titleBackground.gameObject.SetActive(false);
             var dialog = Get<DialogManager>(game);
             dialog.dialogBox.gameObject.SetActive(false);
