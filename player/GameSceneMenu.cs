@@ -10,8 +10,10 @@ namespace Pilgrimage.Player
         static void BuildMenuParts(Transform game)
         {
             // The menu window holds the buttons to the inventory and the settings and the stage's
-            // help; the panels they open sit beside it.
+            // help; the panels they open sit beside it. Time stands still while it is open: its
+            // panels move and its book's pages turn in real time.
             var menu = Get<MenuManager>(game);
+            menu.pauseTime = true;
             menu.window = UI("window", menu.transform, typeof(MovingRectTransform)).GetComponent<MovingRectTransform>();
             menu.inventoryButton = LabelledButton("inventoryButton", menu.window.transform);
             menu.settingsButton = LabelledButton("settingsButton", menu.window.transform);

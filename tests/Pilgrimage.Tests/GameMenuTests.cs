@@ -22,6 +22,7 @@ namespace Pilgrimage.Tests
 
             Click(menu.showButton);
             Assert.Contains("OnShowMenu", events);
+            Assert.Equal(0f, Time.timeScale);
             HelpBook help = menu.GetComponentInChildren<HelpBook>();
             Assert.Equal("Cena : The Prophecy\n\nResumo: The Oracle bring a revelation to the Pharaoh which terrorize the hebrews", help.aboutStage.text);
             Assert.Equal("Move near the Pharaoh to see the oracle", help.helpstage.text);
@@ -42,6 +43,7 @@ namespace Pilgrimage.Tests
             Engine.RunSeconds(1f);
             Assert.Contains("OnHideMenu", events);
             Assert.False(menu.window.gameObject.activeSelf || settings.gameObject.activeSelf);
+            Assert.Equal(1f, Time.timeScale);
         }
     }
 }
