@@ -11,6 +11,12 @@ namespace Pilgrimage.Player
             Transform talkButtons = UI("ButtonsParent", Get<InteractionManager>(game).transform).transform;
             for (int i = 0; i < 3; i++)
                 UI("TalkButton" + i, talkButtons, typeof(Image), typeof(Button)).GetComponent<Button>().targetGraphic = talkButtons.GetChild(i).GetComponent<Image>();
+            // The caption's background is its button; the caption's text sits on it.
+            var narrative = Get<NarrativeManager>(game);
+            narrative.titleBackground = UI("titleBackground", narrative.transform, typeof(Image), typeof(Button)).GetComponent<Image>();
+            narrative.titleButton = narrative.titleBackground.GetComponent<Button>();
+            narrative.titleButton.targetGraphic = narrative.titleBackground;
+            narrative.textTitle = UI("textTitle", narrative.titleBackground.transform, typeof(Text)).GetComponent<Text>();
             var notifications = Get<NotificationManager>(game);
             notifications.scrollPrefab = UI("Scroll", notifications.transform, typeof(Image));
             UI("Text", notifications.scrollPrefab.transform, typeof(Text));
@@ -19,8 +25,13 @@ namespace Pilgrimage.Player
 
         static void FinishTalkParts(Transform game)
         {
+            // Hidden until the scripts show them: the talk buttons (while the player controls a
+            // character), the caption, the speech boxes and the notification's template.
+            Get<InteractionManager>(game).buttonsParent.gameObject.SetActive(false);
             Get<NarrativeManager>(game).titleBackground.gameObject.SetActive(false);
-            Get<DialogManager>(game).dialogBox.gameObject.SetActive(false);
+            var dialog = Get<DialogManager>(game);
+            dialog.dialogBox.gameObject.SetActive(false);
+            dialog.dialogSubtitle.gameObject.SetActive(false);
             Get<NotificationManager>(game).scrollPrefab.SetActive(false);
         }
     }
