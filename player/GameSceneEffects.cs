@@ -21,6 +21,7 @@ namespace Pilgrimage.Player
             statistics.fpsCounter.gameObject.AddComponent<Text>();
             statistics.performanceCounter.gameObject.AddComponent<Text>();
             var weather = Get<WeatherManager>(game);
+            Child("Bolt", weather.lightningEffect.worldLightning.transform).gameObject.AddComponent<LineRenderer>();
             foreach (Component effect in new Component[] { weather.rainEffect, weather.hailEffect, weather.lightningEffect })
                 effect.gameObject.SetActive(false);
         }
