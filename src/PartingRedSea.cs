@@ -53,7 +53,7 @@ public class PartingRedSea : CharacterAction
 		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowWaterEffectsRight");
 		yield return StageManager.Waiting(2f);
 		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowWaterfalls");
-		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowMiddleWaterToGround", 5);
+		ScenarioManager.ScenarioMethod("RedSeaMiddle", "ShowMiddleWaterToGround", 5f);
 		yield return StageManager.Waiting(7f);
 		// Both lightnings are removed, including the second one even when progress never went past
 		// half.
