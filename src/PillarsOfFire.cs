@@ -148,7 +148,7 @@ new Vector2(-4,-5)
         yield return MoveManager.Looking(toNickname: "Joshua");
         CameraFollow.CamFollow(nickname: "Joshua");
         yield return DialogManager.Saying(bra: "Eu estou...Congelando", usa: "I am... freezing..", nearestTo: "Joshua");
-        yield return MoveManager.Pushing(nickname:"Joshua", spot: "FirePillar", spotScenario:"ValleySouthEast");
+        yield return MoveManager.Pushing(nickname:"Joshua", otherIsNearest: true, spot: "FirePillar", spotScenario:"ValleySouthEast");
         CharacterManager.GestureStop(gesture: "Cold", nearestTo: "Joshua");
         yield return DialogManager.Saying("Joshua", "Não passará mais frio", "No more cold");
         // Switching back to the plain diffuse shader takes away the cyan cold glow, so warmed
