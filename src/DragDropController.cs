@@ -101,7 +101,7 @@ public class DragDropController : MonoBehaviour
          instance.currentDrag = instance.draggables[draggableIndex];
          // Text is looked up by the draggable's index, so draggable i always carries law i and its
          // correct slot is slot i.
-         instance.currentDrag.GetComponentInChildren<Text>().text = LocalizationManager.Get(TenLawsTablets.braLaws[draggableIndex], TenLawsTablets.usaLaws[draggableIndex]);
+         instance.currentDrag.GetComponentInChildren<Text>(true).text = LocalizationManager.Get(TenLawsTablets.braLaws[draggableIndex], TenLawsTablets.usaLaws[draggableIndex]);
          instance.currentDrag.origin = instance.start.position;
 
          instance.currentDrag.gameObject.SetActive(true);

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.EventSystems: the pointer handler interfaces and PointerEventData; the
 // host's clicks and drags go to the first object up the hierarchy that handles each event, as
-// Unity's EventSystem sends them; a press selects a Selectable and the arrow keys step a selected slider.
+// Unity's EventSystem sends them; a dragged pointer enters and leaves the UI under it (a plain
+// GraphicRaycaster); a press selects a Selectable and the arrow keys step a selected slider.
 using System;
 using System.Linq;
 
@@ -70,13 +71,15 @@ namespace UnityEngine.EventSystems
             });
         }
 
-        /// <summary>Host side: a drag of that object from one screen point to another in the next frame.</summary>
+        /// <summary>Host side: a drag of that object from one screen point to another in the next frame;
+        /// as the pointer moves, the objects it leaves and enters get pointer exit and enter.</summary>
         public static void Drag(GameObject target, Vector2 from, Vector2 to, int steps = 5)
         {
             Input.QueuePointerEvent(() =>
             {
                 if (target == null || !target.activeInHierarchy) return;
                 var data = new PointerEventData(current) { pointerPress = target, position = from, pressPosition = from };
+                Hover(data);
                 Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
                 Send<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
                 for (int i = 1; i <= steps; i++)
@@ -85,11 +88,47 @@ namespace UnityEngine.EventSystems
                     data.delta = p - data.position;
                     data.position = p;
                     Send<IDragHandler>(target, h => h.OnDrag(data));
+                    Hover(data);
                 }
                 Send<IEndDragHandler>(target, h => h.OnEndDrag(data));
                 Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
             });
         }
+
+        /// <summary>The object the pointer is over, kept between pointer moves.</summary>
+        internal static GameObject hovered;
+
+        /// <summary>Pointer exit to the object the pointer left and enter to the one it is now over.</summary>
+        static void Hover(PointerEventData data)
+        {
+            GameObject over = RaycastUI(data.position);
+            if (over == hovered) return;
+            if (hovered != null && hovered.activeInHierarchy) Send<IPointerExitHandler>(hovered, h => h.OnPointerExit(data));
+            hovered = data.pointerEnter = over;
+            if (over != null) Send<IPointerEnterHandler>(over, h => h.OnPointerEnter(data));
+        }
+
+        /// <summary>The object under a screen point, as Unity's GraphicRaycaster finds it: the Graphic drawn
+        /// last (latest in hierarchy order) that is an active raycast target whose rectangle holds the
+        /// point, outside any CanvasGroup that lets raycasts through.</summary>
+        static GameObject RaycastUI(Vector2 point)
+        {
+            return Object.FindObjectsOfType<UI.Graphic>()
+                .Where(g => g.raycastTarget && g.isActiveAndEnabled && Holds(g.rectTransform, point)
+                    && g.GetComponentsInParent<CanvasGroup>().All(c => c.blocksRaycasts))
+                .OrderBy(g => HierarchyOrder(g.transform), StringComparer.Ordinal)
+                .Select(g => g.gameObject).LastOrDefault();
+        }
+
+        static bool Holds(RectTransform r, Vector2 point)
+        {
+            Rect rect = r.rect;
+            Vector3 min = r.TransformPoint(rect.min), max = r.TransformPoint(rect.max);
+            return new Rect(min.x, min.y, max.x - min.x, max.y - min.y).Contains(point);
+        }
+
+        static string HierarchyOrder(Transform t) =>
+            (t.parent == null ? string.Empty : HierarchyOrder(t.parent)) + t.GetSiblingIndex().ToString("D6");
 
         /// <summary>Calls the handlers of the first object, from the target up, that has any.</summary>
         static void Send<T>(GameObject target, Action<T> call) where T : IEventSystemHandler
