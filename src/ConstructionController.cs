@@ -54,9 +54,9 @@ public class ConstructionController : MonoBehaviour
         buttonNextVariation.onClick.AddListener(OnClickNextVariation);
         buttonBackVariation.onClick.AddListener(OnClickBackVariation);
 
-        confirmTitle.GetComponentInChildren<Text>().text = LocalizationManager.Get("Terminar Construção?", "Finish Construction?");
-        confirmYes.GetComponentInChildren<Text>().text = LocalizationManager.Get("Sim", "Yes");
-        confirmNo.GetComponentInChildren<Text>().text = LocalizationManager.Get("Não", "No");
+        confirmTitle.GetComponentInChildren<Text>(true).text = LocalizationManager.Get("Terminar Construção?", "Finish Construction?");
+        confirmYes.GetComponentInChildren<Text>(true).text = LocalizationManager.Get("Sim", "Yes");
+        confirmNo.GetComponentInChildren<Text>(true).text = LocalizationManager.Get("Não", "No");
 
         confirmYes.onClick.AddListener(() =>
         {

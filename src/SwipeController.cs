@@ -161,11 +161,12 @@ public class SwipeController : MonoBehaviour {
 						instance.completedGesture = true;
 				}
 			}, () => {
-					// Restart handler: resets to the first gesture and its handlers. It runs
-					// before each attempt.
+					// Restart handler: resets to the first gesture and its handlers, dropping
+					// those of the gesture the last attempt stopped at. It runs before each attempt.
 					instance.currentGesture = 0;
 					instance.failedGesture = false;
 
+					UnregisterGesture(gestures[instance.currentGesture]);
 					RegisterGesture(gestures[instance.currentGesture]);
 
 					instance.completedGesture = false;

@@ -96,7 +96,7 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>The object the pointer is over, kept between pointer moves.</summary>
-        internal static GameObject hovered;
+        static GameObject hovered;
 
         /// <summary>Pointer exit to the object the pointer left and enter to the one it is now over.</summary>
         static void Hover(PointerEventData data)

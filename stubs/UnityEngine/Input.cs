@@ -127,7 +127,7 @@ namespace UnityEngine
             mouseSteps.Clear();
             mouseHeld = mouseWasHeld = false;
             mousePosition = Vector3.zero;
-            EventSystems.EventSystem.selected = EventSystems.EventSystem.hovered = null;
+            EventSystems.EventSystem.selected = null;
         }
     }
 }
