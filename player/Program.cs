@@ -32,7 +32,8 @@ namespace Pilgrimage.Player
             return 0;
         }
 
-        /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), wait SECONDS, screen, quit.</summary>
+        /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
+        /// swipe up|down|left|right, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -62,18 +63,44 @@ namespace Pilgrimage.Player
                     EventSystem.Click(target);
                     Engine.Frame();
                     break;
+                case "drag":
+                    GameObject[] ends = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(Find).ToArray();
+                    if (ends.Length != 2 || ends.Contains(null))
+                    {
+                        Console.WriteLine("drag needs two active objects: " + argument);
+                        return;
+                    }
+                    EventSystem.Drag(ends[0], ends[0].transform.position, ends[1].transform.position);
+                    Engine.Frame();
+                    break;
+                case "swipe":
+                    if (!Enum.TryParse("Swipe" + argument, true, out GestureType swipe))
+                    {
+                        Console.WriteLine("swipe up, down, left or right");
+                        return;
+                    }
+                    // A press in the middle of the screen, moved that way and released, as a finger's flick.
+                    var middle = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                    Vector2 way = new[] { Vector2.up, Vector2.down, Vector2.left, Vector2.right }[(int)swipe];
+                    Input.QueueMouse(middle, true);
+                    Input.QueueMouse(middle + way * 100f, true);
+                    Input.QueueMouse(middle + way * 200f, false);
+                    Engine.RunFrames(4);
+                    break;
                 case "wait":
                     Engine.RunSeconds(Seconds(argument));
                     break;
                 case "screen":
                     foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0))
                         Console.WriteLine(Path(text.transform) + ": " + text.text);
+                    foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && !string.IsNullOrEmpty(i.sprite?.name)))
+                        Console.WriteLine(Path(image.transform) + ": [" + image.sprite.name + "]");
                     break;
                 case "quit":
                     Application.Quit();
                     break;
                 default:
-                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, wait <seconds>, screen, quit");
+                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, wait <seconds>, screen, quit");
                     break;
             }
         }
