@@ -410,8 +410,9 @@ public class MoveManager : Singleton<MoveManager>
             Singleton<MoveManager>.instance.moveDestinationArea.Setup(showPath, path, destArea);
 
             // This polls every 0.05 s until the destination area reports arrival. While skipping,
-            // the character and any follower are placed near the last point on each pass until
-            // that flag turns true.
+            // the character and any follower are placed near the last point on each pass while the
+            // area still shows this path: a move ended by GameplayMoveEnd keeps polling, and must
+            // not pull the character back from the next move's area.
             while (true)
             {
                 yield return new WaitForSeconds(0.05f);
@@ -421,7 +422,7 @@ public class MoveManager : Singleton<MoveManager>
                     break;
                 }
 
-                if (Singleton<PlaybackManager>.instance.skipGameplayMoving)
+                if (Singleton<PlaybackManager>.instance.skipGameplayMoving && Singleton<MoveManager>.instance.moveDestinationArea.destPoints == path)
                 {
                     if (followerNickname != string.Empty)
                     {
