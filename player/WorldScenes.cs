@@ -20,17 +20,20 @@ namespace Pilgrimage.Player
         static Dictionary<string, string[]> props;
 
         /// <summary>The props the scripts name in a region or chunk (Resources/Utils/scenario-props.json):
-        /// plain objects with a renderer, a path's parts nested.</summary>
+        /// plain objects with a renderer, a path's parts nested; "path:Type" also adds that UnityEngine
+        /// component (a swarm the scripts play as a ParticleSystem).</summary>
         static void AddProps(Transform parent, string owner)
         {
             if (props == null)
                 props = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string[]>>(Resources.Load<TextAsset>("Utils/scenario-props").text);
             if (!props.TryGetValue(owner, out string[] paths)) return;
-            foreach (string path in paths)
+            foreach (string entry in paths)
             {
+                string[] path = entry.Split(':');
                 Transform t = parent;
-                foreach (string part in path.Split('/'))
+                foreach (string part in path[0].Split('/'))
                     t = t.Find(part) ?? Child(part, t);
+                if (path.Length > 1) t.gameObject.AddComponent(typeof(Component).Assembly.GetType("UnityEngine." + path[1]));
                 if (t.GetComponent<Renderer>() == null) t.gameObject.AddComponent<MeshRenderer>();
             }
         }

@@ -101,7 +101,8 @@ public class WavingGrasshoppers : CharacterAction
         yield return StageManager.Waiting(delay);
 
         // Each cycle is 11 seconds: 1 second of particles with no trigger, 5 seconds where contact
-        // sets the flag, then 5 seconds clear for the player to cross.
+        // sets the flag, then 5 seconds clear for the player to cross. The clear time is a plain
+        // wait, as fast mode skips the stage's waits and the loop would never yield.
         do
         {
             SoundManager.PlayAudio("Grasshoppers", volume: 0.5f);
@@ -114,7 +115,7 @@ public class WavingGrasshoppers : CharacterAction
             grassHoppers.Stop();
             SoundManager.StopAudio("Grasshoppers");
             loseArea.gameObject.SetActive(false);
-            yield return StageManager.Waiting(5f);
+            yield return new WaitForSeconds(5f);
         } while (grassHoppers);
     }
 }
