@@ -202,7 +202,7 @@ public class MoveManager : Singleton<MoveManager>
             currentCharacter.movement.OnHideGameplayMove();
 
             // The rigidbody added on show is removed before control is cleared.
-            Destroy(currentCharacter.GetComponent<Rigidbody>());
+            DestroyImmediate(currentCharacter.GetComponent<Rigidbody>());
 
             // Clearing this keeps the last-played reference, since the setter only records
             // non-null values.
