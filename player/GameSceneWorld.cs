@@ -26,6 +26,9 @@ namespace Pilgrimage.Player
             moves.moveDestinationArea.particlesPrefab.sphereCollider.isTrigger = true;
             foreach (MobileInputUI joystick in game.GetComponentsInChildren<MobileInputUI>(true))
                 if (joystick.GetComponent<Image>() == null) joystick.gameObject.AddComponent<Image>();
+            // Off a phone the move stick reads W/A/S/D and the arrows; the camera's, the right mouse drag.
+            moves.movementUI.movementMobileInputUI.useAWSD = moves.movementUI.movementMobileInputUI.useArrows = true;
+            Get<CameraManager>(game).cameraUI.rotateMobileInputUI.useMouseClickDelta = true;
             // Hidden until the scripts show them: the move UI, the minimap and the world map.
             foreach (Component hidden in new Component[] { moves.moveDestinationArea, moves.movementUI.movementMobileInputUI,
                 moves.movementUI.nicknamesController, moves.charactersNearPlayer, Get<MinimapManager>(game).minimap })

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AI, plain: a NavMeshAgent walks straight toward its destination at
-// its speed and stops within stoppingDistance; NavMesh.SamplePosition answers the point itself.
+// its speed and stops within stoppingDistance; without a destination it moves by the velocity the
+// code sets, slowing by its acceleration; NavMesh.SamplePosition answers the point itself.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -81,9 +82,15 @@ namespace UnityEngine.AI
 
         static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
 
-        /// <summary>Straight toward the destination on the ground plane at its speed; the path ends within stoppingDistance.</summary>
+        /// <summary>Straight toward the destination on the ground plane at its speed; the path ends within stoppingDistance. Without a destination, by the velocity set.</summary>
         void Walk()
         {
+            if (!hasDestination && !isStopped && updatePosition)
+            {
+                transform.position += velocity * Time.deltaTime;
+                velocity = Vector3.MoveTowards(velocity, Vector3.zero, acceleration * Time.deltaTime);
+                return;
+            }
             if (!hasDestination || isStopped || !updatePosition)
             {
                 velocity = Vector3.zero;
