@@ -32,7 +32,7 @@ namespace Pilgrimage.Player
             return 0;
         }
 
-        /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), wait SECONDS, screen, quit.</summary>
+        /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), scroll NOTCHES, wait SECONDS, screen, quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -62,6 +62,10 @@ namespace Pilgrimage.Player
                     EventSystem.Click(target);
                     Engine.Frame();
                     break;
+                case "scroll":
+                    Input.Scroll(Seconds(argument));
+                    Engine.Frame();
+                    break;
                 case "wait":
                     Engine.RunSeconds(Seconds(argument));
                     break;
@@ -73,7 +77,7 @@ namespace Pilgrimage.Player
                     Application.Quit();
                     break;
                 default:
-                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, wait <seconds>, screen, quit");
+                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, scroll <notches>, wait <seconds>, screen, quit");
                     break;
             }
         }

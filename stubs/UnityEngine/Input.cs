@@ -1,6 +1,7 @@
-// Stand-in for UnityEngine.Input: the host queues key presses, pointer clicks and drags; a key
-// pressed is down in the next frame (GetKeyDown), held for as many frames as asked (GetKey) and up
-// in the frame after (GetKeyUp). A click goes where Unity's EventSystem sends it (see EventSystems).
+// Stand-in for UnityEngine.Input: the host queues key presses, pointer clicks, drags and wheel
+// turns; a key pressed is down in the next frame (GetKeyDown), held for as many frames as asked
+// (GetKey) and up in the frame after (GetKeyUp). A click goes where Unity's EventSystem sends it
+// (see EventSystems).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +35,7 @@ namespace UnityEngine
         static readonly Queue<Action> pointerEvents = new Queue<Action>();
         static readonly Queue<(Vector2 position, bool pressed)> mouseSteps = new Queue<(Vector2, bool)>();
         static bool mouseHeld, mouseWasHeld;
+        static float scroll;
 
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
@@ -79,6 +81,9 @@ namespace UnityEngine
         /// <summary>Host side: a pointer event delivered in the next frame, before Update.</summary>
         internal static void QueuePointerEvent(Action action) => pointerEvents.Enqueue(action);
 
+        /// <summary>Host side: the mouse wheel turns that many notches (up is positive) in the next frame.</summary>
+        public static void Scroll(float notches) => scroll += notches;
+
         /// <summary>Host side: the mouse moves to each position in turn, one a frame, held down or not.</summary>
         public static void QueueMouse(Vector2 position, bool pressed) => mouseSteps.Enqueue((position, pressed));
 
@@ -102,7 +107,8 @@ namespace UnityEngine
                 if (--holdFrames[key] <= 0) holdFrames.Remove(key);
             }
             mouseWasHeld = mouseHeld;
-            mouseScrollDelta = Vector2.zero;
+            mouseScrollDelta = new Vector2(0f, scroll);
+            scroll = 0f;
             if (mouseSteps.Count > 0)
             {
                 var (position, pressed) = mouseSteps.Dequeue();
@@ -126,6 +132,7 @@ namespace UnityEngine
             pointerEvents.Clear();
             mouseSteps.Clear();
             mouseHeld = mouseWasHeld = false;
+            scroll = 0f;
             mousePosition = Vector3.zero;
             EventSystems.EventSystem.selected = null;
         }

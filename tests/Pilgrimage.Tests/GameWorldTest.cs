@@ -1,0 +1,30 @@
+using Pilgrimage.Player;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Pilgrimage.Tests
+{
+    /// <summary>
+    /// The Game scene with no stage running, the Egypt region and the Pharaoh's palace loaded, and
+    /// Pitra handed to the player to walk near the Pharaoh, as The Prophecy does.
+    /// </summary>
+    public abstract class GameWorldTest : EngineTest
+    {
+        protected static Vector3 Destination => ScenarioManager.GetSpotPos("PharaohPalace", "NearPharaoh");
+
+        protected static Character ControlPitra()
+        {
+            Scenes.RegisterAll();
+            SceneManager.LoadScene("Game");
+            Engine.Frame();
+            StageManager.instance.enabled = false;
+            ScenarioManager.instance.StartCoroutine(ScenarioManager.LoadingRegion("Egypt", true));
+            ScenarioManager.LoadScenario("PharaohPalace", true);
+            Engine.RunSeconds(0.5f);
+            Character pitra = CharacterManager.Spawn(recipe: "Pitra", spot: "FarPharaoh", spotScenario: "PharaohPalace");
+            MoveManager.instance.StartCoroutine(MoveManager.GameplayMoving(character: pitra, spot: "NearPharaoh", spotScenario: "PharaohPalace"));
+            Engine.RunSeconds(1.2f);
+            return pitra;
+        }
+    }
+}

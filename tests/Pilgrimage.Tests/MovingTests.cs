@@ -1,0 +1,41 @@
+using UnityEngine;
+using Xunit;
+
+namespace Pilgrimage.Tests
+{
+    /// <summary>
+    /// J10: the keys walk the controlled character; the camera follows it in the saved view mode,
+    /// zooms with the wheel and turns panoramic when the walk ends.
+    /// </summary>
+    public class MovingTests : GameWorldTest
+    {
+        [Fact]
+        public void TheKeysWalkTheCharacterToItsDestinationWithTheCameraFollowing()
+        {
+            SettingsGame.SetCamViewMode(CamViewMode.ThirdPerson);
+            Character pitra = ControlPitra();
+            Transform camera = CameraManager.GetCam.transform;
+            Assert.Equal(CamViewMode.ThirdPerson, CameraManager.instance.currentCamViewMode);
+            Assert.Same(pitra.transform, CameraFollow.instance.target);
+
+            Input.Scroll(2f);
+            Engine.Frame();
+            Assert.True(CameraZoom.instance.distance < 8f);
+
+            Vector3 start = pitra.transform.position;
+            Input.PressKey(KeyCode.W, 10);
+            Input.PressKey(KeyCode.A, 10);
+            Engine.RunSeconds(0.4f);
+            Vector3 walked = pitra.transform.position - start;
+            Assert.True(Vector3.Dot(walked, CameraManager.instance.forward) > 1f && Vector3.Dot(walked, CameraManager.instance.right) < -1f);
+            Assert.True(Vector3.Distance(camera.position, pitra.transform.position) < 12f);
+            Assert.True(MoveManager.IsControlling);
+
+            Input.PressKey(KeyCode.UpArrow, 30);
+            Input.PressKey(KeyCode.LeftArrow, 30);
+            Assert.True(Engine.RunUntil(() => !MoveManager.IsControlling, 60));
+            Assert.True(Vector3.Distance(pitra.transform.position, Destination) < 9f);
+            Assert.Equal(CamViewMode.Panoramic, CameraManager.instance.currentCamViewMode);
+        }
+    }
+}
