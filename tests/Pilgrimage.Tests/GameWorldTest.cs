@@ -5,19 +5,25 @@ using UnityEngine.SceneManagement;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// The Game scene with no stage running, the Egypt region and the Pharaoh's palace loaded, and
+    /// The Game scene with The Prophecy as its stage but not running, the Egypt region and the Pharaoh's palace loaded, and
     /// Pitra handed to the player to walk near the Pharaoh, as The Prophecy does.
     /// </summary>
     public abstract class GameWorldTest : EngineTest
     {
         protected static Vector3 Destination => ScenarioManager.GetSpotPos("PharaohPalace", "NearPharaoh");
 
-        protected static Character ControlPitra()
+        protected static void LoadGame()
         {
             Scenes.RegisterAll();
             SceneManager.LoadScene("Game");
             Engine.Frame();
             StageManager.instance.enabled = false;
+            StageManager.instance.currentStageInstance = StageManager.chapters[0].stages[1];
+        }
+
+        protected static Character ControlPitra()
+        {
+            LoadGame();
             ScenarioManager.instance.StartCoroutine(ScenarioManager.LoadingRegion("Egypt", true));
             ScenarioManager.LoadScenario("PharaohPalace", true);
             Engine.RunSeconds(0.5f);
