@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.AI, plain: a NavMeshAgent walks straight toward its destination at
 // its speed and stops within stoppingDistance; without a destination it moves by the velocity the
-// code sets, slowing by its acceleration; NavMesh.SamplePosition answers the point itself.
+// code sets, slowing by its acceleration; disabling it clears its path; NavMesh.SamplePosition
+// answers the point itself.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -77,6 +78,13 @@ namespace UnityEngine.AI
         }
 
         public void ResetPath() { hasDestination = false; velocity = Vector3.zero; }
+
+        /// <summary>A disabled agent leaves the navmesh: it comes back with no path, still and not stopped.</summary>
+        internal override void OnEngineDisable()
+        {
+            ResetPath();
+            isStopped = false;
+        }
         public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasDestination = false; return true; }
         public void Move(Vector3 offset) { transform.position += offset; }
 

@@ -5,8 +5,9 @@ using UnityEngine.SceneManagement;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// The Game scene with The Prophecy as its stage but not running, the Egypt region and the Pharaoh's palace loaded, and
-    /// Pitra handed to the player to walk near the Pharaoh, as The Prophecy does.
+    /// The Game scene with The Prophecy as its stage but not running, the Egypt region and the
+    /// Pharaoh's palace loaded, and Pitra handed to the player to walk near the Pharaoh, as The
+    /// Prophecy does.
     /// </summary>
     public abstract class GameWorldTest : EngineTest
     {
@@ -21,13 +22,19 @@ namespace Pilgrimage.Tests
             StageManager.instance.currentStageInstance = StageManager.chapters[0].stages[1];
         }
 
-        protected static Character ControlPitra()
+        protected static Character SpawnPitra()
         {
             LoadGame();
             ScenarioManager.instance.StartCoroutine(ScenarioManager.LoadingRegion("Egypt", true));
             ScenarioManager.LoadScenario("PharaohPalace", true);
             Engine.RunSeconds(0.5f);
-            Character pitra = CharacterManager.Spawn(recipe: "Pitra", spot: "FarPharaoh", spotScenario: "PharaohPalace");
+            return CharacterManager.Spawn(recipe: "Pitra", spot: "FarPharaoh", spotScenario: "PharaohPalace");
+        }
+
+        protected static Character ControlPitra() => Control(SpawnPitra());
+
+        protected static Character Control(Character pitra)
+        {
             MoveManager.instance.StartCoroutine(MoveManager.GameplayMoving(character: pitra, spot: "NearPharaoh", spotScenario: "PharaohPalace"));
             Engine.RunSeconds(1.2f);
             return pitra;

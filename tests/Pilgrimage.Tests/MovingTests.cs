@@ -37,5 +37,19 @@ namespace Pilgrimage.Tests
             Assert.True(Vector3.Distance(pitra.transform.position, Destination) < 9f);
             Assert.Equal(CamViewMode.Panoramic, CameraManager.instance.currentCamViewMode);
         }
+
+        [Fact]
+        public void ACharacterThatWalkedAScriptedRouteCanThenBeWalkedByThePlayer()
+        {
+            Character pitra = SpawnPitra();
+            pitra.StartCoroutine(pitra.movement.movementNavmesh.MovingAgentDir(Vector3.back * 10f));
+            Assert.True(Engine.RunUntil(() => !pitra.movement.movementNavmesh.IsNavmeshRunning, 90));
+            Control(pitra);
+
+            Vector3 start = pitra.transform.position;
+            Input.PressKey(KeyCode.W, 10);
+            Engine.RunSeconds(0.4f);
+            Assert.True(Vector3.Distance(pitra.transform.position, start) > 2f);
+        }
     }
 }
