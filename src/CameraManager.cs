@@ -280,7 +280,7 @@ public class CameraManager : Singleton<CameraManager> {
             CameraUI.instance.HideMobileUI(0.5f);
         }
 
-        if(ev == "OnStartalk"){
+        if(ev == "OnStartTalk"){
             wasShowingUIBeforeTalk = cameraUI.IsShowingUI;
             if(wasShowingUIBeforeTalk)
                 cameraUI.HideMobileUI(0.5f);

@@ -51,5 +51,18 @@ namespace Pilgrimage.Tests
             Engine.RunSeconds(0.4f);
             Assert.True(Vector3.Distance(pitra.transform.position, start) > 2f);
         }
+
+        [Fact]
+        public void TalkingHidesTheCameraControlWithTheMoveStickUntilTheTalkEnds()
+        {
+            Character pitra = ControlPitra();
+            Character aarao = CharacterManager.Spawn(recipe: "Aarao", position: pitra.transform.position + Vector3.right * 3f, interaction_bra: "Olá", interaction_usa: "Hello");
+            Assert.True(CameraUI.instance.IsShowingUI);
+
+            InteractionManager.instance.Talk(aarao.GetComponent<NPCDialog>());
+            Engine.RunSeconds(0.6f);
+            Assert.False(CameraUI.instance.IsShowingUI || MoveManager.instance.movementUI.IsShowingUI);
+            Assert.True(Engine.RunUntil(() => CameraUI.instance.IsShowingUI && MoveManager.instance.movementUI.IsShowingUI, 600));
+        }
     }
 }
