@@ -59,7 +59,8 @@ namespace Pilgrimage.Player
             UnityEngine.Object.DestroyImmediate(camera.marksController.markPrefab.gameObject);
             camera.marksController.markPrefab = Engine.BuildPrefab("Mark", typeof(ArrowAnimation), typeof(SpriteRenderer)).GetComponent<ArrowAnimation>();
 
-            // The minimap's buttons sit beside it, with the one that opens the world view; the world view's back button in its window.
+            // The minimap's buttons sit beside it, with the one that opens the world view; the world
+            // view's back button sits in its window.
             var minimap = Get<MinimapManager>(game);
             var worldView = Get<WorldViewManager>(game);
             minimap.showMinimap.transform.SetParent(minimap.mobileUI.transform, false);

@@ -85,12 +85,14 @@ namespace UnityEngine.AI
             ResetPath();
             isStopped = false;
         }
+
         public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasDestination = false; return true; }
         public void Move(Vector3 offset) { transform.position += offset; }
 
         static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
 
-        /// <summary>Straight toward the destination on the ground plane at its speed; the path ends within stoppingDistance. Without a destination, by the velocity set.</summary>
+        /// <summary>Straight toward the destination on the ground plane at its speed; the path ends within
+        /// stoppingDistance. Without a destination, by the velocity the code sets.</summary>
         void Walk()
         {
             if (!hasDestination && !isStopped && updatePosition)
