@@ -69,9 +69,10 @@ namespace Pilgrimage.Player
             worldViewButton.onClick.AddListener(() => WorldViewManager.instance.Show());
             worldView.backButton.transform.SetParent(worldView.worldMap.transform, false);
 
-            // Hidden until the scripts show them: the move UI, the minimap and the world maps.
+            // Hidden until the scripts show them: the move and camera controls, the minimap and the world maps.
             foreach (Component hidden in new Component[] { moves.moveDestinationArea, moves.movementUI.movementMobileInputUI,
-                moves.movementUI.nicknamesController, moves.charactersNearPlayer, minimap.minimap, minimap.hideMinimap })
+                moves.movementUI.nicknamesController, moves.charactersNearPlayer, camera.cameraUI.rotateMobileInputUI,
+                minimap.minimap, minimap.hideMinimap })
                 hidden.gameObject.SetActive(false);
             worldView.worldMap.SetActive(false);
             Get<WorldMapManager>(game).worldMap.SetActive(false);
