@@ -33,7 +33,7 @@ namespace Pilgrimage.Player
         }
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
-        /// swipe up|down|left|right, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
+        /// swipe up|down|left|right, scroll NOTCHES, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -87,6 +87,10 @@ namespace Pilgrimage.Player
                     Input.QueueMouse(middle + way * 200f, false);
                     Engine.RunFrames(4);
                     break;
+                case "scroll":
+                    Input.Scroll(Seconds(argument));
+                    Engine.Frame();
+                    break;
                 case "wait":
                     Engine.RunSeconds(Seconds(argument));
                     break;
@@ -100,7 +104,7 @@ namespace Pilgrimage.Player
                     Application.Quit();
                     break;
                 default:
-                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, wait <seconds>, screen, quit");
+                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, scroll <notches>, wait <seconds>, screen, quit");
                     break;
             }
         }

@@ -1,0 +1,68 @@
+using UnityEngine;
+using Xunit;
+
+namespace Pilgrimage.Tests
+{
+    /// <summary>
+    /// J10: the keys walk the controlled character; the camera follows it in the saved view mode,
+    /// zooms with the wheel and turns panoramic when the walk ends.
+    /// </summary>
+    public class MovingTests : GameWorldTest
+    {
+        [Fact]
+        public void TheKeysWalkTheCharacterToItsDestinationWithTheCameraFollowing()
+        {
+            SettingsGame.SetCamViewMode(CamViewMode.ThirdPerson);
+            Character pitra = ControlPitra();
+            Transform camera = CameraManager.GetCam.transform;
+            Assert.Equal(CamViewMode.ThirdPerson, CameraManager.instance.currentCamViewMode);
+            Assert.Same(pitra.transform, CameraFollow.instance.target);
+
+            Input.Scroll(2f);
+            Engine.Frame();
+            Assert.True(CameraZoom.instance.distance < 8f);
+
+            Vector3 start = pitra.transform.position;
+            Input.PressKey(KeyCode.W, 10);
+            Input.PressKey(KeyCode.A, 10);
+            Engine.RunSeconds(0.4f);
+            Vector3 walked = pitra.transform.position - start;
+            Assert.True(Vector3.Dot(walked, CameraManager.instance.forward) > 1f && Vector3.Dot(walked, CameraManager.instance.right) < -1f);
+            Assert.True(Vector3.Distance(camera.position, pitra.transform.position) < 12f);
+            Assert.True(MoveManager.IsControlling);
+
+            Input.PressKey(KeyCode.UpArrow, 30);
+            Input.PressKey(KeyCode.LeftArrow, 30);
+            Assert.True(Engine.RunUntil(() => !MoveManager.IsControlling, 60));
+            Assert.True(Vector3.Distance(pitra.transform.position, Destination) < 9f);
+            Assert.Equal(CamViewMode.Panoramic, CameraManager.instance.currentCamViewMode);
+        }
+
+        [Fact]
+        public void ACharacterThatWalkedAScriptedRouteCanThenBeWalkedByThePlayer()
+        {
+            Character pitra = SpawnPitra();
+            pitra.StartCoroutine(pitra.movement.movementNavmesh.MovingAgentDir(Vector3.back * 10f));
+            Assert.True(Engine.RunUntil(() => !pitra.movement.movementNavmesh.IsNavmeshRunning, 90));
+            Control(pitra);
+
+            Vector3 start = pitra.transform.position;
+            Input.PressKey(KeyCode.W, 10);
+            Engine.RunSeconds(0.4f);
+            Assert.True(Vector3.Distance(pitra.transform.position, start) > 2f);
+        }
+
+        [Fact]
+        public void TalkingHidesTheCameraControlWithTheMoveStickUntilTheTalkEnds()
+        {
+            Character pitra = ControlPitra();
+            Character aarao = CharacterManager.Spawn(recipe: "Aarao", position: pitra.transform.position + Vector3.right * 3f, interaction_bra: "Olá", interaction_usa: "Hello");
+            Assert.True(CameraUI.instance.IsShowingUI);
+
+            InteractionManager.instance.Talk(aarao.GetComponent<NPCDialog>());
+            Engine.RunSeconds(0.6f);
+            Assert.False(CameraUI.instance.IsShowingUI || MoveManager.instance.movementUI.IsShowingUI);
+            Assert.True(Engine.RunUntil(() => CameraUI.instance.IsShowingUI && MoveManager.instance.movementUI.IsShowingUI, 600));
+        }
+    }
+}
