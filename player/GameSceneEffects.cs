@@ -10,8 +10,12 @@ namespace Pilgrimage.Player
         static void BuildEffectsParts(Transform game)
         {
             Get<SoundManager>(game).soundDatas = new System.Collections.Generic.List<SoundData>(Resources.LoadAll<SoundData>("Sounds"));
-            UI("ErrorReporter", game, typeof(Button), typeof(ErrorReporter));
-            UI("PerfomanceReporter", game, typeof(Button), typeof(PerfomanceReporter));
+            // The report buttons, each tinted through its own Image.
+            foreach (System.Type reporter in new[] { typeof(ErrorReporter), typeof(PerfomanceReporter) })
+            {
+                var button = UI(reporter.Name, game, typeof(Image), typeof(Button), reporter).GetComponent<Button>();
+                button.targetGraphic = button.GetComponent<Image>();
+            }
         }
 
         static void FinishEffectsParts(Transform game)

@@ -29,7 +29,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
         if (hash.Get("event", string.Empty) as string == "OnStageInitialized")
         {
             realtimeStampStageStart = Time.realtimeSinceStartup;
-            timeStampStageStart = Time.time;
+            timeStampStageStart = Time.timeSinceLevelLoad;
 
             string eventName = "StageInit";
             Dictionary<string, object> dict = new Dictionary<string, object>();
@@ -37,7 +37,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
             Analytics.CustomEvent(eventName, dict);
         }
 
-        if (hash.Get("event", string.Empty) as string == "OnStageInitialized")
+        if (hash.Get("event", string.Empty) as string == "OnFinishedStage")
         {
             string eventName = "StageEnd";
             Dictionary<string, object> dict = new Dictionary<string, object>();
@@ -50,7 +50,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
         }
 
         // The readout is hidden while a menu is open and shown again when the menu closes or a
-        // stage initializes.
+        // stage ends.
         if (hash.Get("event", string.Empty) as string == "OnShowMenu")
         {
             performanceCounter.gameObject.SetActive(false);
