@@ -117,7 +117,7 @@ public class SpotLightController : MonoBehaviour
         }
         // Lerp with t = 1 is exactly final, which lands the value on final even if the last frame
         // overshot.
-        flare.brightness = Mathf.Lerp(final, initial, 1);
+        flare.brightness = Mathf.Lerp(initial, final, 1);
     }
 
     /// <summary>

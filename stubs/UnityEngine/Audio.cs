@@ -1,5 +1,6 @@
 // Stand-in for Unity's audio: AudioSource tracks its clip, volume and whether it is playing (a
-// clip ends after its length unless it loops); nothing is heard.
+// clip ends after its length unless it loops; a source with a clip plays when enabled if
+// playOnAwake); nothing is heard.
 namespace UnityEngine
 {
     public partial class AudioSource : Behaviour
@@ -43,6 +44,7 @@ namespace UnityEngine
         public void Pause() { startedAt = -1f; }
         public void UnPause() { if (startedAt < 0f) startedAt = Time.time; }
 
+        internal override void OnEngineEnable() { if (playOnAwake && clip != null) Play(); }
         internal override void OnEngineDisable() { startedAt = -1f; }
     }
 

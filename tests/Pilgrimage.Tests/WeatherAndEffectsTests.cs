@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+namespace Pilgrimage.Tests
+{
+    /// <summary>
+    /// J17: a storm fades the sky to night and brings rain and lightning with their sounds; rain
+    /// stops, a spawned effect is removed after its time, and a flare fades to its final brightness.
+    /// </summary>
+    public class WeatherAndEffectsTests : StartSceneTest
+    {
+        [Fact]
+        public void AStormComesAndGoesAndEffectsAndFlaresRunTheirCourse()
+        {
+            Load<Game>("Game");
+            Assert.True(Engine.RunUntil(() => StageManager.instance.currentStageInstance != null && !LoadingManager.IsShowing, 3000));
+            var weather = WeatherManager.instance;
+
+            WeatherManager.StartStorm(1f, 0.5f);
+            Engine.RunSeconds(1.7f);
+            SkyData night = Resources.Load<WeatherData>("Weathers/SoftNight").sky;
+            Assert.Equal(night.ambientColor * night.ambientColorBrightness, RenderSettings.ambientLight);
+            Assert.Equal(night.fogColor, RenderSettings.fogColor);
+            Assert.True(weather.lightningEffect.gameObject.activeSelf);
+            Assert.True(weather.rainEffect.rainSound.isPlaying);
+            Assert.Equal(1f, weather.rainEffect.rainSound.volume);
+
+            GameObject fire = EffectManager.SpawnEffect("Fire", point: Vector3.one, destroyTime: 1f);
+            Assert.NotNull(fire.GetComponent<ParticleSystem>());
+            LensFlare flare = SpotLightController.AddFlare("Miracle", point: Vector3.up);
+            SpotLightController.FadeFlare("Miracle", final: 3f, duration: 1f);
+            WeatherManager.SetRain(false, 0.5f);
+            Engine.RunSeconds(1.2f);
+            Assert.True(fire == null);
+            Assert.False(weather.rainEffect.gameObject.activeSelf);
+            Assert.Equal(3f, flare.brightness);
+        }
+    }
+}
