@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics, plain: SphereCollider and BoxCollider bounds in world space;
-// overlapping colliders where one is a trigger send OnTriggerEnter/Stay/Exit to both objects;
+// overlapping colliders where one is a trigger send OnTriggerEnter/Stay/Exit to both objects,
+// as in Unity only when one of them has a Rigidbody and they do not share it;
 // Raycast, RaycastAll, SphereCast and OverlapSphere hit those shapes (layers honoured); a
 // Rigidbody keeps its velocity and moves by it unless kinematic.
 using System;
@@ -269,6 +270,7 @@ namespace UnityEngine
                     if (!a.isTrigger && !b.isTrigger) continue;
                     if (a.gameObject == b.gameObject) continue;
                     if (!a.Overlaps(b)) continue;
+                    if (a.attachedRigidbody == b.attachedRigidbody) continue;
                     var pair = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                     now.Add(pair);
                 }

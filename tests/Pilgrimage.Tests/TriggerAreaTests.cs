@@ -18,8 +18,10 @@ namespace Pilgrimage.Tests
                 2f, new Vector3(), new Vector3(), "Default");
             var moses = new GameObject("Moses") { tag = "Player" };
             moses.AddComponent<SphereCollider>();
+            moses.AddComponent<Rigidbody>();
             var stranger = new GameObject("Stranger");
             stranger.AddComponent<SphereCollider>();
+            stranger.AddComponent<Rigidbody>();
             Engine.Frame();
 
             moses.transform.position = stranger.transform.position = new Vector3(11, 0, 1);
