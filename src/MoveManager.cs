@@ -202,7 +202,7 @@ public class MoveManager : Singleton<MoveManager>
             currentCharacter.movement.OnHideGameplayMove();
 
             // The rigidbody added on show is removed before control is cleared.
-            Destroy(currentCharacter.GetComponent<Rigidbody>());
+            DestroyImmediate(currentCharacter.GetComponent<Rigidbody>());
 
             // Clearing this keeps the last-played reference, since the setter only records
             // non-null values.
@@ -410,8 +410,9 @@ public class MoveManager : Singleton<MoveManager>
             Singleton<MoveManager>.instance.moveDestinationArea.Setup(showPath, path, destArea);
 
             // This polls every 0.05 s until the destination area reports arrival. While skipping,
-            // the character and any follower are placed near the last point on each pass until
-            // that flag turns true.
+            // the character and any follower are placed near the last point on each pass while the
+            // area still shows this path: a move ended by GameplayMoveEnd keeps polling, and must
+            // not pull the character back from the next move's area.
             while (true)
             {
                 yield return new WaitForSeconds(0.05f);
@@ -421,7 +422,7 @@ public class MoveManager : Singleton<MoveManager>
                     break;
                 }
 
-                if (Singleton<PlaybackManager>.instance.skipGameplayMoving)
+                if (Singleton<PlaybackManager>.instance.skipGameplayMoving && Singleton<MoveManager>.instance.moveDestinationArea.destPoints == path)
                 {
                     if (followerNickname != string.Empty)
                     {
