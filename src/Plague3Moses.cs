@@ -32,7 +32,7 @@ public class Plague3Moses : Stage {
 			"Moses","Deus falou comigo a Dizer a Aarão estenda a tua vara","God speaked to me Aarao raise your rod"});
 		yield return DialogManager.Saying ("Moses","Preciso achar o pergaminho da Terceira Praga!","I need to find the scroll for the Third plague!");
 		// The scene waits here until the scroll is found in the public room.
-		yield return FindItem.GameplayFindItem("Moses","Plague3",true,true,spawnItemSpotScenario:"PharaohPublicRoom",
+		yield return FindItem.GameplayFindItem("Moses","Plague3",true,true,spawnItemSpot:"Middle",spawnItemSpotScenario:"PharaohPublicRoom",
 			helpbra:"Ache o pergaminho da Terceira Praga no Salão Real.", helpusa:"Find the scroll for the Third Plague at Pharaoh's Room.");
 		yield return DialogManager.Saying ("Moses","Estou Pronto!","I am ready!");
 		yield return MoveManager.GameplayMoving (nickname:"Moses",toNickname:"Aarao", helpbra:"Volte para Miriam e Aarão", helpusa:"Come back to Miriam and Aarao");
