@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Chapter list opened by Continue on the title screen: one ChapterUI a chapter, and a click loads
