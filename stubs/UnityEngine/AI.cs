@@ -9,7 +9,6 @@ namespace UnityEngine.AI
 {
     public enum ObstacleAvoidanceType { NoObstacleAvoidance = 0, LowQualityObstacleAvoidance = 1, MedQualityObstacleAvoidance = 2, GoodQualityObstacleAvoidance = 3, HighQualityObstacleAvoidance = 4 }
     public enum NavMeshPathStatus { PathComplete = 0, PathPartial = 1, PathInvalid = 2 }
-    public enum NavMeshObstacleShape { Capsule = 0, Box = 1 }
 
     public partial struct NavMeshHit
     {
@@ -43,7 +42,6 @@ namespace UnityEngine.AI
         public float stoppingDistance { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public bool autoBraking { get; set; } = true;
         public bool updateRotation { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public bool isStopped { get; set; }
@@ -51,19 +49,15 @@ namespace UnityEngine.AI
         public int avoidancePriority { get; set; } = 50;
         public Vector3 velocity { get; set; }
         public bool isOnNavMesh => isActiveAndEnabled;
-        public bool pathPending => false;
         public bool isPathStale => false;
         public bool hasPath => hasDestination && isActiveAndEnabled;
         public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
-        public Vector3 nextPosition => transform.position;
 
         public Vector3 destination
         {
             get { return hasDestination ? destinationValue : transform.position; }
             set { SetDestination(value); }
         }
-
-        public float remainingDistance => hasDestination ? Vector3.Distance(Flat(transform.position), Flat(destinationValue)) : 0f;
 
         public bool SetDestination(Vector3 target)
         {
@@ -86,7 +80,6 @@ namespace UnityEngine.AI
             isStopped = false;
         }
 
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; hasDestination = false; return true; }
         public void Move(Vector3 offset) { transform.position += offset; }
 
         static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
@@ -135,6 +128,5 @@ namespace UnityEngine.AI
         public Vector3 size { get; set; } = Vector3.one;
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
-        public NavMeshObstacleShape shape { get; set; } = NavMeshObstacleShape.Box;
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public int parameterCount => parameters.Count;
@@ -29,12 +28,8 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
         public void SetTrigger(string name) => parameters[name] = true;
-        public void ResetTrigger(string name) => parameters.Remove(name);
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { }
-        public void CrossFade(string stateName, float transitionDuration) { }
 
         /// <summary>The bone's child object when the model has one of that name, else the animator's own transform.</summary>
         public Transform GetBoneTransform(HumanBodyBones bone) => transform.Find(bone.ToString()) ?? transform;

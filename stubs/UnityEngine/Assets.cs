@@ -44,12 +44,11 @@ namespace UnityEngine
         public static Shader Find(string name) => new Shader { name = name };
     }
 
-    /// <summary>Keeps its colours, floats and textures by property name.</summary>
+    /// <summary>Keeps its colours and floats by property name.</summary>
     public partial class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
         public Material() { }
         public Material(Shader shader) { this.shader = shader; }
@@ -59,22 +58,15 @@ namespace UnityEngine
             name = source.name;
             colors = new Dictionary<string, Color>(source.colors);
             floats = new Dictionary<string, float>(source.floats);
-            textures = new Dictionary<string, Texture>(source.textures);
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = 2000;
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetColor(string property, Color value) => colors[property] = value;
         public Color GetColor(string property) => colors.TryGetValue(property, out Color c) ? c : Color.white;
         public void SetFloat(string property, float value) => floats[property] = value;
         public float GetFloat(string property) => floats.TryGetValue(property, out float f) ? f : 0f;
-        public void SetTexture(string property, Texture value) => textures[property] = value;
-        public Texture GetTexture(string property) => textures.TryGetValue(property, out Texture t) ? t : null;
         public bool HasProperty(string property) => true;
-        public void EnableKeyword(string keyword) { }
-        public void DisableKeyword(string keyword) { }
     }
 }

@@ -10,9 +10,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
         public float time { get { return startedAt < 0f ? 0f : Time.time - startedAt; } set { startedAt = Time.time - value; } }
 
         public bool isPlaying
@@ -39,10 +37,7 @@ namespace UnityEngine
             Object.Destroy(go, clip == null ? 0f : clip.length);
         }
         public void Play(ulong delay) => Play();
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
         public void Stop() { startedAt = -1f; }
-        public void Pause() { startedAt = -1f; }
-        public void UnPause() { if (startedAt < 0f) startedAt = Time.time; }
 
         internal override void OnEngineEnable() { if (playOnAwake && clip != null) Play(); }
         internal override void OnEngineDisable() { startedAt = -1f; }

@@ -830,12 +830,9 @@ namespace UnityEngine
             AddComponent(label, typeof(UI.Text));
         }
 
-        /// <summary>Host side: a prefab asset (never in a scene, never awake) carrying these component
-        /// types, its serialized references filled as for a scene.</summary>
-        public static GameObject BuildPrefab(string name, params Type[] componentTypes) => BuildAsset(name, componentTypes);
-
-        /// <summary>Builds a prefab asset (never in a scene, never awake) from component types.</summary>
-        internal static GameObject BuildAsset(string name, IEnumerable<Type> componentTypes)
+        /// <summary>A prefab asset (never in a scene, never awake) carrying these component types, its
+        /// serialized references filled as for a scene: the host's templates and Resources' prefabs.</summary>
+        public static GameObject BuildPrefab(string name, params Type[] componentTypes)
         {
             buildingAsset++;
             try

@@ -28,14 +28,10 @@ namespace UnityEngine.EventSystems
 
     public partial class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public InputButton button { get; set; }
-        public int pointerId { get; set; } = -1;
-        public int clickCount { get; set; } = 1;
         public GameObject pointerPress { get; set; }
         public GameObject pointerEnter { get; set; }
     }
@@ -43,7 +39,6 @@ namespace UnityEngine.EventSystems
     public partial class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
-        public bool IsPointerOverGameObject() => false;
 
         /// <summary>The object a press selected last (a Selectable).</summary>
         internal static GameObject selected;

@@ -14,7 +14,6 @@ namespace UnityEngine.Events
         [NonSerialized] internal readonly List<Delegate> listeners = new List<Delegate>();
 
         public void RemoveAllListeners() => listeners.Clear();
-        public int GetPersistentEventCount() => 0;
 
         internal void InvokeAll(params object[] args)
         {
@@ -26,7 +25,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToArray()) a();
@@ -37,7 +35,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);

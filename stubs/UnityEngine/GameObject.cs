@@ -177,12 +177,5 @@ namespace UnityEngine
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag) =>
-            Engine.SceneObjects().FirstOrDefault(g => g.tagValue == tag && g.activeInHierarchy);
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.SceneObjects().Where(g => g.tagValue == tag && g.activeInHierarchy).ToArray();
     }
 }

@@ -18,14 +18,10 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-
     public partial struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     public static partial class Input
@@ -40,9 +36,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
         public static int touchCount => 0;
-        public static bool touchSupported => false;
-        public static bool anyKey => held.Count > 0 || mouseHeld;
-        public static bool anyKeyDown => down.Count > 0 || GetMouseButtonDown(0);
 
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
 

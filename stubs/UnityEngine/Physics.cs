@@ -41,8 +41,6 @@ namespace UnityEngine
             return names.Count - 1;
         }
 
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Count ? names[layer] : string.Empty;
-
         public static int GetMask(params string[] layerNames)
         {
             int m = 0;
@@ -108,8 +106,6 @@ namespace UnityEngine
             distance = -Vector3.Dot(normal, inPoint);
         }
 
-        public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(normal, point) + distance;
-        public bool GetSide(Vector3 point) => GetDistanceToPoint(point) > 0f;
     }
 
     public partial struct RaycastHit
@@ -213,18 +209,13 @@ namespace UnityEngine
     public partial class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public RigidbodyConstraints constraints { get; set; }
-        public bool detectCollisions { get; set; } = true;
 
         public void AddForce(Vector3 force) { velocity += force / Mathf.Max(mass, 1E-4f) * Time.fixedDeltaTime; }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
-        public void Sleep() { velocity = Vector3.zero; }
 
         /// <summary>Moves by its velocity, with frozen axes kept; gravity is not simulated.</summary>
         internal void Integrate()

@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random(1);
 
-        public static void InitState(int seed) { generator = new System.Random(seed); }
-
         public static float value => (float)generator.NextDouble();
 
         /// <summary>Inclusive of both ends for floats.</summary>
@@ -35,7 +33,6 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 onUnitSphere => insideUnitSphere.normalized;
         public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 }

@@ -104,8 +104,6 @@ namespace UnityEngine
     [RequireComponent(typeof(RectTransform))]
     public partial class Canvas : Behaviour
     {
-        public float scaleFactor { get; set; } = 1f;
-        public int sortingOrder { get; set; }
     }
 
     public partial class CanvasGroup : Behaviour
@@ -122,6 +120,5 @@ namespace UnityEngine
         public void SetAlpha(float alpha) { alphaValue = alpha; }
         public Color GetColor() => new Color(1f, 1f, 1f, alphaValue);
         public void SetColor(Color color) { alphaValue = color.a; }
-        public bool cull { get; set; }
     }
 }

@@ -9,15 +9,12 @@ using UnityEngine.Rendering;
 namespace UnityEngine.Rendering
 {
     public enum GraphicsDeviceType { OpenGLES2 = 8, OpenGLES3 = 11, Metal = 16, OpenGLCore = 17, Direct3D11 = 2, Null = 4, Vulkan = 21 }
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
 }
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
     public enum LightRenderMode { Auto = 0, ForcePixel = 1, ForceVertex = 2 }
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
 
     public partial class Camera : Behaviour
     {
@@ -31,11 +28,8 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public int cullingMask { get; set; } = -1;
         public Color backgroundColor { get; set; } = Color.black;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public float depth { get; set; }
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         /// <summary>A plain perspective projection onto the screen's pixels.</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
@@ -51,12 +45,6 @@ namespace UnityEngine
         {
             Vector3 s = WorldToScreenPoint(position);
             return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            Ray ray = ScreenPointToRay(position);
-            return ray.GetPoint(position.z);
         }
 
         public Ray ScreenPointToRay(Vector3 position)
@@ -75,7 +63,6 @@ namespace UnityEngine
         public float range { get; set; } = 10f;
         public float spotAngle { get; set; } = 30f;
         public LightRenderMode renderMode { get; set; }
-        public LightShadows shadows { get; set; }
         public Flare flare { get; set; }
     }
 
@@ -92,11 +79,6 @@ namespace UnityEngine
     {
         Material[] materialsValue;
         public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
-        public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-        public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
 
         /// <summary>One blank material until the game sets others.</summary>
         public Material[] sharedMaterials
@@ -107,7 +89,6 @@ namespace UnityEngine
 
         public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
         public Material material { get { return sharedMaterials.FirstOrDefault(); } set { sharedMaterials = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
 
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
@@ -117,12 +98,10 @@ namespace UnityEngine
     public partial class MeshFilter : Component
     {
         public Mesh mesh { get; set; } = new Mesh();
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public partial class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh { get; set; } = new Mesh();
     }
 
     public partial class SpriteRenderer : Renderer
@@ -134,22 +113,14 @@ namespace UnityEngine
 
     public partial class LineRenderer : Renderer
     {
-        Vector3[] points = new Vector3[0];
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
-        public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
-        public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
-        public void SetPositions(Vector3[] positions) { points = (Vector3[])positions.Clone(); }
     }
 
     public partial class Terrain : Behaviour
     {
-        public static Terrain activeTerrain => Object.FindObjectOfType<Terrain>();
-        public float SampleHeight(Vector3 worldPosition) => transform.position.y;
         public float detailObjectDistance { get; set; } = 80f;
     }
 
@@ -157,7 +128,6 @@ namespace UnityEngine
     {
         public static bool fog { get; set; }
         public static Color fogColor { get; set; } = Color.gray;
-        public static float fogDensity { get; set; } = 0.01f;
         public static Material skybox { get; set; }
         public static Color ambientLight { get; set; } = Color.gray;
         public static float ambientIntensity { get; set; } = 1f;
@@ -186,9 +156,6 @@ namespace UnityEngine
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
         public static bool fullScreen { get; set; }
-        public static float dpi => 96f;
-
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
 
         public static Resolution[] resolutions => new[]
         {
@@ -225,8 +192,5 @@ namespace UnityEngine
     {
         public static Color color { get; set; } = Color.white;
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 }

@@ -85,8 +85,6 @@ namespace UnityEngine
             return op;
         }
 
-        public static void UnloadAsset(Object assetToUnload) { }
-
         static string FindFile(string path)
         {
             string full = Path.Combine(RootFolder, path);
@@ -134,7 +132,7 @@ namespace UnityEngine
                 if (t == null) Debug.LogError("Prefab " + name + ": unknown component type " + typeName);
                 else types.Add(t);
             }
-            return Engine.BuildAsset(name, types);
+            return Engine.BuildPrefab(name, types.ToArray());
         }
 
         internal static Type FindType(string typeName)

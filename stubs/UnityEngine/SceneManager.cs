@@ -30,9 +30,6 @@ namespace UnityEngine.SceneManagement
         public int handle => data?.handle ?? 0;
         public int buildIndex => data?.buildIndex ?? -1;
         public bool isLoaded => data != null && data.isLoaded;
-        public int rootCount => data?.roots.Count ?? 0;
-        public bool IsValid() => data != null;
-        public GameObject[] GetRootGameObjects() => data == null ? new GameObject[0] : data.roots.Where(g => g != null).ToArray();
 
         public static bool operator ==(Scene a, Scene b) => a.data == b.data;
         public static bool operator !=(Scene a, Scene b) => a.data != b.data;
@@ -63,8 +60,6 @@ namespace UnityEngine.SceneManagement
             registry[name] = build;
         }
 
-        public static bool IsRegistered(string name) => registry.ContainsKey(name);
-
         internal static void ResetScenes()
         {
             loaded.Clear();
@@ -80,17 +75,8 @@ namespace UnityEngine.SceneManagement
 
         static SceneManager() { ResetScenes(); }
 
-        public static int sceneCount => loaded.Count;
-        public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
         public static Scene GetActiveScene() => new Scene(active);
         public static Scene GetSceneByName(string name) => new Scene(loaded.FirstOrDefault(s => s.name == name));
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (scene.data == null || !loaded.Contains(scene.data)) return false;
-            active = scene.data;
-            return true;
-        }
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
 

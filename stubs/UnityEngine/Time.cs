@@ -8,9 +8,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float smoothDeltaTime => deltaTime;
         public static float fixedDeltaTime { get; set; } = step;
-        public static float fixedTime => time;
         public static float realtimeSinceStartup { get; internal set; }
         public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; internal set; }

@@ -36,7 +36,6 @@ namespace UnityEngine.UI
         public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB) =>
             CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha);
 
-        public virtual void SetAllDirty() { }
     }
 
     /// <summary>The running cross-fades: each reaches its end value after its duration.</summary>
@@ -85,33 +84,22 @@ namespace UnityEngine.UI
 
     public abstract partial class MaskableGraphic : Graphic { }
 
-    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public partial class Text : MaskableGraphic
     {
         [SerializeField] string textValue = string.Empty;
         public virtual string text { get { return textValue; } set { textValue = value ?? string.Empty; } }
-        public Font font { get; set; }
-        public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
-        public bool supportRichText { get; set; } = true;
     }
 
     public partial class Image : MaskableGraphic
     {
         public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
         public Sprite sprite { get; set; }
-        public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
         public Type type { get; set; }
-        public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
-        public void SetNativeSize() { }
     }
 
     public partial class RawImage : MaskableGraphic
     {
         public Texture texture { get; set; }
-        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
     }
 
     public partial class Selectable : UIBehaviour, IPointerDownHandler
@@ -227,10 +215,6 @@ namespace UnityEngine.UI
     {
         public RectTransform content { get; set; }
         public Vector2 velocity { get; set; }
-        public Vector2 normalizedPosition { get; set; } = new Vector2(0f, 1f);
-        public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition = new Vector2(value, normalizedPosition.y); } }
-        public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition = new Vector2(normalizedPosition.x, value); } }
         public Scrollbar verticalScrollbar { get; set; }
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 }
