@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.Application: paths, platform facts, Quit (ends the host's run and saves
-// PlayerPrefs) and OpenURL (logged, nothing is opened).
+// Stand-in for UnityEngine.Application: paths, platform facts, Quit (at the end of the frame, every
+// live object is disabled and destroyed, PlayerPrefs are saved and the host's run ends) and OpenURL
+// (logged, nothing is opened).
 using System;
 using System.IO;
 
@@ -44,8 +45,8 @@ namespace UnityEngine
         public static void Quit()
         {
             Debug.Log("Application.Quit");
-            PlayerPrefs.Save();
             Engine.QuitRequested = true;
+            if (!Engine.inFrame) Engine.Quit();
         }
 
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);

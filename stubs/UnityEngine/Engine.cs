@@ -1,8 +1,8 @@
 // The engine stand-in's core: the frame loop, Unity's component lifecycle (Awake, OnEnable,
 // Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy) called through reflection,
-// coroutines, Invoke, Destroy at the end of the frame, Instantiate as a copy, and the rule that
-// fills serialized references when a scene or prefab is built. Not part of Unity's API: the host
-// (player/, tests) drives it.
+// coroutines, Invoke, Destroy and Application.Quit's teardown at the end of the frame, Instantiate
+// as a copy, and the rule that fills serialized references when a scene or prefab is built. Not
+// part of Unity's API: the host (player/, tests) drives it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,13 +42,16 @@ namespace UnityEngine
         /// <summary>Raised when Application.Quit is called.</summary>
         public static bool QuitRequested { get; internal set; }
 
+        /// <summary>True while Frame runs: a quit asked for then takes effect at the frame's end.</summary>
+        internal static bool inFrame;
+
         /// <summary>The stand-in's own systems (physics, navigation, UI fades), once a frame after FixedUpdate.</summary>
         internal static event Action SystemsStep;
 
         /// <summary>Destroys everything and starts over with an empty scene, fresh time and input.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+            DestroyAll();
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
@@ -57,6 +60,7 @@ namespace UnityEngine
             suspendLifecycle = 0;
             buildingAsset = 0;
             QuitRequested = false;
+            inFrame = false;
             Time.time = Time.unscaledTime = Time.realtimeSinceStartup = Time.levelLoadTime = 0f;
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
             Time.frameCount = 0;
@@ -82,6 +86,7 @@ namespace UnityEngine
             Time.realtimeSinceStartup += Time.step;
             Time.time += Time.deltaTime;
             Time.frameCount++;
+            inFrame = true;
 
             Input.BeginFrame();
             CallStarts();
@@ -97,6 +102,8 @@ namespace UnityEngine
             RunCoroutines(true);
             RunDestroyQueue();
             SceneManager.ProcessPending();
+            inFrame = false;
+            if (QuitRequested) Quit();
         }
 
         public static void RunFrames(int count)
@@ -229,6 +236,21 @@ namespace UnityEngine
         {
             objects.Add(go);
             AddRoot(go, default);
+        }
+
+        /// <summary>Disables and destroys every live object at once.</summary>
+        static void DestroyAll()
+        {
+            foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+        }
+
+        /// <summary>Application.Quit's work, at the end of the frame that asked for it (at once when the
+        /// host asks): every live object is disabled and destroyed, as the engine does on quit, then
+        /// PlayerPrefs are saved with what their OnDisable and OnDestroy set.</summary>
+        internal static void Quit()
+        {
+            DestroyAll();
+            PlayerPrefs.Save();
         }
 
         internal static IEnumerable<GameObject> SceneObjects() => objects.Where(g => !g.destroyed).ToArray();

@@ -40,6 +40,19 @@ namespace Pilgrimage.Tests
         }
 
         [Fact]
+        public void TheInventoryIsSavedOnQuitForTheNextRun()
+        {
+            Play(0, 1);
+            ItemManager.AddItemInventory("Parchment");
+            Application.Quit();
+
+            Engine.Reset();
+            PlayerPrefs.Reload();
+            Play(0, 1);
+            Assert.Equal(1, ItemManager.GetInventoryQuantity("Parchment"));
+        }
+
+        [Fact]
         public void AScrollShowsItsParagraphsAndABookItsPages()
         {
             Play(0, 1);
