@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering classes: Camera, Light, the renderers, RenderSettings,
-// QualitySettings, Screen and SystemInfo keep their settable state; nothing is drawn. The host
-// says whether a graphics device exists (-nographics gives GraphicsDeviceType.Null).
+// QualitySettings, Screen and SystemInfo keep their settable state; nothing is drawn. The quality
+// level and the screen mode are kept across runs, as the engine keeps them, among the saved
+// PlayerPrefs. The host says whether a graphics device exists (-nographics gives GraphicsDeviceType.Null).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -136,11 +137,10 @@ namespace UnityEngine
 
     public static partial class QualitySettings
     {
-        static int level = 3;
         public static string[] names => new[] { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
-        public static int GetQualityLevel() => level;
+        public static int GetQualityLevel() => PlayerPrefs.GetInt("Engine.QualityLevel", 3);
         public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, names.Length - 1); }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => PlayerPrefs.SetInt("Engine.QualityLevel", Mathf.Clamp(index, 0, names.Length - 1));
     }
 
     public partial struct Resolution
@@ -155,7 +155,11 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; }
+        public static bool fullScreen
+        {
+            get { return PlayerPrefs.GetInt("Engine.FullScreen") == 1; }
+            set { PlayerPrefs.SetInt("Engine.FullScreen", value ? 1 : 0); }
+        }
 
         public static Resolution[] resolutions => new[]
         {

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -39,6 +41,34 @@ namespace Pilgrimage.Tests
             Assert.Equal("The Pilgrimage", start.title.text);
             Assert.Equal("Start", Label(start.startButton));
             Assert.Equal(0.6f, AudioListener.volume);
+        }
+
+        [Fact]
+        public void TheAppliedQualityAndFullScreenAreTheNextRunsNotANewUsers()
+        {
+            string dataFolder = Application.persistentDataPath;
+            SettingsMenu settings = OpenSettingsInANewRun(dataFolder);
+            Click(settings.qualitySlider);
+            Press(KeyCode.LeftArrow);
+            Click(settings.fullScreenButton);
+            Click(settings.applyButton);
+            Application.Quit();
+
+            settings = OpenSettingsInANewRun(Path.Combine(dataFolder, "newUser"));
+            Assert.Equal(("Bom", false), (settings.qualityText.text, settings.fullScreenButton.isOn));
+            settings = OpenSettingsInANewRun(dataFolder);
+            Assert.Equal(("Simples", true), (settings.qualityText.text, settings.fullScreenButton.isOn));
+        }
+
+        /// <summary>A new run of the player with its saved data in that folder, on the title's settings.</summary>
+        static SettingsMenu OpenSettingsInANewRun(string dataFolder)
+        {
+            Engine.Reset();
+            Environment.SetEnvironmentVariable("PILGRIMAGE_DATA_PATH", dataFolder);
+            PlayerPrefs.Reload();
+            var start = Load<StartPanel>("Start");
+            Click(start.settingsButton);
+            return start.settingsMenu;
         }
 
         [Fact]
