@@ -1,8 +1,9 @@
 // The engine stand-in's core: the frame loop, Unity's component lifecycle (Awake, OnEnable,
-// Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy) called through reflection,
-// coroutines, Invoke, Destroy and Application.Quit's teardown at the end of the frame, Instantiate
-// as a copy, and the rule that fills serialized references when a scene or prefab is built. Not
-// part of Unity's API: the host (player/, tests) drives it.
+// Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy) called through reflection (a
+// behaviour enabled during an update pass is first called in the next frame's), coroutines,
+// Invoke, Destroy and Application.Quit's teardown at the end of the frame, Instantiate as a copy,
+// and the rule that fills serialized references when a scene or prefab is built. Not part of
+// Unity's API: the host (player/, tests) drives it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -143,9 +144,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Only behaviours enabled when the pass begins: one enabled during it is first called in the next frame.</summary>
         static void CallOnAll(string message)
         {
-            foreach (MonoBehaviour mb in behaviours.ToArray())
+            foreach (MonoBehaviour mb in behaviours.Where(b => b.isActiveAndEnabled).ToArray())
             {
                 if (!mb.started || mb.destroyed || !mb.isActiveAndEnabled) continue;
                 MethodInfo method = Methods(mb.GetType()).Get(message);

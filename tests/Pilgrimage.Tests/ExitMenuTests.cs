@@ -4,13 +4,13 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J4: Escape on the title screen opens the exit menu; No closes it with time running, a second
-    /// Escape or Yes quits.
+    /// J4: Escape on the title screen opens the exit menu; No closes it with time running, and Escape
+    /// opens it again; a second Escape or Yes quits.
     /// </summary>
     public class ExitMenuTests : StartSceneTest
     {
         [Fact]
-        public void EscapeOpensTheMenuNoClosesItYesQuits()
+        public void EscapeOpensTheMenuNoClosesItEscapeOpensItAgainYesQuits()
         {
             var start = Load<StartPanel>("Start");
             ExitMenu exit = start.exitMenu;
@@ -26,6 +26,8 @@ namespace Pilgrimage.Tests
             Assert.False(Engine.QuitRequested);
 
             Press(KeyCode.Escape);
+            Assert.True(exit.gameObject.activeSelf);
+            Assert.False(Engine.QuitRequested);
             Click(exit.confirmYes);
             Assert.True(Engine.QuitRequested);
         }
