@@ -28,8 +28,8 @@ public class EndChapterPanel : MovingRectTransform {
         wasLastChapter = StagePersistence.IsLastPlayedChapter;
 
         // Saving the next chapter with stage 0 means the next session starts at the beginning of
-        // the following chapter.
-        StagePersistence.SetPersistentLastPlayedChapter(lastPlayedChapterIndex + 1);
+        // the following chapter, or of the last chapter again after the end of the game.
+        StagePersistence.SetPersistentLastPlayedChapter(wasLastChapter ? lastPlayedChapterIndex : lastPlayedChapterIndex + 1);
         StagePersistence.SetPersistentLastPlayedStage(0);
 
         fadePanel.gameObject.SetActive(true);

@@ -6,7 +6,8 @@ namespace Pilgrimage.Tests
 {
     /// <summary>
     /// J13: the end of a chapter names it, saves the next chapter and goes back to the title screen,
-    /// or after the last chapter to the end of the game, whose Rate opens the store page.
+    /// or after the last chapter to the end of the game, whose Rate opens the store page; after the
+    /// end the title continues to the chapters.
     /// </summary>
     public class EndOfChapterTests : StartSceneTest
     {
@@ -24,6 +25,20 @@ namespace Pilgrimage.Tests
 
             Assert.Equal("Start", Scene);
             Assert.Equal((1, 0), (StagePersistence.GetPersistentLastPlayedChapter(), StagePersistence.GetPersistentLastPlayedStage()));
+        }
+
+        [Fact]
+        public void AfterTheEndOfTheGameTheTitleContinuesToTheChapters()
+        {
+            int last = StageManager.chapters.Count - 1;
+            StagePersistence.SetPersistentCurrentChapter(last);
+            StagePersistence.SetPersistentLastPlayedChapter(last);
+            Load<EndChapterPanel>("EndChapter");
+            Press(KeyCode.Space);
+            Engine.RunSeconds(1.5f);
+
+            var start = Load<StartPanel>("Start");
+            Assert.Equal("Continuar", Label(start.startButton));
         }
 
         [Fact]
