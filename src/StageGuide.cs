@@ -120,6 +120,7 @@ public class StageGuide : MovingRectTransform {
             return;
         }
         currentChapterSelected = chapter;
+        currentStageSelected = -1;
 
         GenerateStagesUI(StageManager.chapters[chapter]);
 
@@ -150,8 +151,6 @@ public class StageGuide : MovingRectTransform {
         if (currentStageSelected != stage) {
             // Return last button
             if (currentStageSelected >= 0) {
-                // The previous button may already be gone after the stage list was rebuilt, so it
-                // is null-checked.
                 RectTransform previousButton = stagesParent.GetComponentChild<RectTransform>(currentStageSelected);
                 if (previousButton != null)
                     previousButton.SetHeight(buttonOriginalHeight);
