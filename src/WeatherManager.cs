@@ -127,6 +127,19 @@ public class WeatherManager : Singleton<WeatherManager>
         });
     }
 
+    public override void OnEventRaised(CustomHash hash)
+    {
+        base.OnEventRaised(hash);
+
+        if (hash.Get<string>("event") == "OnFinishedStage")
+        {
+            SetRain(false, 0);
+            SetHail(false);
+            SetLighting(false, time: 0);
+            FadeSky("Sunny", 0);
+        }
+    }
+
     /// <summary>
     /// Switching on starts the effect at once and raises its sound from silence over time;
     /// switching off lowers the sound to silence first and then stops the effect.

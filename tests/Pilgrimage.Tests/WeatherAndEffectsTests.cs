@@ -5,7 +5,8 @@ namespace Pilgrimage.Tests
 {
     /// <summary>
     /// J17: a storm fades the sky to night and brings rain and lightning with their sounds; rain
-    /// stops, a spawned effect is removed after its time, and a flare fades to its final brightness.
+    /// stops, a spawned effect is removed after its time, and a flare fades to its final brightness;
+    /// the end of a stage clears the weather.
     /// </summary>
     public class WeatherAndEffectsTests : StartSceneTest
     {
@@ -34,6 +35,26 @@ namespace Pilgrimage.Tests
             Assert.True(fire == null);
             Assert.False(weather.rainEffect.gameObject.activeSelf);
             Assert.Equal(3f, flare.brightness);
+        }
+
+        [Fact]
+        public void TheStagesEndClearsTheWeatherForTheNextStage()
+        {
+            Load<Game>("Game");
+            Assert.True(Engine.RunUntil(() => StageManager.instance.currentStageInstance != null, 3000));
+            Stage first = StageManager.instance.currentStageInstance;
+            var weather = WeatherManager.instance;
+            WeatherManager.FadeSky("SoftNight", 0);
+            WeatherManager.SetRain(true, 0);
+            WeatherManager.SetHail(true);
+            WeatherManager.SetLighting(true, time: 0);
+
+            Assert.True(Engine.RunUntil(() => StageManager.instance.currentStageInstance != first, 30000));
+            SkyData day = Resources.Load<WeatherData>("Weathers/Sunny").sky;
+            Assert.Equal(day.fogColor, RenderSettings.fogColor);
+            Assert.False(weather.rainEffect.gameObject.activeSelf);
+            Assert.False(weather.hailEffect.gameObject.activeSelf);
+            Assert.False(weather.lightningEffect.gameObject.activeSelf);
         }
     }
 }
