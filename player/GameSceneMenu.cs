@@ -26,11 +26,17 @@ namespace Pilgrimage.Player
             foreach (string category in Enum.GetNames(typeof(ItemCategory)))
                 LabelledButton(category, inventory.tabsParent).image.color = category == nameof(ItemCategory.Money) ? Color.white : Color.grey;
             inventory.itemUIPrefab = Engine.BuildPrefab("InventoryItemUI", typeof(RectTransform), typeof(Image), typeof(InventoryItemUI)).GetComponent<InventoryItemUI>();
-            // The count sits on its own badge, which the tile hides when it holds none; "New" sits on its badge.
-            GameObject countBadge = Engine.BuildPrefab("quantityBackground", typeof(RectTransform), typeof(Image));
-            countBadge.transform.SetParent(inventory.itemUIPrefab.transform, false);
-            inventory.itemUIPrefab.quantity.transform.SetParent(countBadge.transform, false);
-            inventory.itemUIPrefab.newText.transform.SetParent(inventory.itemUIPrefab.newBackground.transform, false);
+            // The count and "New" each sit on their own badge, which the tile hides when it holds none
+            // or once the item was opened.
+            Image Badge(string name, Text label)
+            {
+                Image badge = Engine.BuildPrefab(name, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+                badge.transform.SetParent(inventory.itemUIPrefab.transform, false);
+                label.transform.SetParent(badge.transform, false);
+                return badge;
+            }
+            Badge("quantityBackground", inventory.itemUIPrefab.quantity);
+            inventory.itemUIPrefab.newBackground = Badge("newBackground", inventory.itemUIPrefab.newText);
 
             // The tablets' book holds its two halves, each a page with the tablet and five laws.
             var tablets = Resources.Load<CatalogBook>("Prefabs/Books/TenLawsTablets");

@@ -42,11 +42,7 @@ namespace Pilgrimage.Tests
         [Fact]
         public void AScrollShowsItsParagraphsAndABookItsPages()
         {
-            Play(0, 1);
-            Controlled();
-            ItemManager.AddItemInventory("Parchment");
-            ItemManager.AddItemInventory("TenLawsTablets");
-            InventoryPanel panel = MenuManager.instance.inventoryPanel;
+            InventoryPanel panel = PlayHolding("Parchment", "TenLawsTablets");
 
             Click(OpenInventoryTab("Scroll", "Parchment"));
             Assert.Equal(("Registro do porto", "Os barcos seguem amarrados no porto; o céu está escuro há três dias."),
@@ -57,6 +53,28 @@ namespace Pilgrimage.Tests
             CatalogBook book = panel.bookArea.GetCurrentBook;
             Assert.Equal(2, book.pages.Count(page => page.gameObject.activeSelf));
             Assert.Equal("Não matarás", book.transform.Find("Part2").GetChild(1).GetComponent<Text>().text);
+        }
+
+        [Fact]
+        public void AnOpenedItemStaysInItsTabAndLosesOnlyItsNewBadge()
+        {
+            InventoryPanel panel = PlayHolding("Plague7Part1", "Plague7Part2");
+
+            Click(OpenInventoryTab("Scroll", "Plague7Part1"));
+            Click(panel.scrollReader.closeButton);
+            OpenInventoryTab("Scroll", "Plague7Part1");
+            Assert.Equal(new[] { ("Plague7Part1", false), ("Plague7Part2", true) }, panel.itemUIParent.GetComponentsInChildren<InventoryItemUI>()
+                .Where(tile => tile.name != "NoItem").Select(tile => (tile.name, tile.newBackground.gameObject.activeSelf)).OrderBy(tile => tile.name));
+        }
+
+        /// <summary>Plays 01-02 up to its walk, holding these items, and returns the inventory.</summary>
+        InventoryPanel PlayHolding(params string[] items)
+        {
+            Play(0, 1);
+            Controlled();
+            foreach (string item in items)
+                ItemManager.AddItemInventory(item);
+            return MenuManager.instance.inventoryPanel;
         }
 
         /// <summary>Opens the menu, the inventory and that tab, and returns that item's tile.</summary>
