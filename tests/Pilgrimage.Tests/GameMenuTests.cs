@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,25 @@ namespace Pilgrimage.Tests
             Assert.Contains("OnHideMenu", events);
             Assert.False(menu.window.gameObject.activeSelf || settings.gameObject.activeSelf);
             Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
+        public void EachOpeningOfTheMenuShowsAndCountsTheHelpOfTheStageThen()
+        {
+            PlayerPrefs.SetString("Language", "USA");
+            Play(0, 0);
+            var log = new List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            MenuManager menu = MenuManager.instance;
+
+            Engine.RunSeconds(3f);
+            Click(menu.showButton);
+            Click(menu.backButton);
+            Assert.True(Engine.RunUntil(() => StageManager.GetCurrentStageId == "01-02", 3000));
+            Click(menu.showButton);
+            Assert.StartsWith("Cena : The Prophecy", menu.GetComponentInChildren<HelpBook>().aboutStage.text);
+            Assert.Equal(new[] { "Analytics ClickedHelpStage {StageId=01-01}", "Analytics ClickedHelpStage {StageId=01-02}" },
+                log.Where(message => message.Contains("ClickedHelpStage")));
         }
     }
 }
