@@ -33,7 +33,7 @@ namespace Pilgrimage.Player
         }
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
-        /// swipe up|down|left|right, scroll NOTCHES, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
+        /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -94,6 +94,17 @@ namespace Pilgrimage.Player
                 case "wait":
                     Engine.RunSeconds(Seconds(argument));
                     break;
+                case "turn":
+                    // A drag across the middle of the screen with the right button held, over ten frames, held
+                    // still a frame before the release: the camera's rotation stick reads it.
+                    var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                    Vector2 by = Vector2.right * Seconds(argument);
+                    for (int i = 0; i <= 10; i++)
+                        Input.QueueMouse(from + by * (i / 10f), true, 1);
+                    Input.QueueMouse(from + by, true, 1);
+                    Input.QueueMouse(from + by, false, 1);
+                    Engine.RunFrames(13);
+                    break;
                 case "screen":
                     foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0))
                         Console.WriteLine(Path(text.transform) + ": " + text.text);
@@ -104,7 +115,7 @@ namespace Pilgrimage.Player
                     Application.Quit();
                     break;
                 default:
-                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, scroll <notches>, wait <seconds>, screen, quit");
+                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, scroll <notches>, turn <pixels>, wait <seconds>, screen, quit");
                     break;
             }
         }

@@ -1,7 +1,7 @@
-// Stand-in for UnityEngine.Input: the host queues key presses, pointer clicks, drags and wheel
-// turns; a key pressed is down in the next frame (GetKeyDown), held for as many frames as asked
-// (GetKey) and up in the frame after (GetKeyUp). A click goes where Unity's EventSystem sends it
-// (see EventSystems).
+// Stand-in for UnityEngine.Input: the host queues key presses, pointer clicks, drags, mouse moves
+// with the left or right button held, and wheel turns; a key pressed is down in the next frame
+// (GetKeyDown), held for as many frames as asked (GetKey) and up in the frame after (GetKeyUp). A
+// click goes where Unity's EventSystem sends it (see EventSystems).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,8 +29,9 @@ namespace UnityEngine
         static readonly Dictionary<KeyCode, int> holdFrames = new Dictionary<KeyCode, int>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static readonly Queue<Action> pointerEvents = new Queue<Action>();
-        static readonly Queue<(Vector2 position, bool pressed)> mouseSteps = new Queue<(Vector2, bool)>();
+        static readonly Queue<(Vector2 position, bool pressed, int button)> mouseSteps = new Queue<(Vector2, bool, int)>();
         static bool mouseHeld, mouseWasHeld;
+        static int mouseButton;
         static float scroll;
 
         public static Vector3 mousePosition { get; private set; }
@@ -46,9 +47,9 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) => GetKeyDown(KeyFromName(name));
         public static bool GetKeyUp(string name) => GetKeyUp(KeyFromName(name));
 
-        public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
-        public static bool GetMouseButtonDown(int button) => button == 0 && mouseHeld && !mouseWasHeld;
-        public static bool GetMouseButtonUp(int button) => button == 0 && !mouseHeld && mouseWasHeld;
+        public static bool GetMouseButton(int button) => button == mouseButton && mouseHeld;
+        public static bool GetMouseButtonDown(int button) => button == mouseButton && mouseHeld && !mouseWasHeld;
+        public static bool GetMouseButtonUp(int button) => button == mouseButton && !mouseHeld && mouseWasHeld;
 
         /// <summary>Unity's key names: "a", "1", "space", "escape", "left alt", ...</summary>
         static KeyCode KeyFromName(string name)
@@ -77,8 +78,8 @@ namespace UnityEngine
         /// <summary>Host side: the mouse wheel turns that many notches (up is positive) in the next frame.</summary>
         public static void Scroll(float notches) => scroll += notches;
 
-        /// <summary>Host side: the mouse moves to each position in turn, one a frame, held down or not.</summary>
-        public static void QueueMouse(Vector2 position, bool pressed) => mouseSteps.Enqueue((position, pressed));
+        /// <summary>Host side: the mouse moves to each position in turn, one a frame, with that button (0 left, 1 right) held down or not.</summary>
+        public static void QueueMouse(Vector2 position, bool pressed, int button = 0) => mouseSteps.Enqueue((position, pressed, button));
 
         internal static void BeginFrame()
         {
@@ -104,9 +105,10 @@ namespace UnityEngine
             scroll = 0f;
             if (mouseSteps.Count > 0)
             {
-                var (position, pressed) = mouseSteps.Dequeue();
+                var (position, pressed, button) = mouseSteps.Dequeue();
                 mousePosition = position;
                 mouseHeld = pressed;
+                mouseButton = button;
             }
         }
 
@@ -125,6 +127,7 @@ namespace UnityEngine
             pointerEvents.Clear();
             mouseSteps.Clear();
             mouseHeld = mouseWasHeld = false;
+            mouseButton = 0;
             scroll = 0f;
             mousePosition = Vector3.zero;
             EventSystems.EventSystem.selected = null;

@@ -1,3 +1,4 @@
+using Pilgrimage.Player;
 using UnityEngine;
 using Xunit;
 
@@ -5,7 +6,7 @@ namespace Pilgrimage.Tests
 {
     /// <summary>
     /// J10: the keys walk the controlled character; the camera follows it in the saved view mode,
-    /// zooms with the wheel and turns panoramic when the walk ends.
+    /// zooms with the wheel, turns with a right-button drag and turns panoramic when the walk ends.
     /// </summary>
     public class MovingTests : GameWorldTest
     {
@@ -36,6 +37,23 @@ namespace Pilgrimage.Tests
             Assert.True(Engine.RunUntil(() => !MoveManager.IsControlling, 60));
             Assert.True(Vector3.Distance(pitra.transform.position, Destination) < 9f);
             Assert.Equal(CamViewMode.Panoramic, CameraManager.instance.currentCamViewMode);
+        }
+
+        [Fact]
+        public void ARightButtonDragTurnsTheCameraAsFarAsTheSettingsControlCamSays()
+        {
+            float Turn(float controlCam)
+            {
+                SettingsGame.SetControlCam(controlCam);
+                ControlPitra();
+                float before = CameraFollow.instance.yRot;
+                Program.Run("turn 200");
+                return CameraFollow.instance.yRot - before;
+            }
+
+            float turned = Turn(2f);
+            Assert.True(turned > 10f);
+            Assert.Equal(1.4f * turned, Turn(2.8f), 1);
         }
 
         [Fact]
