@@ -33,7 +33,8 @@ namespace Pilgrimage.Player
         }
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
-        /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
+        /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, images by their sprite's
+        /// name and the destination), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -110,6 +111,13 @@ namespace Pilgrimage.Player
                         Console.WriteLine(Path(text.transform) + ": " + text.text);
                     foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && !string.IsNullOrEmpty(i.sprite?.name)))
                         Console.WriteLine(Path(image.transform) + ": [" + image.sprite.name + "]");
+                    // The controlled character's destination along the ways W and D walk it.
+                    if (MoveManager.instance != null && MoveManager.IsControlling && MoveManager.instance.moveDestinationArea.gameObject.activeInHierarchy)
+                    {
+                        Vector3 to = MoveManager.instance.moveDestinationArea.transform.position - MoveManager.GetCurrentCharacterPos;
+                        Console.WriteLine("destination: " + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.up))) + " ahead, "
+                            + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.right))) + " right");
+                    }
                     break;
                 case "quit":
                     Application.Quit();

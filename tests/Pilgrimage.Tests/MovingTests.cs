@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using Pilgrimage.Player;
 using UnityEngine;
 using Xunit;
@@ -6,7 +9,8 @@ namespace Pilgrimage.Tests
 {
     /// <summary>
     /// J10: the keys walk the controlled character; the camera follows it in the saved view mode,
-    /// zooms with the wheel, turns with a right-button drag and turns panoramic when the walk ends.
+    /// zooms with the wheel, turns with a right-button drag and turns panoramic when the walk ends;
+    /// the player's screen tells where the destination is.
     /// </summary>
     public class MovingTests : GameWorldTest
     {
@@ -37,6 +41,26 @@ namespace Pilgrimage.Tests
             Assert.True(Engine.RunUntil(() => !MoveManager.IsControlling, 60));
             Assert.True(Vector3.Distance(pitra.transform.position, Destination) < 9f);
             Assert.Equal(CamViewMode.Panoramic, CameraManager.instance.currentCamViewMode);
+        }
+
+        [Fact]
+        public void WalkingByTheScreensDestinationLineReachesTheDestination()
+        {
+            ControlPitra();
+            for (int step = 0; step < 20 && MoveManager.IsControlling; step++)
+            {
+                var output = new StringWriter();
+                TextWriter console = Console.Out;
+                Console.SetOut(output);
+                Program.Run("screen");
+                Console.SetOut(console);
+                // destination: A ahead, B right
+                string[] line = output.ToString().Split('\n').Single(l => l.StartsWith("destination: ")).Split(' ');
+                int ahead = int.Parse(line[1]), right = int.Parse(line[3]);
+                Program.Run("key " + (Math.Abs(ahead) > Math.Abs(right) ? (ahead > 0 ? "W" : "S") : (right > 0 ? "D" : "A")) + " 0.5");
+            }
+            Assert.False(MoveManager.IsControlling);
+            Assert.True(Vector3.Distance(MoveManager.instance.GetLastCurrentCharacter.transform.position, Destination) < 9f);
         }
 
         [Fact]
