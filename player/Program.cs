@@ -33,8 +33,8 @@ namespace Pilgrimage.Player
         }
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
-        /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, images by their sprite's
-        /// name and the destination), quit.</summary>
+        /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, images and controls,
+        /// the destination), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -109,8 +109,18 @@ namespace Pilgrimage.Player
                 case "screen":
                     foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0))
                         Console.WriteLine(Path(text.transform) + ": " + text.text);
-                    foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && !string.IsNullOrEmpty(i.sprite?.name)))
-                        Console.WriteLine(Path(image.transform) + ": [" + image.sprite.name + "]");
+                    // Images by their sprite's name, raw images by their texture's, and every control even
+                    // without one: a toggle says whether it is on, a bar how full it is.
+                    foreach (GameObject shown in UnityEngine.Object.FindObjectsOfType<Graphic>().Where(g => g.enabled && !(g is Text)).Select(g => g.gameObject)
+                        .Concat(UnityEngine.Object.FindObjectsOfType<Selectable>().Where(s => s.enabled).Select(s => s.gameObject)).Distinct())
+                    {
+                        string name = shown.GetComponent<Image>()?.sprite?.name ?? shown.GetComponent<RawImage>()?.texture?.name;
+                        Toggle toggle = shown.GetComponent<Toggle>();
+                        BarUI bar = shown.GetComponent<BarUI>();
+                        if (string.IsNullOrEmpty(name) && shown.GetComponent<RawImage>() == null && shown.GetComponent<Selectable>() == null && bar == null) continue;
+                        Console.WriteLine(Path(shown.transform) + ": [" + name + "]" + (toggle == null ? "" : toggle.isOn ? " on" : " off")
+                            + (bar == null ? "" : " " + bar.fillAmout.ToString("0%", CultureInfo.InvariantCulture)));
+                    }
                     // The controlled character's destination along the ways W and D walk it.
                     if (MoveManager.instance != null && MoveManager.IsControlling && MoveManager.instance.moveDestinationArea.gameObject.activeInHierarchy)
                     {

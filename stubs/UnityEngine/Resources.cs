@@ -2,7 +2,7 @@
 // "A/B" is A/B.json or .txt (a TextAsset, or a ScriptableObject read with JsonUtility) or
 // A/B.prefab (a placeholder listing the component type names of its root, one a line). Art has no
 // files here: art types load as blank placeholders where a file of that name exists, and the art
-// fields of a loaded asset are filled with blank placeholders. Loaded assets are cached.
+// fields of a loaded asset are filled with blank placeholders named after it. Loaded assets are cached.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -157,12 +157,12 @@ namespace UnityEngine
             return o;
         }
 
-        /// <summary>Art fields left empty by the data get blank placeholders.</summary>
-        static void FillArt(object asset)
+        /// <summary>Art fields left empty by the data get blank placeholders named after the asset.</summary>
+        static void FillArt(Object asset)
         {
             foreach (FieldInfo f in Engine.SerializedFields(asset.GetType()))
                 if (IsArt(f.FieldType) && !f.FieldType.IsAbstract && f.GetValue(asset) == null)
-                    f.SetValue(asset, Placeholder(f.FieldType, f.Name));
+                    f.SetValue(asset, Placeholder(f.FieldType, asset.name));
         }
     }
 }
