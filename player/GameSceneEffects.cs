@@ -26,6 +26,9 @@ namespace Pilgrimage.Player
             statistics.performanceCounter.gameObject.AddComponent<Text>();
             var weather = Get<WeatherManager>(game);
             Child("Bolt", weather.lightningEffect.worldLightning.transform).gameObject.AddComponent<LineRenderer>();
+            // Rain and hail fall as particles.
+            foreach (Component effect in new Component[] { weather.rainEffect, weather.hailEffect })
+                effect.gameObject.AddComponent<ParticleSystem>();
             foreach (Component effect in new Component[] { weather.rainEffect, weather.hailEffect, weather.lightningEffect })
                 effect.gameObject.SetActive(false);
             // The effects' sounds: rain and hail loop while their effect is on, thunder plays once.

@@ -34,7 +34,7 @@ namespace Pilgrimage.Player
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
         /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, images and controls,
-        /// the destination), quit.</summary>
+        /// the destination, particles, lights and the sky), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -128,6 +128,12 @@ namespace Pilgrimage.Player
                         Console.WriteLine("destination: " + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.up))) + " ahead, "
                             + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.right))) + " right");
                     }
+                    // The weather and effects: particles playing, lights on and the sky.
+                    foreach (ParticleSystem particles in UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Where(p => p.isPlaying))
+                        Console.WriteLine(Path(particles.transform) + ": (particles)");
+                    foreach (Light light in UnityEngine.Object.FindObjectsOfType<Light>().Where(l => l.enabled))
+                        Console.WriteLine(Path(light.transform) + ": (light)");
+                    if (RenderSettings.skybox != null) Console.WriteLine("sky: " + RenderSettings.skybox.name);
                     break;
                 case "quit":
                     Application.Quit();

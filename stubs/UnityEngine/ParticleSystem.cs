@@ -1,10 +1,10 @@
-// Stand-in for UnityEngine.ParticleSystem: play state and the module values the game sets; no
-// particles are simulated.
+// Stand-in for UnityEngine.ParticleSystem: play state (playing from the start, as Unity's play on
+// awake) and the module values the game sets; no particles are simulated.
 namespace UnityEngine
 {
     public partial class ParticleSystem : Component
     {
-        bool playing;
+        bool playing = true;
         readonly MainModuleData mainData = new MainModuleData();
         readonly ShapeModuleData shapeData = new ShapeModuleData();
 

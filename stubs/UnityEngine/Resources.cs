@@ -114,7 +114,7 @@ namespace UnityEngine
                 var asset = ScriptableObject.CreateInstance(type);
                 JsonUtility.FromJsonOverwrite(text, asset);
                 asset.name = name;
-                FillArt(asset);
+                FillArt(asset, name);
                 return asset;
             }
             return null;
@@ -157,12 +157,15 @@ namespace UnityEngine
             return o;
         }
 
-        /// <summary>Art fields left empty by the data get blank placeholders named after the asset.</summary>
-        static void FillArt(Object asset)
+        /// <summary>Art fields left empty by the data, in the asset and in its nested classes, get blank
+        /// placeholders named after the asset.</summary>
+        static void FillArt(object data, string name)
         {
-            foreach (FieldInfo f in Engine.SerializedFields(asset.GetType()))
-                if (IsArt(f.FieldType) && !f.FieldType.IsAbstract && f.GetValue(asset) == null)
-                    f.SetValue(asset, Placeholder(f.FieldType, asset.name));
+            foreach (FieldInfo f in Engine.SerializedFields(data.GetType()))
+                if (IsArt(f.FieldType) && !f.FieldType.IsAbstract && f.GetValue(data) == null)
+                    f.SetValue(data, Placeholder(f.FieldType, name));
+                else if (f.FieldType.IsClass && !f.FieldType.IsGenericType && Engine.IsSerializableClass(f.FieldType) && f.GetValue(data) is object nested && !(nested is Object))
+                    FillArt(nested, name);
         }
     }
 }
