@@ -33,7 +33,8 @@ namespace Pilgrimage.Player
         }
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
-        /// swipe up|down|left|right, scroll NOTCHES, wait SECONDS, screen (texts, and images by their sprite's name), quit.</summary>
+        /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, images and controls,
+        /// the destination, particles, lights and the sky), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -94,17 +95,51 @@ namespace Pilgrimage.Player
                 case "wait":
                     Engine.RunSeconds(Seconds(argument));
                     break;
+                case "turn":
+                    // A drag across the middle of the screen with the right button held, over ten frames, held
+                    // still a frame before the release: the camera's rotation stick reads it.
+                    var from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+                    Vector2 by = Vector2.right * Seconds(argument);
+                    for (int i = 0; i <= 10; i++)
+                        Input.QueueMouse(from + by * (i / 10f), true, 1);
+                    Input.QueueMouse(from + by, true, 1);
+                    Input.QueueMouse(from + by, false, 1);
+                    Engine.RunFrames(13);
+                    break;
                 case "screen":
                     foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0))
                         Console.WriteLine(Path(text.transform) + ": " + text.text);
-                    foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.enabled && !string.IsNullOrEmpty(i.sprite?.name)))
-                        Console.WriteLine(Path(image.transform) + ": [" + image.sprite.name + "]");
+                    // Images by their sprite's name, raw images by their texture's, and every control even
+                    // without one: a toggle says whether it is on, a bar how full it is.
+                    foreach (GameObject shown in UnityEngine.Object.FindObjectsOfType<Graphic>().Where(g => g.enabled && !(g is Text)).Select(g => g.gameObject)
+                        .Concat(UnityEngine.Object.FindObjectsOfType<Selectable>().Where(s => s.enabled).Select(s => s.gameObject)).Distinct())
+                    {
+                        string name = shown.GetComponent<Image>()?.sprite?.name ?? shown.GetComponent<RawImage>()?.texture?.name;
+                        Toggle toggle = shown.GetComponent<Toggle>();
+                        BarUI bar = shown.GetComponent<BarUI>();
+                        if (string.IsNullOrEmpty(name) && shown.GetComponent<RawImage>() == null && shown.GetComponent<Selectable>() == null && bar == null) continue;
+                        Console.WriteLine(Path(shown.transform) + ": [" + name + "]" + (toggle == null ? "" : toggle.isOn ? " on" : " off")
+                            + (bar == null ? "" : " " + bar.fillAmout.ToString("0%", CultureInfo.InvariantCulture)));
+                    }
+                    // The controlled character's destination along the ways W and D walk it.
+                    if (MoveManager.instance != null && MoveManager.IsControlling && MoveManager.instance.moveDestinationArea.gameObject.activeInHierarchy)
+                    {
+                        Vector3 to = MoveManager.instance.moveDestinationArea.transform.position - MoveManager.GetCurrentCharacterPos;
+                        Console.WriteLine("destination: " + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.up))) + " ahead, "
+                            + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.right))) + " right");
+                    }
+                    // The weather and effects: particles playing, lights on and the sky.
+                    foreach (ParticleSystem particles in UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Where(p => p.isPlaying))
+                        Console.WriteLine(Path(particles.transform) + ": (particles)");
+                    foreach (Light light in UnityEngine.Object.FindObjectsOfType<Light>().Where(l => l.enabled))
+                        Console.WriteLine(Path(light.transform) + ": (light)");
+                    if (RenderSettings.skybox != null) Console.WriteLine("sky: " + RenderSettings.skybox.name);
                     break;
                 case "quit":
                     Application.Quit();
                     break;
                 default:
-                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, scroll <notches>, wait <seconds>, screen, quit");
+                    Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, scroll <notches>, turn <pixels>, wait <seconds>, screen, quit");
                     break;
             }
         }
