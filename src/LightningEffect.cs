@@ -154,10 +154,10 @@ public class LightningEffect : MonoBehaviour
             var itemNickname = toItem;
             point = ItemManager.GetCharacterItemPos(toItemOwner, itemNickname);
         }
-        var lightning = GameObject.Instantiate(instance.worldLightning).GetComponentInChildren<LineRenderer>();
+        var lightning = GameObject.Instantiate(instance.worldLightning).GetComponentInChildren<LineRenderer>(true);
         lightning.transform.position = point;
 
-        lightning.gameObject.SetActive(true);
+        lightning.transform.parent.gameObject.SetActive(true);
         instance.constantLightningSpots.Add(id, lightning);
 
         return lightning;
