@@ -36,7 +36,8 @@ namespace Pilgrimage.Player
         }
 
         /// <summary>A chunk: a root named after it with its ScenarioChunk subclass (or ScenarioChunk),
-        /// its spots and spot arrays laid out from the baked data, and its props.</summary>
+        /// its flat ground on the Terrain layer (where the game's shots aim), its spots and spot arrays
+        /// laid out from the baked data, and its props.</summary>
         static void BuildChunk(MetaChunk meta)
         {
             Type type = typeof(ScenarioChunk).Assembly.GetType(meta.name);
@@ -48,6 +49,9 @@ namespace Pilgrimage.Player
             box.center = meta.boxCenter;
             box.size = meta.size;
             root.AddComponent(type);
+            GameObject ground = Child("Ground", root.transform).gameObject;
+            ground.layer = LayerMask.NameToLayer("Terrain");
+            ground.AddComponent<BoxCollider>().size = new Vector3(meta.size.x, 0f, meta.size.z);
             Transform spots = Child("Spots", root.transform);
             foreach (Spot spot in meta.spots.Values)
             {
