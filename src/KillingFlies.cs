@@ -31,7 +31,9 @@ public class KillingFlies : CharacterAction
 
 			selfForce : 1f / fliesCount,
 			opponentForce : 0f,
+			initialValue : 0f,
 	
+			winValue : 1f,
 			loseValue:-1f,
 
 			onprogress : p => {

@@ -120,7 +120,7 @@ public class TheManna : Stage
     {
         CharacterManager.GestureStart("Miriam", gesture: "TouchGround");
         yield return Waiting(1f);
-        yield return ActionBarController.GameplayActionBar(setActiveChildrenPropNearest: "Mannas", setActiveChildrenPropNearestScenario: "ValleyNorthWest", setActiveChildrenPropNearestNickname: "Miriam", iconId: "CollectManna" );
+        yield return ActionBarController.GameplayActionBar(initialValue: 0f, winValue: 1f, setActiveChildrenPropNearest: "Mannas", setActiveChildrenPropNearestScenario: "ValleyNorthWest", setActiveChildrenPropNearestNickname: "Miriam", iconId: "CollectManna" );
         CharacterManager.GestureStop("Miriam", gesture: "TouchGround");
         yield return Waiting(1f);
     }
