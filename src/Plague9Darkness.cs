@@ -16,8 +16,8 @@ public class Plague9Darkness : Stage
     {
         // Papers are spread over both port chunks, each batch tied to the "Points" id, so the
         // search covers north and south halves alike.
-        ItemManager.GenerateMultipleItems(recipe: "Parchment", point: new Vector3(0, 0, 0), offset: new Vector3(0, 0, 0), spotArray: "Points", spotArrayScenario: "EgyptPortNorth");
-        ItemManager.GenerateMultipleItems(recipe: "Parchment", point: new Vector3(0, 0, 0), offset: new Vector3(0, 0, 0), spotArray: "Points", spotArrayScenario: "EgyptPortSouth");
+        ItemManager.GenerateMultipleItems(recipe: "Parchment", point: new Vector3(0, 0, 0), offset: new Vector3(0, 0, 0), spotArray: "Points", spotArrayScenario: "EgyptPortNorth", interactable: false);
+        ItemManager.GenerateMultipleItems(recipe: "Parchment", point: new Vector3(0, 0, 0), offset: new Vector3(0, 0, 0), spotArray: "Points", spotArrayScenario: "EgyptPortSouth", interactable: false);
 
         CharacterManager.Spawn(recipe: "HebrewManBlack", look: Vector3.left, spotScenario: "EgyptPortNorth", spot: "Entrance");
         // The guard is spawned two units right and three back from the Hebrew, so both
