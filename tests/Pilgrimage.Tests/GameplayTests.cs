@@ -310,5 +310,97 @@ namespace Pilgrimage.Tests
             Assert.False(magnifier.lens.gameObject.activeSelf);
             Assert.False(magnifier.magnifierCamera.enabled);
         }
+
+        // Issue 18: gameplays that hung or could not be won by playing.
+
+        [Fact]
+        public void TapsPartTheSeaWithABoltCopiedFromTheRaysBetweenTwoFlashes()
+        {
+            Play("MosesPartingTheRedSea", "Moses", CharacterManager.Actioning("action", "PartingRedSea"));
+            var bar = ActionBarController.instance;
+            Assert.True(Engine.RunUntil(() => bar.actionButton.gameObject.activeInHierarchy, 300));
+            // The rays are off, as between two flashes, when the second bolt is copied past half.
+            LightningEffect.instance.SetWorld(false);
+            Tap(bar.actionButton, 15);
+            Assert.True(LightningEffect.ExistsConstantLightning("MosesLighting2"));
+            // Both copies are shown, and the rays themselves are not.
+            Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<LineRenderer>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.transform.parent).Distinct().Count());
+
+            Tap(bar.actionButton, 15);
+            Assert.True(Engine.RunUntil(() => done, 600));
+        }
+
+        [Fact]
+        public void ShotsAtTheGroundThrowRocksThatCountTheLocustsTheyHit()
+        {
+            Play("Plague8LocustsAtCity", "Hebrew", StageManager.Executing("Defeating"));
+            var shoot = ShootTargetController.instance;
+            Assert.True(Engine.RunUntil(() => shoot.counter.text == "Insetos 0/20", 300));
+            for (int i = 0; i < 40 && !done; i++)
+            {
+                Input.PressKey(KeyCode.Space);
+                Engine.RunSeconds(0.4f);
+            }
+            Assert.Equal("Insetos 20/20", shoot.counter.text);
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void EachTapSwatsTheNextFlyAndTheLastOneWins()
+        {
+            Play("Plague4Insects", "Hebrew", StageManager.Executing("Defeating"));
+            var bar = ActionBarController.instance;
+            Assert.True(Engine.RunUntil(() => bar.actionButton.gameObject.activeInHierarchy, 300));
+            List<Transform> flies = EffectManager.GetNearestEffect(toNickname: "Hebrew", onlyBaseId: "Flies").GetComponent<FliesSystem>().GetFlies;
+            Tap(bar.actionButton, flies.Count);
+            Engine.RunSeconds(1.5f);
+            Assert.True(done);
+            Assert.All(flies, fly => Assert.False(fly.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void TapsFillTheMannaBarToAWin()
+        {
+            Play("TheManna", "Miriam", StageManager.Executing("Collecting"));
+            var bar = ActionBarController.instance;
+            Assert.True(Engine.RunUntil(() => bar.actionButton.gameObject.activeInHierarchy, 300));
+            Tap(bar.actionButton, 20);
+            Engine.RunSeconds(2.5f);
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void TapsSendTheNearestFlockFlying()
+        {
+            PlayStage("MealFromBirds", () => SwipeController.instance.gameObject.activeSelf);
+            PlaybackManager.instance.skipGameplaySwipe = true;
+            var tasks = CompleteMultipleTasksController.instance;
+            Assert.True(Engine.RunUntil(() => tasks.counter.text == "0/4 Comida", 3000));
+            Walk(CharacterManager.FindCharacter("Miriam"), tasks.targets.First(t => t != null).transform);
+            Input.PressKey(KeyCode.Space);
+            var bar = ActionBarController.instance;
+            Assert.True(Engine.RunUntil(() => bar.actionButton.gameObject.activeInHierarchy, 300));
+            List<Transform> birds = ScenarioManager.GetNearestPropChild("Birds", "ValleyNorthEast").GetChildren();
+            Tap(bar.actionButton, 13);
+            Assert.All(birds, bird => Assert.True(bird.GetComponent<Animator>().GetBool("flying")));
+            Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+        }
+
+        [Fact]
+        public void PapersWalkedOntoAreCollectedByTheTaskAndControlComesBack()
+        {
+            PlayStage("Plague9Darkness", () => CompleteMultipleTasksController.instance.counter.text == "0/6 Papéis");
+            var tasks = CompleteMultipleTasksController.instance;
+            Character hebrew = CharacterManager.FindCharacter("Hebrew");
+            for (int i = 0; i < 6; i++)
+            {
+                Walk(hebrew, tasks.targets.First(t => t != null).transform);
+                Input.PressKey(KeyCode.Space);
+                Engine.RunFrames(2);
+                Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+            }
+            Assert.Equal("6/6 Papéis", tasks.counter.text);
+            Assert.Contains("OnEndGameplay", events);
+        }
     }
 }
