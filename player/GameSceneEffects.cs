@@ -25,7 +25,6 @@ namespace Pilgrimage.Player
             statistics.fpsCounter.gameObject.AddComponent<Text>();
             statistics.performanceCounter.gameObject.AddComponent<Text>();
             var weather = Get<WeatherManager>(game);
-            Child("Bolt", weather.lightningEffect.worldLightning.transform).gameObject.AddComponent<LineRenderer>();
             // Rain and hail fall as particles.
             foreach (Component effect in new Component[] { weather.rainEffect, weather.hailEffect })
                 effect.gameObject.AddComponent<ParticleSystem>();
