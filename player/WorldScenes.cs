@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace Pilgrimage.Player
@@ -18,7 +19,8 @@ namespace Pilgrimage.Player
 
         /// <summary>The props the scripts name in a region or chunk (Resources/Utils/scenario-props.json):
         /// plain objects with a renderer, a path's parts nested; "path:Type" also adds that UnityEngine
-        /// component (a swarm the scripts play as a ParticleSystem).</summary>
+        /// component (a swarm the scripts play as a ParticleSystem); a part written "name@x,z" stands
+        /// at that place of the world (each flock of birds at its task's spot).</summary>
         static void AddProps(Transform parent, string owner)
         {
             if (props == null)
@@ -29,7 +31,11 @@ namespace Pilgrimage.Player
                 string[] path = entry.Split(':');
                 Transform t = parent;
                 foreach (string part in path[0].Split('/'))
-                    t = t.Find(part) ?? Child(part, t);
+                {
+                    string[] placed = part.Split('@', ',');
+                    t = t.Find(placed[0]) ?? Child(placed[0], t);
+                    if (placed.Length == 3) t.position = new Vector3(float.Parse(placed[1], CultureInfo.InvariantCulture), 0f, float.Parse(placed[2], CultureInfo.InvariantCulture));
+                }
                 if (path.Length > 1) t.gameObject.AddComponent(typeof(Component).Assembly.GetType("UnityEngine." + path[1]));
                 if (t.GetComponent<Renderer>() == null) t.gameObject.AddComponent<MeshRenderer>();
             }

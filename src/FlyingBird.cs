@@ -17,7 +17,7 @@ public class FlyingBird : CharacterAction {
         string nearestPropChild = hash.Get("nearestPropChild", string.Empty);
         string nearestPropChildScenario = hash.Get("nearestPropChildScenario", string.Empty);
 
-        var birdContainer = ScenarioManager.GetNearestPropChild(nearestPropChild,nearestPropChildScenario);
+        var birdContainer = ScenarioManager.GetNearestPropChild(nearestPropChild,nearestPropChildScenario, useCurrentMovePlayerPos: true);
 
 
         // Fast mode scales the flight time.

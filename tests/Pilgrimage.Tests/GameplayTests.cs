@@ -370,20 +370,25 @@ namespace Pilgrimage.Tests
         }
 
         [Fact]
-        public void TapsSendTheNearestFlockFlying()
+        public void TapsSendTheFlockNearestMiriamFlyingAtEachOfTheFour()
         {
             PlayStage("MealFromBirds", () => SwipeController.instance.gameObject.activeSelf);
             PlaybackManager.instance.skipGameplaySwipe = true;
             var tasks = CompleteMultipleTasksController.instance;
             Assert.True(Engine.RunUntil(() => tasks.counter.text == "0/4 Comida", 3000));
-            Walk(CharacterManager.FindCharacter("Miriam"), tasks.targets.First(t => t != null).transform);
-            Input.PressKey(KeyCode.Space);
+            Character miriam = CharacterManager.FindCharacter("Miriam");
             var bar = ActionBarController.instance;
-            Assert.True(Engine.RunUntil(() => bar.actionButton.gameObject.activeInHierarchy, 300));
-            List<Transform> birds = ScenarioManager.GetNearestPropChild("Birds", "ValleyNorthEast").GetChildren();
-            Tap(bar.actionButton, 13);
-            Assert.All(birds, bird => Assert.True(bird.GetComponent<Animator>().GetBool("flying")));
-            Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+            for (int i = 0; i < 4; i++)
+            {
+                Walk(miriam, tasks.targets.First(t => t != null).transform);
+                Input.PressKey(KeyCode.Space);
+                Assert.True(Engine.RunUntil(() => bar.actionButton.gameObject.activeInHierarchy, 300));
+                List<Transform> birds = ScenarioManager.GetNearestPropChild("Birds", "ValleyNorthEast", miriam.transform.position).GetChildren();
+                Tap(bar.actionButton, 13);
+                Assert.All(birds, bird => Assert.True(bird.GetComponent<Animator>().GetBool("flying")));
+                Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+            }
+            Assert.Equal("4/4 Comida", tasks.counter.text);
         }
 
         [Fact]
