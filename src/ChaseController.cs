@@ -53,8 +53,7 @@ public class ChaseController : MonoBehaviour {
 
 				MoveManager.MoveThem(nickname: chasersNickname, spotScenario: spotScenarioChaserEnd, spot: spotChaserEnd, randomOffsetRange: randomOffsetRangeMaxChaserEnd);
 
-				// The player's start spot is looked up in spotScenarioEnd, not spotScenarioStart.
-				MoveManager.SetCharacterPosRot(nickname, "", null, "", "", null, null, "", "", null, new Vector3(), new Vector3(), new Vector3(), 1f, new Vector3(), new Vector3(), "", spotStart, spotScenarioEnd, "", "", "", false, new Vector3(), 0f, 0f, null, false, false);
+				MoveManager.SetCharacterPosRot(nickname, "", null, "", "", null, null, "", "", null, new Vector3(), new Vector3(), new Vector3(), 1f, new Vector3(), new Vector3(), "", spotStart, spotScenarioStart, "", "", "", false, new Vector3(), 0f, 0f, null, false, false);
 			},
 			onrestartcoroutine, null, -1 , -1
 		);

@@ -310,5 +310,26 @@ namespace Pilgrimage.Tests
             Assert.False(magnifier.lens.gameObject.activeSelf);
             Assert.False(magnifier.magnifierCamera.enabled);
         }
+
+        [Fact]
+        public void TheGuardsCatchMosesStandingStillAndRunningToTheFarShoreEscapesThem()
+        {
+            PlayStage("EgyptiansArrivingAtRedSea", () => CharacterManager.FindCharacter("Guard_0") != null);
+            PlaybackManager.instance.skipMove = PlaybackManager.instance.skipMoving = false;
+            Assert.True(Engine.RunUntil(() => events.Contains("OnStartGameplay"), 3000));
+            Character moses = CharacterManager.FindCharacter("Moses");
+            Vector3 start = moses.transform.position;
+            Engine.RunSeconds(2.5f);
+            Assert.False(TryAgain.IsShowing);
+            Assert.True(Engine.RunUntil(() => TryAgain.IsShowing, 300));
+            Assert.Equal("Os Egípicios Alcançaram os hebreus", TryAgain.tryAgainText.text);
+
+            Click(TryAgain.tryAgainButton);
+            Assert.Equal(start, moses.transform.position);
+            Input.PressKey(KeyCode.W, 600);
+            Input.PressKey(KeyCode.D, 600);
+            Assert.True(Engine.RunUntil(() => events.Contains("OnEndGameplay"), 600));
+            Assert.False(TryAgain.IsShowing);
+        }
     }
 }
