@@ -5,7 +5,7 @@
 // (SendMessage, no receiver required) and destroys itself when it ends. A new tween of the same kind
 // on the same object replaces the one still running there.
 // Hash keys read: name, time, speed (time = distance / speed, wins over time), delay, easetype
-// (EaseType or its name; easeOutExpo when absent), looptype (LoopType or its name), islocal,
+// (EaseType or its name; easeOutExpo when absent), looptype (LoopType or its name), islocal, space,
 // orienttopath, ignoretimescale, position, path, amount, rotation, scale, looktarget, axis, from, to,
 // oncomplete, oncompletetarget, onupdate, onupdatetarget. "time" is 1 when neither time nor speed is
 // given; a time of 0 or less ends the tween at its first frame.
@@ -29,6 +29,7 @@ public class iTween : MonoBehaviour
     Kind kind;
     float time = 1f, speed, delay;
     bool hasSpeed, isLocal, orientToPath, ignoreTimeScale;
+    Space space = Space.Self;
     EaseType easeType = EaseType.easeOutExpo;
     LoopType loopType = LoopType.none;
     string onComplete, onUpdate;
@@ -78,7 +79,7 @@ public class iTween : MonoBehaviour
         MoveAdd(target, Hash("amount", amount, "time", time));
     }
 
-    /// <summary>Moves by "amount" in world space (in the parent's space with "islocal").</summary>
+    /// <summary>Moves by "amount" in the object's own space as it starts (in world space with "space" Space.World).</summary>
     public static void MoveAdd(GameObject target, Hashtable args)
     {
         Launch(target, args, Kind.MoveAdd);
@@ -163,6 +164,7 @@ public class iTween : MonoBehaviour
                 case "easetype": easeType = value is string easeName ? (EaseType)Enum.Parse(typeof(EaseType), easeName) : (EaseType)value; break;
                 case "looptype": loopType = value is string loopName ? (LoopType)Enum.Parse(typeof(LoopType), loopName) : (LoopType)value; break;
                 case "islocal": isLocal = (bool)value; break;
+                case "space": space = (Space)value; break;
                 case "orienttopath": orientToPath = (bool)value; break;
                 case "ignoretimescale": ignoreTimeScale = (bool)value; break;
                 case "position":
@@ -236,6 +238,7 @@ public class iTween : MonoBehaviour
     {
         Transform t = transform;
         float distance = 0f;
+        if (kind == Kind.MoveAdd && space == Space.Self) amount = t.TransformDirection(amount);
         switch (kind)
         {
             case Kind.MoveTo:
@@ -298,8 +301,7 @@ public class iTween : MonoBehaviour
                 Orient(t.position - before);
                 break;
             case Kind.MoveAdd:
-                if (isLocal) t.localPosition += amount * step;
-                else t.position += amount * step;
+                t.position += amount * step;
                 Orient(amount * step);
                 break;
             case Kind.RotateTo:

@@ -277,7 +277,7 @@ namespace Pilgrimage.Tests
         [Fact]
         public void TheArrowKeysSteerTheBabyDownTheRiverToItsEnd()
         {
-            PlayStage("MosesAtRiver", () => GameplayManager.Get<DirectionController>().gameObject.activeSelf);
+            PlayRiver();
             int before = events.Count;
             var direction = GameplayManager.Get<DirectionController>();
             for (int i = 0; i < 7; i++)
@@ -309,6 +309,36 @@ namespace Pilgrimage.Tests
             Engine.RunSeconds(0.5f);
             Assert.False(magnifier.lens.gameObject.activeSelf);
             Assert.False(magnifier.magnifierCamera.enabled);
+        }
+
+        /// <summary>The river ride as the stage starts it, its wait played out: the basket has drifted
+        /// out and turned downstream before the player steers.</summary>
+        void PlayRiver()
+        {
+            PlayStage("MosesAtRiver", () => CharacterManager.FindCharacter("Miriam") != null);
+            PlaybackManager.instance.skipWaiting = false;
+            Assert.True(Engine.RunUntil(() => GameplayManager.Get<DirectionController>().gameObject.activeSelf, 1000));
+        }
+
+        [Fact]
+        public void SteeringTheBabyIntoAnAlligatorLosesAndTheRetryStartsTheRideOver()
+        {
+            PlayRiver();
+            Character baby = CharacterManager.FindCharacter("Baby");
+            Vector3 start = baby.transform.position;
+            for (int i = 0; i < 3; i++)
+            {
+                Input.PressKey(KeyCode.LeftArrow);
+                Engine.RunSeconds(0.3f);
+            }
+            Assert.Equal(start.z - 9f, baby.transform.position.z, 1);
+            Assert.True(Engine.RunUntil(() => TryAgain.IsShowing, 300));
+            Assert.Equal("Jacaré Pegou o Bebê.", TryAgain.tryAgainText.text);
+
+            Click(TryAgain.tryAgainButton);
+            Engine.RunSeconds(0.5f);
+            Assert.False(TryAgain.IsShowing);
+            Assert.Equal(start.z, baby.transform.position.z, 1);
         }
 
         [Fact]
