@@ -277,7 +277,7 @@ namespace Pilgrimage.Tests
         [Fact]
         public void TheArrowKeysSteerTheBabyDownTheRiverToItsEnd()
         {
-            PlayStage("MosesAtRiver", () => GameplayManager.Get<DirectionController>().gameObject.activeSelf);
+            PlayRiver();
             int before = events.Count;
             var direction = GameplayManager.Get<DirectionController>();
             for (int i = 0; i < 7; i++)
@@ -311,7 +311,7 @@ namespace Pilgrimage.Tests
             Assert.False(magnifier.magnifierCamera.enabled);
         }
 
-        // Issue 18: gameplays that hung or could not be won by playing.
+        // Gameplays that hung, or could not be won or lost by playing.
 
         [Fact]
         public void TapsPartTheSeaWithABoltCopiedFromTheRaysBetweenTwoFlashes()
@@ -406,6 +406,57 @@ namespace Pilgrimage.Tests
             }
             Assert.Equal("6/6 Papéis", tasks.counter.text);
             Assert.Contains("OnEndGameplay", events);
+        }
+
+        /// <summary>The river ride as the stage starts it, its wait played out: the basket has drifted
+        /// out and turned downstream before the player steers.</summary>
+        void PlayRiver()
+        {
+            PlayStage("MosesAtRiver", () => CharacterManager.FindCharacter("Miriam") != null);
+            PlaybackManager.instance.skipWaiting = false;
+            Assert.True(Engine.RunUntil(() => GameplayManager.Get<DirectionController>().gameObject.activeSelf, 1000));
+        }
+
+        [Fact]
+        public void SteeringTheBabyIntoAnAlligatorLosesAndTheRetryStartsTheRideOver()
+        {
+            PlayRiver();
+            Character baby = CharacterManager.FindCharacter("Baby");
+            Vector3 start = baby.transform.position;
+            for (int i = 0; i < 3; i++)
+            {
+                Input.PressKey(KeyCode.LeftArrow);
+                Engine.RunSeconds(0.3f);
+            }
+            Assert.Equal(start.z - 9f, baby.transform.position.z, 1);
+            Assert.True(Engine.RunUntil(() => TryAgain.IsShowing, 300));
+            Assert.Equal("Jacaré Pegou o Bebê.", TryAgain.tryAgainText.text);
+
+            Click(TryAgain.tryAgainButton);
+            Engine.RunSeconds(0.5f);
+            Assert.False(TryAgain.IsShowing);
+            Assert.Equal(start.z, baby.transform.position.z, 1);
+        }
+
+        [Fact]
+        public void TheGuardsCatchMosesStandingStillAndRunningToTheFarShoreEscapesThem()
+        {
+            PlayStage("EgyptiansArrivingAtRedSea", () => CharacterManager.FindCharacter("Guard_0") != null);
+            PlaybackManager.instance.skipMove = PlaybackManager.instance.skipMoving = false;
+            Assert.True(Engine.RunUntil(() => events.Contains("OnStartGameplay"), 3000));
+            Character moses = CharacterManager.FindCharacter("Moses");
+            Vector3 start = moses.transform.position;
+            Engine.RunSeconds(2.5f);
+            Assert.False(TryAgain.IsShowing);
+            Assert.True(Engine.RunUntil(() => TryAgain.IsShowing, 300));
+            Assert.Equal("Os Egípicios Alcançaram os hebreus", TryAgain.tryAgainText.text);
+
+            Click(TryAgain.tryAgainButton);
+            Assert.Equal(start, moses.transform.position);
+            Input.PressKey(KeyCode.W, 600);
+            Input.PressKey(KeyCode.D, 600);
+            Assert.True(Engine.RunUntil(() => events.Contains("OnEndGameplay"), 600));
+            Assert.False(TryAgain.IsShowing);
         }
     }
 }
