@@ -9,7 +9,7 @@ public class ArrowAnimation : MonoBehaviour
     // Use this for initialization
     void Start() {
 
-        // Moves by direction in world space over time seconds, then ping-pongs back and forth
+        // Moves by direction in its own space over time seconds, then ping-pongs back and forth
         // without end.
         iTween.MoveAdd(
             gameObject,
