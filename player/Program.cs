@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -34,7 +35,7 @@ namespace Pilgrimage.Player
 
         /// <summary>key KEYCODE [seconds], click PATH (name#n: the n-th child of that name), drag PATH PATH,
         /// swipe up|down|left|right, scroll NOTCHES, turn PIXELS, wait SECONDS, screen (texts, images and controls,
-        /// the destination, particles, lights and the sky), quit.</summary>
+        /// the destination and the map markers' places, particles, lights and the sky), quit.</summary>
         public static void Run(string command)
         {
             string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -107,6 +108,19 @@ namespace Pilgrimage.Player
                     Engine.RunFrames(13);
                     break;
                 case "screen":
+                    // The world points that map markers stand for, while a character is controlled: a minimap
+                    // icon's marker and a world-view location's target.
+                    var marked = new Dictionary<GameObject, Vector3>();
+                    if (MoveManager.instance != null && MoveManager.IsControlling)
+                    {
+                        foreach (MapMarker marker in UnityEngine.Object.FindObjectsOfType<MapMarker>())
+                        {
+                            Transform icon = UnityEngine.Object.FindObjectOfType<MapCanvasController>()?.transform.Find(marker.name + " icon");
+                            if (icon != null) marked[icon.gameObject] = marker.transform.position;
+                        }
+                        foreach (WorldViewLocationUI location in UnityEngine.Object.FindObjectsOfType<WorldViewLocationUI>())
+                            marked[location.image.gameObject] = location.target.position;
+                    }
                     foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && t.text.Length > 0))
                         Console.WriteLine(Path(text.transform) + ": " + text.text);
                     // Images by their sprite's name, raw images by their texture's, and every control even
@@ -119,15 +133,12 @@ namespace Pilgrimage.Player
                         BarUI bar = shown.GetComponent<BarUI>();
                         if (string.IsNullOrEmpty(name) && shown.GetComponent<RawImage>() == null && shown.GetComponent<Selectable>() == null && bar == null) continue;
                         Console.WriteLine(Path(shown.transform) + ": [" + name + "]" + (toggle == null ? "" : toggle.isOn ? " on" : " off")
-                            + (bar == null ? "" : " " + bar.fillAmout.ToString("0%", CultureInfo.InvariantCulture)));
+                            + (bar == null ? "" : " " + bar.fillAmout.ToString("0%", CultureInfo.InvariantCulture))
+                            + (marked.TryGetValue(shown, out Vector3 point) ? " " + FromCharacter(point) : ""));
                     }
-                    // The controlled character's destination along the ways W and D walk it.
+                    // The controlled character's destination.
                     if (MoveManager.instance != null && MoveManager.IsControlling && MoveManager.instance.moveDestinationArea.gameObject.activeInHierarchy)
-                    {
-                        Vector3 to = MoveManager.instance.moveDestinationArea.transform.position - MoveManager.GetCurrentCharacterPos;
-                        Console.WriteLine("destination: " + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.up))) + " ahead, "
-                            + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.right))) + " right");
-                    }
+                        Console.WriteLine("destination: " + FromCharacter(MoveManager.instance.moveDestinationArea.transform.position));
                     // The weather and effects: particles playing, lights on and the sky.
                     foreach (ParticleSystem particles in UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Where(p => p.isPlaying))
                         Console.WriteLine(Path(particles.transform) + ": (particles)");
@@ -142,6 +153,14 @@ namespace Pilgrimage.Player
                     Console.WriteLine("commands: key <KeyCode> [seconds], click <object path>, drag <object path> <object path>, swipe <up|down|left|right>, scroll <notches>, turn <pixels>, wait <seconds>, screen, quit");
                     break;
             }
+        }
+
+        /// <summary>Where a world point lies from the controlled character, in whole metres along the ways W and D walk it.</summary>
+        static string FromCharacter(Vector3 point)
+        {
+            Vector3 to = point - MoveManager.GetCurrentCharacterPos;
+            return Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.up))) + " ahead, "
+                + Mathf.RoundToInt(Vector3.Dot(to, CameraManager.CalculateMove(Vector2.right))) + " right";
         }
 
         static float Seconds(string s) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : 0f;

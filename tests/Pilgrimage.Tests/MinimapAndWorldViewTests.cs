@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Pilgrimage.Player;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -9,8 +12,8 @@ namespace Pilgrimage.Tests
 {
     /// <summary>
     /// J11: while a character walks, the minimap shows the destination's marker where it lies from
-    /// the character, and the world view opens with the markers of the walk and closes again; a
-    /// stage's map shows its Location.
+    /// the character, and the world view opens with the markers of the walk and closes again; the
+    /// player's screen tells where each marker stands; a stage's map shows its Location.
     /// </summary>
     public class MinimapAndWorldViewTests : GameWorldTest
     {
@@ -50,6 +53,29 @@ namespace Pilgrimage.Tests
             EventSystem.Click(GameObject.Find("Game/MinimapManager/MobileUI/hideMinimap"));
             Engine.RunSeconds(0.6f);
             Assert.False(MinimapManager.instance.minimap.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheScreenTellsWhereTheMinimapsAndTheWorldViewsMarkersStand()
+        {
+            string[] Screen(string command)
+            {
+                Program.Run(command);
+                Program.Run("wait 1.5");
+                var output = new StringWriter();
+                TextWriter console = Console.Out;
+                Console.SetOut(output);
+                Program.Run("screen");
+                Console.SetOut(console);
+                return output.ToString().Split('\n');
+            }
+
+            ControlPitra();
+            string[] minimap = Screen("click Game/MinimapManager/MobileUI/showMinimap");
+            string where = minimap.Single(l => l.StartsWith("destination: ")).Substring("destination: ".Length);
+            Assert.Contains("Game/MinimapManager/MobileUI/MiniMap/Destination icon: [Destination] " + where, minimap);
+            string[] worldView = Screen("click Game/MinimapManager/MobileUI/worldViewButton");
+            Assert.Contains(worldView, l => l.Contains("/Locations/WorldViewLocationTarget_id_") && l.EndsWith("] " + where));
         }
 
         [Fact]
