@@ -81,7 +81,7 @@ public class CampingForTabernacle : Stage
                                                         "Moses", "Vamos ao trabalho" , "Lets Work!" }); 
         // Moses walks to Miriam's spawn point (5 units left), the only position move in this stage
         // that is not instant.
-        yield return MoveManager.Moving(nickname:"Moses", point:Vector3.left*5, instant:false);
+        yield return MoveManager.Moving(nickname:"Moses", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:Vector3.left*5, instant:false);
         yield return DialogManager.Saying(nickname:"Moses", bra:"Preciso coletar os itens necessários com os levitas." , usa:"I need to collect the necessary itens with the levitas.");
 
         // Hands control to the player: Moses walks to the tent named Levi3, and the prompt is

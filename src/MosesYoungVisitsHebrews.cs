@@ -17,8 +17,8 @@ public class MosesYoungVisitsHebrews : Stage {
             Characters
         \***************/
             CharacterManager.Spawn (recipe:"MosesYoung", look:new Vector3(0,0,-1), offset:new Vector3(0,0,-1)*30, spot:"ToPharaohPalace", spotScenario: "PharaohHall");
-            // Pitra has no position, so it comes from Spawn; her later moves take her along -Z to
-            // 20 and then 8, nearer the origin each time.
+            // Pitra has no position, so it comes from Spawn; her later moves take her along -Z from
+            // that spot to 20 and then 8.
             CharacterManager.Spawn (recipe:"Pitra", look:new Vector3(0,0,-1), spot:"ToPharaohPalace", spotScenario: "PharaohHall");
         
         // The short yield lets the spawns settle before Staging starts.
@@ -29,9 +29,9 @@ public class MosesYoungVisitsHebrews : Stage {
         /***************\
             Movements
         \***************/
-            yield return MoveManager.Moving (point: new Vector3 (0, 0, -1) * 30, nickname:"Moses");
+            yield return MoveManager.Moving (spot:"ToPharaohPalace", spotScenario: "PharaohHall", offset: new Vector3 (0, 0, -1) * 30, nickname:"Moses");
             // With wait false, Pitra walks while her first line is spoken.
-            MoveManager.Move (point: new Vector3 (0, 0, -1) * 20, nickname:"Pitra");
+            MoveManager.Move (spot:"ToPharaohPalace", spotScenario: "PharaohHall", offset: new Vector3 (0, 0, -1) * 20, nickname:"Pitra");
         
         /***************\
             dialog1
@@ -44,7 +44,7 @@ public class MosesYoungVisitsHebrews : Stage {
             
         // He turns to +Z, toward Pitra, before she speaks.
         yield return MoveManager.Looking(nickname:"Moses", dir:new Vector3(0,0,1));
-        MoveManager.Move (point: new Vector3 (0, 0, -1) * 8, nickname:"Pitra");
+        MoveManager.Move (spot:"ToPharaohPalace", spotScenario: "PharaohHall", offset: new Vector3 (0, 0, -1) * 8, nickname:"Pitra");
 
         /***************\
             dialog2

@@ -53,7 +53,7 @@ public class WelcomeToCityOfMarah : Stage {
 
 		// Not awaited, so the 3 second wait below starts the dialog while the walk is still
 		// running.
-		MoveManager.MoveThem(nicknames: init_characters, point: Vector3.forward * 15f, randomOffsetRange: 0f);
+		MoveManager.MoveThem(nicknames: init_characters, toChunkPosition: "MarahCityEntrance", offset: Vector3.forward * 15f, randomOffsetRange: 0f);
 
 		yield return Waiting(3f);
 
@@ -68,9 +68,9 @@ public class WelcomeToCityOfMarah : Stage {
 
 		MoveManager.Look(nickname: "Wanderer",toNickname: "Joshua");
 
-		// Moves the other three leaders to Vector3.right * 120, not awaited, during the dialog
-		// that follows.
-		MoveManager.MoveThem(nicknames: new string[] { "Moses", "Aarao", "Miriam" }, point: Vector3.right * 120);
+		// Moves the other three leaders 120 right of the chunk position, not awaited, during the
+		// dialog that follows.
+		MoveManager.MoveThem(nicknames: new string[] { "Moses", "Aarao", "Miriam" }, toChunkPosition: "MarahCityEntrance", offset: Vector3.right * 120);
 
 		yield return DialogManager.SayingSequence(new string[] { "Joshua", "Olá! que lugar é esse? onde posso achar água?", "Hi! What place is this? Where I can get water?", "Wanderer", "Bem vindo a Cidade de Mara!", "Welcome to Marah City!", "Wanderer", "Tem um poço aqui e um lago ao lado", "There is a well here and a lake near", "Joshua", "Obrigado", "Thank you!" });
 

@@ -61,5 +61,13 @@ namespace Pilgrimage.Tests
             Assert.Equal(new[] { "OnStartTalk", "OnDialogStart", "OnDialogEnd", "OnDialogStart", "OnDialogEnd", "OnDialogStart", "OnDialogEnd", "OnEndTalk" },
                 events.FindAll(e => e.Contains("Talk") || e.StartsWith("OnDialog")));
         }
+
+        [Fact]
+        public void PitrasFirstLineIn0109ComesWithinSecondsOfTheStagesStart()
+        {
+            Play(0, 8);
+            Assert.True(Engine.RunUntil(() => StageManager.instance.currentStageInstance is MosesYoungVisitsHebrews, 300));
+            Assert.True(Engine.RunUntil(() => DialogManager.instance.dialogSubtitle.text.text == "<b>Pitra</b>: Filho!", 150));
+        }
     }
 }
