@@ -111,11 +111,13 @@ namespace Pilgrimage.Player
                     // The world points that map markers stand for, while a character is controlled: a minimap
                     // icon's marker and a world-view location's target.
                     var marked = new Dictionary<GameObject, Vector3>();
-                    if (MoveManager.instance != null && MoveManager.IsControlling)
+                    bool controlling = MoveManager.instance != null && MoveManager.IsControlling;
+                    if (controlling)
                     {
+                        Transform map = UnityEngine.Object.FindObjectOfType<MapCanvasController>()?.transform;
                         foreach (MapMarker marker in UnityEngine.Object.FindObjectsOfType<MapMarker>())
                         {
-                            Transform icon = UnityEngine.Object.FindObjectOfType<MapCanvasController>()?.transform.Find(marker.name + " icon");
+                            Transform icon = map?.Find(marker.name + " icon");
                             if (icon != null) marked[icon.gameObject] = marker.transform.position;
                         }
                         foreach (WorldViewLocationUI location in UnityEngine.Object.FindObjectsOfType<WorldViewLocationUI>())
@@ -137,7 +139,7 @@ namespace Pilgrimage.Player
                             + (marked.TryGetValue(shown, out Vector3 point) ? " " + FromCharacter(point) : ""));
                     }
                     // The controlled character's destination.
-                    if (MoveManager.instance != null && MoveManager.IsControlling && MoveManager.instance.moveDestinationArea.gameObject.activeInHierarchy)
+                    if (controlling && MoveManager.instance.moveDestinationArea.gameObject.activeInHierarchy)
                         Console.WriteLine("destination: " + FromCharacter(MoveManager.instance.moveDestinationArea.transform.position));
                     // The weather and effects: particles playing, lights on and the sky.
                     foreach (ParticleSystem particles in UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Where(p => p.isPlaying))

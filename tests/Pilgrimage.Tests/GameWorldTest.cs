@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Pilgrimage.Player;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -29,6 +31,17 @@ namespace Pilgrimage.Tests
             ScenarioManager.LoadScenario("PharaohPalace", true);
             Engine.RunSeconds(0.5f);
             return CharacterManager.Spawn(recipe: "Pitra", spot: "FarPharaoh", spotScenario: "PharaohPalace");
+        }
+
+        /// <summary>The player's screen command's lines.</summary>
+        protected static string[] ScreenLines()
+        {
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            Program.Run("screen");
+            Console.SetOut(console);
+            return output.ToString().Split('\n');
         }
 
         protected static Character ControlPitra() => Control(SpawnPitra());

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Pilgrimage.Player;
 using UnityEngine;
@@ -62,12 +60,7 @@ namespace Pilgrimage.Tests
             {
                 Program.Run(command);
                 Program.Run("wait 1.5");
-                var output = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(output);
-                Program.Run("screen");
-                Console.SetOut(console);
-                return output.ToString().Split('\n');
+                return ScreenLines();
             }
 
             ControlPitra();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Pilgrimage.Player;
 using UnityEngine;
@@ -49,13 +48,8 @@ namespace Pilgrimage.Tests
             ControlPitra();
             for (int step = 0; step < 20 && MoveManager.IsControlling; step++)
             {
-                var output = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(output);
-                Program.Run("screen");
-                Console.SetOut(console);
                 // destination: A ahead, B right
-                string[] line = output.ToString().Split('\n').Single(l => l.StartsWith("destination: ")).Split(' ');
+                string[] line = ScreenLines().Single(l => l.StartsWith("destination: ")).Split(' ');
                 int ahead = int.Parse(line[1]), right = int.Parse(line[3]);
                 Program.Run("key " + (Math.Abs(ahead) > Math.Abs(right) ? (ahead > 0 ? "W" : "S") : (right > 0 ? "D" : "A")) + " 0.5");
             }
