@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Events;
 
 public class ActionBarController : MonoBehaviour {
 
@@ -76,10 +77,10 @@ public class ActionBarController : MonoBehaviour {
 		instance.gameObject.SetActive(true);
 
 		float currentValue = initialValue;
-		// A listener is added on every run and never removed here, so later runs also fire earlier
-		// closures on each tap.
+		// A listener is added for this run and removed once the gameplay ends.
+		UnityAction onTap;
 		instance.actionButton.onClick.AddListener(
-			() => {
+			onTap = () => {
 				currentValue += selfForce;
 				AnimUtils.AnimateFocus(instance.actionButton, 0.5f, 0.2f);
 				SoundManager.PlayAudio("Confirm");
@@ -159,6 +160,8 @@ public class ActionBarController : MonoBehaviour {
 			}, 
 			timeToWin, timeToLose
 		);
+
+		instance.actionButton.onClick.RemoveListener(onTap);
 
 		// The end value is shown only when that condition was enabled, which is when its value is
 		// not -1.
