@@ -116,7 +116,7 @@ public static class AudioSourceUtils
         bool startPlayingOnStart = true,
         Action onEnd = null)
     {
-        yield return FadingAudio(audioSource, duration, audioSource.volume, end, stopPlayingOnComplete, startPlayingOnStart);
+        yield return FadingAudio(audioSource, duration, audioSource.volume, end, stopPlayingOnComplete, startPlayingOnStart, onEnd);
     }
 
     public static IEnumerator FadingAudioOut(
@@ -128,7 +128,7 @@ public static class AudioSourceUtils
         Action onEnd = null,
         bool realtime = false)
     {
-        yield return FadingAudio(audioSource, duration, audioSource.volume, end, stopPlayingOnComplete, startPlayingOnStart, null, realtime);
+        yield return FadingAudio(audioSource, duration, audioSource.volume, end, stopPlayingOnComplete, startPlayingOnStart, onEnd, realtime);
     }
 
     /// <summary>
