@@ -219,10 +219,10 @@ public class AvoidObstaclesController : MonoBehaviour {
 			Destroy(ta.gameObject);
 		}
 		
-		// Character target Transforms are in this list too, so they are destroyed as well; only
-		// null entries are skipped.
+		// Only the spawned point markers are destroyed; character targets are kept, and null
+		// entries are skipped.
 		foreach(Transform t in targets) {
-			if(t != null)
+			if(t != null && points != null)
 				Destroy(t.gameObject);
 		}
 

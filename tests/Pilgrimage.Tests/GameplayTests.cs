@@ -269,6 +269,10 @@ namespace Pilgrimage.Tests
             Engine.RunSeconds(0.5f);
             Assert.Equal(start, pharaoh.transform.position);
             Walk(pharaoh, CharacterManager.FindCharacter("Guard_0").transform);
+            // The frogs the Pharaoh dodged are still there once the escape ends.
+            Assert.True(Engine.RunUntil(() => !AvoidObstaclesController.instance.gameObject.activeSelf, 30));
+            Engine.Frame();
+            Assert.True(CharacterManager.FindCharacter("Frog_1") != null);
             Engine.RunSeconds(1f);
             Assert.False(AvoidObstaclesController.instance.gameObject.activeSelf);
             Assert.Contains("OnEndGameplay", events.Skip(before));
