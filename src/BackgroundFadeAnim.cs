@@ -43,7 +43,7 @@ public class BackgroundFadeAnim : MonoBehaviour {
 
             yield return new WaitForSeconds(durationTime);
             index++;
-            if (index >= sprites.Count - 2)
+            if (index >= sprites.Count - 1)
             {
                 index = 0;
             }
