@@ -133,11 +133,11 @@ public class CameraManager : Singleton<CameraManager> {
         move.y = 0;
         move.Normalize();
 
-        // Converts a world move back to camera-relative input; the camera's y axis stands in for
+        // Converts a world move back to camera-relative input; the camera's z axis stands in for
         // forward, so pitch affects the result.
         Vector3 inputTemp = GetCam.transform.InverseTransformDirection(move);
         input.x = inputTemp.x;
-        input.y = inputTemp.y;
+        input.y = inputTemp.z;
         input.Normalize();
 
         return input;
@@ -236,8 +236,8 @@ public class CameraManager : Singleton<CameraManager> {
         if (ev == "OnWorldViewStart"){
             wasShowingUIBeforeWorldview = CameraUI.instance.IsShowingUI;
             if(wasShowingUIBeforeWorldview)
-                myCamera.gameObject.SetActive(false);
-            CameraUI.instance.HideMobileUI(0.5f);
+                CameraUI.instance.HideMobileUI(0.5f);
+            myCamera.gameObject.SetActive(false);
             CameraZoom.instance.allowZoom = false;
         }
         if (ev == "OnWorldViewEnd"){
@@ -312,13 +312,13 @@ public class CameraManager : Singleton<CameraManager> {
     }
 
     void FocusCameraOnSpeakerThirdPerson(){
-        if(!focusCameraOnDialogThirdPerson)
-            return;
-
         // Smoothing is saved before the early return so OnDialogEnd always restores sensible
         // values.
         camRotLerpBeforeTalk = CameraFollow.instance.lerpRotation;
         camPosLerpBeforeTalk = CameraFollow.instance.lerpPosition;
+
+        if(!focusCameraOnDialogThirdPerson)
+            return;
 
         // No refocus when the speaker is the character already being controlled.
         if(MoveManager.IsControlling && DialogManager.instance.currentSpeaker == MoveManager.instance.currentCharacter.transform){
