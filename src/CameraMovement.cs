@@ -274,9 +274,8 @@ public class CameraMovement : MonoBehaviour
 
         if (speed == -1||time == 0)
         {
-            // If a speed was given with time -1, the -1 is passed to iTween as the time as it
-            // stands.
-            rotateHash.Add("time", time);
+            // A time of -1 becomes 0, which means an instant turn.
+            rotateHash.Add("time", time == -1 ? 0 : time);
         }
         else
         {
