@@ -249,10 +249,10 @@ public class CharacterManager : Singleton<CharacterManager> {
             returning.RemoveAll(c => c.chunkParent != filterByChunkParent);
         }
 
-        // A range is only taken when the count differs from the start, so the defaults (0, 0)
+        // A range is only taken when the start or count is non-zero, so the defaults (0, 0)
         // return everything. With start 2 and count 3 the result is elements 2, 3 and 4; a start
         // or count past the end throws from GetRange.
-        if(getRangeCount != getRangeStart) {
+        if(getRangeStart != 0 || getRangeCount != 0) {
 
             returning = returning.GetRange(getRangeStart, getRangeCount);
         }
@@ -329,8 +329,12 @@ public class CharacterManager : Singleton<CharacterManager> {
        List<TextAsset> recipes = Resources.LoadAll<TextAsset>("Characters/").ToList();
 
         // This is a substring test, so "Cop" also matches "Cop2" and "SuperCop". If nothing
-        // matches, the random pick has nothing to return before its name is read.
+        // matches, null is returned.
         recipes.RemoveAll(r => !r.name.Contains(baseName));
+
+        if (recipes.Count == 0) {
+            return null;
+        }
     
        TextAsset found =  recipes.GetRandomElement();
 
@@ -740,9 +744,8 @@ public class CharacterManager : Singleton<CharacterManager> {
                 character.animator.speed *= speedMultiplier;
             }
 
-            // The single-character path sets "IsMirrored", while the list path and every reset use
-            // "IsMirror".
-            character.animator.SetBool("IsMirrored", mirrored);
+            // The single-character path, the list path and every reset use "IsMirror".
+            character.animator.SetBool("IsMirror", mirrored);
 
             character.animator.SetBool(gesture, true);
             // Both the bool and the trigger are set, so the animator can react to whichever
