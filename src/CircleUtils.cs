@@ -19,7 +19,7 @@ public static class CircleUtils
         for (int i = 0; i < vertexes.Length; i++)
         {
             float normalizedAngle = i * angleStep / 360;
-            float current = Mathf.LerpAngle(startAngle, finalAngle, normalizedAngle);
+            float current = Mathf.Lerp(startAngle, finalAngle, normalizedAngle);
             vertexes[i] = GetPosition(current, center, radius, 0f);
         }
         return vertexes;
