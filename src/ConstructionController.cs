@@ -183,6 +183,9 @@ public class ConstructionController : MonoBehaviour
         CameraZoom.instance.maxDistance *= 2f;
 
         construction.data = constructionData;
+        construction.currentItem = 0;
+        construction.lastItem = -1;
+        construction.confirmFinish = false;
         construction.UpdateUI();
 
         yield return Showing();
