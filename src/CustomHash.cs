@@ -71,8 +71,9 @@ public class CustomHash : Hashtable
             return defaultValue;
         }
         var value = default(T);
-        value = (T)this[key];
-        if(value == null)
+        if (this[key] != null)
+            value = (T)this[key];
+        if(this[key] == null)
         {
             if (onfail != null)
             {
@@ -93,7 +94,7 @@ public class CustomHash : Hashtable
         foreach (var key in this.Keys)
         {
             // Each entry starts with a newline, so a non-empty result begins with one.
-            result += "\n" + key.ToString() + "=" + this[key].ToString();
+            result += "\n" + key.ToString() + "=" + this[key];
         }
         return result;
     }
