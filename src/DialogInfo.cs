@@ -14,7 +14,7 @@ public class DialogInfo
 	/// </summary>
 	public DialogInfo(string _dialogBra, string _dialogUSA)
 	{
-		this.interactions.Add(new Interaction(_dialogBra, _dialogUSA));
+		this.Add(new Interaction(_dialogBra, _dialogUSA));
 	}
 
 	public DialogInfo(List<string> _dialogsBra, List<string> _dialogsUSA)
