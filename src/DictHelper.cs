@@ -112,7 +112,7 @@ public class DictHelper<T>
     {
         foreach (var elem in dict)
         {
-            if (elem.Value.Equals(element))
+            if (object.Equals(elem.Value, element))
                 return elem.Key;
         }
         return string.Empty;
@@ -122,7 +122,7 @@ public class DictHelper<T>
     {
         foreach (var elem in dict)
         {
-            if (elem.Value.Equals(element))
+            if (object.Equals(elem.Value, element))
                 return GetBaseId(elem.Key);
         }
         return string.Empty;
@@ -274,7 +274,7 @@ public class DictHelper<T>
             // If several keys hold equal values, only the last one enumerated is removed.
             foreach (var key in dict.Keys)
             {
-                if (dict[key].Equals(element))
+                if (object.Equals(dict[key], element))
                     id = key;
             }
         }
