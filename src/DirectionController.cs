@@ -22,10 +22,10 @@ void Start() {
 /// against them.
 /// </summary>
 void Update() {
- if (Input.GetKey(KeyCode.LeftArrow)) leftButton.onClick.Invoke();
- if (Input.GetKey(KeyCode.RightArrow)) rightButton.onClick.Invoke();
- if (Input.GetKey(KeyCode.A)) leftButton.onClick.Invoke();
- if (Input.GetKey(KeyCode.D)) rightButton.onClick.Invoke();
+ if (Input.GetKey(KeyCode.LeftArrow) && leftButton.IsInteractable()) leftButton.onClick.Invoke();
+ if (Input.GetKey(KeyCode.RightArrow) && rightButton.IsInteractable()) rightButton.onClick.Invoke();
+ if (Input.GetKey(KeyCode.A) && leftButton.IsInteractable()) leftButton.onClick.Invoke();
+ if (Input.GetKey(KeyCode.D) && rightButton.IsInteractable()) rightButton.onClick.Invoke();
 }
 
 public void Show(Action<Button> onright = null, Action<Button> onleft = null) {
