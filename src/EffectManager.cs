@@ -187,11 +187,14 @@ public class EffectManager : Singleton<EffectManager> {
 		var _effects = effects.GetAll ();
 		if (onlyBaseId != string.Empty) {
 			_effects = effects.FindAllByBaseId (onlyBaseId);
-			// An empty registry without a base id filter fails on _effects[0].
+			// No effects with that base id means there is nothing to pick.
 			if (_effects.Count == 0) {
 				Debug.Log ("GetNearestEffect failed no effects with baseId=" + onlyBaseId);
 				return null;
 			}
+		}
+		if (_effects.Count == 0) {
+			return null;
 		}
 
 		// Null entries are skipped but the initial pick may itself be null; effects beyond 100000
