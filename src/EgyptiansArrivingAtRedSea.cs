@@ -111,11 +111,11 @@ public class EgyptiansArrivingAtRedSea : Stage
 	}
 
 	/// <summary>
-	/// Declared as IEnumerable, unlike the other swipe handlers, which return IEnumerator.
+	/// Declared as IEnumerator, like the other swipe handlers.
 	/// </summary>
-	IEnumerable CloseRedSea ()
+	IEnumerator CloseRedSea ()
 	{
-		ScenarioManager.ScenarioMethod ("RedSeaMiddle", "ShowWaterFromGround", 5);
+		ScenarioManager.ScenarioMethod ("RedSeaMiddle", "ShowWaterFromGround", 5f);
 		yield break;
 	}
 

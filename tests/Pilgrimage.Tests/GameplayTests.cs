@@ -172,6 +172,23 @@ namespace Pilgrimage.Tests
         }
 
         [Fact]
+        public void TheFifthSwipeAtTheRedSeaRaisesItsMiddleWater()
+        {
+            Play("EgyptiansArrivingAtRedSea", "Moses", SwipeController.GameplaySwipe(10, onprogress40percentcoroutine: "CloseRedSea"));
+            CameraFollow.CamFollow(false, nickname: "Moses");
+            Transform water = ScenarioManager.GetProp("RedSeaMiddle", "Waters/Middle").transform;
+            Engine.RunSeconds(0.6f);
+            float lowered = water.position.y;
+            var directions = new Dictionary<string, Vector2> { { "SwipeUp", Vector2.up }, { "SwipeDown", Vector2.down }, { "SwipeLeft", Vector2.left }, { "SwipeRight", Vector2.right } };
+            for (int i = 0; i < 5; i++)
+            {
+                Swipe(directions[SwipeController.instance.graphics.sprite.name]);
+                Engine.RunSeconds(0.6f);
+            }
+            Assert.True(water.position.y > lowered + 0.5f);
+        }
+
+        [Fact]
         public void LawsDraggedOntoSlotsAreScoredAndConfirmEndsTheSorting()
         {
             Play("The10NewLaws", "Moses", DragDropController.DragDropGameplay());
