@@ -59,7 +59,7 @@ public class HoldUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler , IP
     }
 
     public void OnPointerUp (PointerEventData eventData) {
-        if(onPointerUp != null) {
+        if(pressed && onPointerUp != null) {
             onPointerUp(Time.timeSinceLevelLoad - timeStampBeginHold);
         }        
         iTween.ScaleTo(gameObject, originalScale, 0.2f);        
