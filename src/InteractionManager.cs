@@ -69,9 +69,8 @@ public class InteractionManager : Singleton<InteractionManager> {
 
 	void ReadKeyboardInput() {
 		if (talkNPCButtons [0].gameObject.activeInHierarchy) {
-			// GetKey fires every frame the key is held; repeated calls are absorbed by the
-			// isTalking check in Talk.
-			if (Input.GetKey (KeyCode.Space)) {
+			// GetKeyDown fires once per press, so holding the key does not start repeated talks.
+			if (Input.GetKeyDown (KeyCode.Space)) {
 				talkNPCButtons [0].onClick.Invoke ();
 			}
 		}

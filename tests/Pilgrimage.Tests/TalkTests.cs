@@ -60,6 +60,12 @@ namespace Pilgrimage.Tests
             Assert.False(subtitle.gameObject.activeInHierarchy);
             Assert.Equal(new[] { "OnStartTalk", "OnDialogStart", "OnDialogEnd", "OnDialogStart", "OnDialogEnd", "OnDialogStart", "OnDialogEnd", "OnEndTalk" },
                 events.FindAll(e => e.Contains("Talk") || e.StartsWith("OnDialog")));
+
+            // Space held through a whole talk starts it once, not again each time it ends.
+            events.Clear();
+            Input.PressKey(KeyCode.Space, 300);
+            Engine.RunSeconds(10f);
+            Assert.Single(events.FindAll(e => e == "OnStartTalk"));
         }
 
         [Fact]
