@@ -87,11 +87,14 @@ public class ItemManager : Singleton<ItemManager>{
 	/// <param name="otherwiseItem">Otherwise item.</param>
 	public static void AddItemOtherwise(string nickname = "",Character character = null, string item = "", string otherwiseItem = ""){
 
-		if (HasItem (item, nickname)) {
-			DestroyItem (nickname, item);
-			AddItem (nickname,null,otherwiseItem);
+		if (HasItem (item, nickname, character)) {
+			if (nickname != string.Empty)
+				DestroyItem (nickname, item);
+			else
+				character.itemController.DestroyItem (item);
+			AddItem (nickname,character,otherwiseItem);
 		} else
-			AddItem (nickname,null,item);
+			AddItem (nickname,character,item);
 	}
 
 	/// <summary>
