@@ -62,7 +62,7 @@ public class MarksController : MonoBehaviour {
         mark.transform.localScale = Vector3.one * size;
         mark.transform.rotation = CameraManager.GetCam.transform.rotation;
         mark.transform.Rotate(Vector3.up, 180, Space.Self);
-        mark.transform.Translate(mark.transform.forward * direction.magnitude / 2);
+        mark.transform.Translate(mark.transform.forward * direction.magnitude / 2, Space.World);
         var color = mark.GetComponent<SpriteRenderer>().color;
         // Faded marks are drawn at 20% opacity.
         color.a = fade ? 0.2f : 1;
