@@ -133,10 +133,10 @@ public class MinimapManager : Singleton<MinimapManager> {
 	}
 
 	/// <summary>
-	/// A radar distance of 15 gives 0.5, 10 gives 1 and 20 gives 0.
+	/// With the defaults, a radar distance of 15 gives 0.5, 10 gives 0 and 20 gives 1.
 	/// </summary>
 	public static float GetZoom() {
-		return (20 - Singleton<MinimapManager>.instance.minimap.radarDistance) / 10f;
+		return Mathf.InverseLerp(Singleton<MinimapManager>.instance.minRadarDist, Singleton<MinimapManager>.instance.maxRadarDist, Singleton<MinimapManager>.instance.minimap.radarDistance);
 	}
 
 	public void LerpZoom(float initial = -1, float final = 1, float time = 1) {
