@@ -150,6 +150,10 @@ public class MobileInputUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 			return;
 		}
 
+		if (!useArrows && !useAWSD) {
+			mobileInput = Vector2.zero;
+		}
+
 		if (Camera.main == null) {
 			return;
 		}
