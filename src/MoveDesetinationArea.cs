@@ -176,6 +176,7 @@ public class MoveDesetinationArea : MonoBehaviour {
 		var lerpedPath1 = Vector3Utils.GetLerpedPath(Vector3Utils.Combine(new Vector3[] { Singleton<MoveManager>.instance.currentCharacter.transform.position }, destPoints), 18);
 		lerpedPath = lerpedPath1.ToArray();
 
+		DestroyAllParticles();
 		if (showPath) {
 			SpawnParticles(lerpedPath);
 		}
