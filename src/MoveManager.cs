@@ -374,6 +374,7 @@ public class MoveManager : Singleton<MoveManager>
         if (destination != default && path == null)
         {
             path = new Vector3[] { destination };
+            offset = default;
         }
 
         // This is set before the delay so IsControlling is true as soon as the coroutine starts,
@@ -392,9 +393,8 @@ public class MoveManager : Singleton<MoveManager>
         if (path != null)
         {
 
-            // The offset was already added to destination, and a one-point path built from
-            // destination gets it again here, so a single target ends up shifted by twice the
-            // offset. For offset (1,0,0) and destination (5,0,0), the last point becomes (7,0,0).
+            // The offset is added to the last point here. A one-point path built from destination
+            // already holds it, so offset was cleared there and it is applied only once.
             path.SetLast(path.GetLast(0) + offset);
 
             Vector3 lastPoitToSend = path.GetLast(0);
@@ -599,9 +599,12 @@ public class MoveManager : Singleton<MoveManager>
             characters.Add(character);
         }
 
+        Vector3 basePos = pos;
+
         for (int i = 0; i < characters.Count; i++)
         {
             Character targetCharacter = characters[i];
+            pos = basePos;
 
             if (spotArray != string.Empty)
             {
@@ -628,8 +631,8 @@ public class MoveManager : Singleton<MoveManager>
 
             pos += offset;
 
-            // pos is never reset between iterations. Without a spot array or prop child refreshing
-            // it each pass, offsets and random jitter pile up from one character to the next.
+            // pos is reset to its base value each iteration, so offsets and random jitter apply to
+            // each character alone.
             pos += RandomUtils.GetRandomPointInCircle(randomOffsetRangeMin, randomOffsetRangeMax);
 
             // A zero position means "don't move", so a computed target of exactly the origin is

@@ -58,6 +58,17 @@ namespace Pilgrimage.Tests
         }
 
         [Fact]
+        public void AnOffsetMovesTheWalksDestinationByItsLengthOnce()
+        {
+            Character pitra = SpawnPitra();
+            MoveManager.instance.StartCoroutine(MoveManager.GameplayMoving(character: pitra, spot: "NearPharaoh", spotScenario: "PharaohPalace", offset: Vector3.right * 4f));
+            Engine.RunSeconds(1.2f);
+            Vector3 area = MoveManager.instance.moveDestinationArea.transform.position;
+            Assert.Equal(Destination.x + 4f, area.x, 1);
+            Assert.Equal(Destination.z, area.z, 1);
+        }
+
+        [Fact]
         public void ARightButtonDragTurnsTheCameraAsFarAsTheSettingsControlCamSays()
         {
             float Turn(float controlCam)
