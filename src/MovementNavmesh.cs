@@ -155,6 +155,8 @@ public class MovementNavmesh : MonoBehaviour
         if (!navMeshAgent.isOnNavMesh)
         {
             print("character not in navmesh character=" + name);
+            StopAgent();
+            oncomplete?.Invoke(moveController.npc);
             yield break;
         }
 
