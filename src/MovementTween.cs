@@ -11,12 +11,12 @@ public class MovementTween : MonoBehaviour {
 
     /// <summary>
     /// Steps counts back from the newest entry, so 0 is the current facing and 1 the one before it.
-    /// Stack.ToArray returns newest first, so this index is taken from the far end of that array,
+    /// Stack.ToArray returns newest first, so steps is used directly as the index into that array,
     /// and asking past the oldest entry gives Vector3.forward.
     /// </summary>
     public Vector3 GetLastLookHistory(int steps = 0) {
-        var index = lookHistory.Count - 1 - steps;
-        if (index < 0) {
+        var index = steps;
+        if (index >= lookHistory.Count) {
             Debug.Log("GetLastLookHistory failed index<0 too many steps=" + steps + " history=" + lookHistory.Count);
             return Vector3.forward;
         }
