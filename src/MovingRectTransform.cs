@@ -117,6 +117,9 @@ public class MovingRectTransform : MonoBehaviour
             Initialize();
             rectTransform.anchoredPosition = originalPos + targetPos;
             gameObject.SetActive(false);
+
+            if (onComplete != null)
+                onComplete();
         }
     }
 
