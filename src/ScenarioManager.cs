@@ -302,7 +302,7 @@ public class ScenarioManager : Singleton<ScenarioManager> {
         {
             if (meta.HasSpot(spot))
             {
-                return meta.spots[spot].spot;
+                return meta.GetSpotRot(spot);
             }
         }
 
@@ -359,7 +359,12 @@ public class ScenarioManager : Singleton<ScenarioManager> {
             return default(Vector3);
         }
 
-        return positions[GetNearestSpotArrayChildIndex(spot, chunk, pos)];
+        int index = GetNearestSpotArrayChildIndex(spot, chunk, pos);
+        if (index < 0)
+        {
+            return default(Vector3);
+        }
+        return positions[index];
     }
 
     /// <summary>
@@ -605,7 +610,7 @@ public class ScenarioManager : Singleton<ScenarioManager> {
                 if(amount != default(Vector3))
                     args["position"] = child.position + amount;
 
-                iTween.MoveAdd(child.gameObject, args);
+                iTween.MoveTo(child.gameObject, args);
             }
         }
     }
@@ -654,7 +659,8 @@ public class ScenarioManager : Singleton<ScenarioManager> {
         else if(onlyNearestTo != string.Empty)
         {
             var child = GetNearestPropChild(prop, chunk, MoveManager.GetCharacterPos(onlyNearestTo));
-            child.gameObject.SetActive(on);
+            if (child != null)
+                child.gameObject.SetActive(on);
             return;
         }
 
@@ -670,7 +676,8 @@ public class ScenarioManager : Singleton<ScenarioManager> {
         {
             var nearestChunk = toNearestPropChildScenario;
             
-            propInstance = GetNearestPropChild(toNearestPropChild, nearestChunk, MoveManager.GetCharacterPos(toNearestNickname)).gameObject;
+            var nearestChild = GetNearestPropChild(toNearestPropChild, nearestChunk, MoveManager.GetCharacterPos(toNearestNickname));
+            propInstance = nearestChild != null ? nearestChild.gameObject : null;
             
             //for persistence
             if(propInstance != null)
@@ -789,7 +796,7 @@ public class ScenarioManager : Singleton<ScenarioManager> {
         }
         
         foreach(var mat in propInstancesMat)
-            instance.StartCoroutine(MaterialUtils.LerpingColor(mat, colorProp, start, end, duration * PlaybackManager.GetFastModeModifier, 1));
+            instance.StartCoroutine(MaterialUtils.LerpingColor(mat, colorProp, start_current ? mat.GetColor(colorProp) : start, end, duration * PlaybackManager.GetFastModeModifier, 1));
 
         yield return new WaitForSeconds(duration * PlaybackManager.GetFastModeModifier);
     }
