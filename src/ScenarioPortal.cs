@@ -56,6 +56,8 @@ public class ScenarioPortal : MonoBehaviour
     /// </summary>
     private bool entered;
 
+    private Character enteredCharacter;
+
     void OnDisable()
     {
         entered = false;
@@ -81,12 +83,13 @@ public class ScenarioPortal : MonoBehaviour
             return;
         }
 
-        if (entered)
+        if (entered && enteredCharacter == ch)
         {
             return;
         }
 
         entered = true;
+        enteredCharacter = ch;
 
         // Positive dot means the character is on the side transform.forward points to; exactly
         // zero counts as back.
