@@ -120,6 +120,12 @@ public class SettingsMenu : MovingRectTransform
             screenValueText.text = ((int)r.x) + "x" + ((int)r.y);
         });
 
+        aspectSlider.onValueChanged.AddListener(delegate(float a)
+        {
+            aspect = (int) a;
+            aspectValueText.text = aspects[aspect].x + ":" + aspects[aspect].y;
+        });
+
         applyButton.onClick.AddListener(OnClickApplySettings);
         bra.onClick.AddListener(delegate
         {
@@ -160,6 +166,7 @@ public class SettingsMenu : MovingRectTransform
         SetQuality((int) qualitySlider.value);
         SetFullscreen(fullScreen);
         SetScreenValue(screen);
+        SetAspectValue(aspect);
 
         QualitySettings.SetQualityLevel(quality, true);
         SetupResolution();
