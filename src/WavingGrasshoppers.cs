@@ -96,6 +96,7 @@ public class WavingGrasshoppers : CharacterAction
                 new Vector3(5, 5, 40), 
                 default(Vector3), 
                 "Props");
+        loseArea.gameObject.SetActive(false);
 
         // Staggers the first wave of this swarm against the others.
         yield return StageManager.Waiting(delay);
