@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace Pilgrimage.Player
 {
     /// <summary>The Game scene's statistics and reports, sound and music, weather and effects, and
-    /// the loading screen (J14, J16, J17).</summary>
+    /// the loading screen.</summary>
     public static partial class Scenes
     {
         static void BuildEffectsParts(Transform game)

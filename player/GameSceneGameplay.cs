@@ -7,7 +7,7 @@ namespace Pilgrimage.Player
 {
     /// <summary>The Game scene's gameplay: every controller under GameplayManager's parentControllers,
     /// hidden until its gameplay starts, with the parts its code finds or shows; the try-again panel
-    /// and the magnifier (J8).</summary>
+    /// and the magnifier.</summary>
     public static partial class Scenes
     {
         static readonly Type[] gameplayControllers =

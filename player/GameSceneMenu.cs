@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace Pilgrimage.Player
 {
-    /// <summary>The Game scene's in-game menu: inventory, books, scrolls and settings (J9, J12).</summary>
+    /// <summary>The Game scene's in-game menu: inventory, books, scrolls and settings.</summary>
     public static partial class Scenes
     {
         static void BuildMenuParts(Transform game)

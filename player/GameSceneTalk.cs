@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 namespace Pilgrimage.Player
 {
-    /// <summary>The Game scene's dialogue, narration, NPC talk and notifications (J7).</summary>
+    /// <summary>The Game scene's dialogue, narration, NPC talk and notifications.</summary>
     public static partial class Scenes
     {
         static void BuildTalkParts(Transform game)

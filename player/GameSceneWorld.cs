@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace Pilgrimage.Player
 {
-    /// <summary>The Game scene's world: moving, the camera, the minimap and the world view (J10, J11).</summary>
+    /// <summary>The Game scene's world: moving, the camera, the minimap and the world view.</summary>
     public static partial class Scenes
     {
         static void BuildWorldParts(Transform game)

@@ -6,7 +6,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J2: the stage guide lists a chapter's stages and loads one on a second click; the chapter list
+    /// The stage guide lists a chapter's stages and loads one on a second click; the chapter list
     /// resumes the last played chapter at its saved stage and starts any other at its first.
     /// </summary>
     public class ChapterChoiceTests : StartSceneTest

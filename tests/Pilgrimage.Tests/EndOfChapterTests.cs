@@ -5,7 +5,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J13: the end of a chapter names it, saves the next chapter and goes back to the title screen,
+    /// The end of a chapter names it, saves the next chapter and goes back to the title screen,
     /// or after the last chapter to the end of the game, whose Rate opens the store page; after the
     /// end the title continues to the chapters.
     /// </summary>

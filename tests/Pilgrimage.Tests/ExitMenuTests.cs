@@ -4,7 +4,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J4: Escape on the title screen opens the exit menu; No closes it with time running, and Escape
+    /// Escape on the title screen opens the exit menu; No closes it with time running, and Escape
     /// opens it again; a second Escape or Yes quits.
     /// </summary>
     public class ExitMenuTests : StartSceneTest

@@ -6,7 +6,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J12 (and J14's help event): the in-game menu opens with the stage's help and closes with
+    /// The in-game menu opens with the stage's help (and sends its help event) and closes with
     /// every panel in it; its settings save the volume, the camera speed and the third-person view.
     /// </summary>
     public class GameMenuTests : PlayingStageTest

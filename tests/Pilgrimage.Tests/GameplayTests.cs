@@ -12,7 +12,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J8: each gameplay, in normal mode, from the Game scene with a stage's characters: the right
+    /// Each gameplay, in normal mode, from the Game scene with a stage's characters: the right
     /// input wins it, a loss shows the try-again panel and its button starts the attempt over.
     /// </summary>
     public class GameplayTests : EngineTest

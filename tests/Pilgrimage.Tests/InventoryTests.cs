@@ -7,7 +7,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J9: an item the controlled character walks into is counted, announced and kept across loads;
+    /// An item the controlled character walks into is counted, announced and kept across loads;
     /// the inventory's tabs list it, and a click opens its inspector, scroll or book and clears its
     /// "New" badge.
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J11: while a character walks, the minimap shows the destination's marker where it lies from
+    /// While a character walks, the minimap shows the destination's marker where it lies from
     /// the character, and the world view opens with the markers of the walk and closes again; the
     /// player's screen tells where each marker stands; a stage's map shows its Location.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J10: the keys walk the controlled character; the camera follows it in the saved view mode,
+    /// The keys walk the controlled character; the camera follows it in the saved view mode,
     /// zooms with the wheel, turns with a right-button drag and turns panoramic when the walk ends;
     /// the player's screen tells where the destination is.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J3: the title screen's settings menu saves its values on Apply, switches the texts' language
+    /// The title screen's settings menu saves its values on Apply, switches the texts' language
     /// (read again on the next run), and Clear Data wipes the saved progress.
     /// </summary>
     public class SettingsTests : StartSceneTest

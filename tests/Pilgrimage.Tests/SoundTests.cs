@@ -4,7 +4,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J16: a stage plays its region's music; opening the menu plays its sound by name and fades
+    /// A stage plays its region's music; opening the menu plays its sound by name and fades
     /// the music out, closing it fades the music back in.
     /// </summary>
     public class SoundTests : StartSceneTest

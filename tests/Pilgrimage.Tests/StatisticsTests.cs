@@ -8,7 +8,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J14: a stage sends StageInit when it starts and StageEnd, with its duration and played time,
+    /// A stage sends StageInit when it starts and StageEnd, with its duration and played time,
     /// when it finishes; the error report button sends the stage and scenario it was pressed in.
     /// </summary>
     public class StatisticsTests : StartSceneTest

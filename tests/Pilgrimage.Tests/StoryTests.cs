@@ -7,7 +7,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// The story (J5) and the headless playthrough (J6), and the ends of a chapter and of the game.
+    /// The story and the headless playthrough, and the ends of a chapter and of the game.
     /// </summary>
     public class StoryTests : EngineTest
     {

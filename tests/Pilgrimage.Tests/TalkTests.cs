@@ -6,7 +6,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J7: narration captions and spoken lines in the chosen language, advanced by Space, a click or
+    /// Narration captions and spoken lines in the chosen language, advanced by Space, a click or
     /// time; a talk button for each NPC with dialog within reach of the controlled character.
     /// </summary>
     public class TalkTests : PlayingStageTest

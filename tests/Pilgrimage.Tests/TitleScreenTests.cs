@@ -6,7 +6,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J1 and J15: the title screen reads Start or Continue from the saved progress; Start fades out
+    /// The title screen reads Start or Continue from the saved progress; Start fades out
     /// and loads the first stage, Continue opens the chapter list; the games service is asked to sign in.
     /// </summary>
     public class TitleScreenTests : StartSceneTest

@@ -4,7 +4,7 @@ using Xunit;
 namespace Pilgrimage.Tests
 {
     /// <summary>
-    /// J17: a storm fades the sky to night and brings rain and lightning with their sounds; rain
+    /// A storm fades the sky to night and brings rain and lightning with their sounds; rain
     /// stops, a spawned effect is removed after its time, and a flare fades to its final brightness;
     /// the end of a stage clears the weather.
     /// </summary>
