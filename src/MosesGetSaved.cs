@@ -25,43 +25,14 @@ public class MosesGetSaved : Stage
     /// </summary>
     public override IEnumerator Initializing()
     {
-        // This name is the key that Staging, the Look calls and the dialog speakers use, so
-        // renaming it means changing every "Miriam" string in this file.
-        var Miriam = "Miriam";
-        // This value goes into the same argument slot that receives distanceRotation in the second
-        // Spawn call. The two calls pair the vectors in opposite order, so check the Spawn
-        // signature before swapping either one.
-        var distancePosition = Vector3.forward * 18;
-        var distanceRotation = Vector3.forward;
+        // "Miriam" and "Aarao" are the names that Staging, the Look calls and the dialog speakers
+        // use. Miriam is the only character given "CarriedBaby", so she is the one holding the
+        // baby, 18 units ahead of the beach spot.
+        CharacterManager.Spawn(recipe: "Miriam", add_item: "CarriedBaby", spot: "Beach", spotScenario: "HebrewBeach", offset: Vector3.forward * 18, look: Vector3.forward);
 
-        // Spawn takes only positional arguments. Miriam is the only character given "CarriedBaby",
-        // so she is the one holding the baby. The ordering of these arguments is the contract, and
-        // inserting or removing one shifts every later value.
-        CharacterManager.Spawn(null, string.Empty, Miriam, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, "CarriedBaby", string.Empty,
-            null, null, null, null, null, null,
-            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-            Vector3.zero, null, string.Empty, "Beach", "HebrewBeach", string.Empty, string.Empty, string.Empty, Vector3.zero,
-            string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-            distancePosition, Vector2.zero, 0f, 0f, 0f, null, distanceRotation, false, true, true, 1f, true, Vector3.zero,
-            string.Empty, null, string.Empty, false, Vector3.zero, 1f, false, false);
-
-        var Aarao = "Aarao";
-        // Unlike Miriam's spawn, this call puts the rotation vector in the earlier slot and the
-        // position vector in the later one. It also sets the flag before distanceSpawnPosition to
-        // true, so Aarao starts 20 units back.
-        distanceRotation = Vector3.forward * 45;
-        distancePosition = Vector3.back;
-        var distanceSpawnPosition = Vector3.back * 20;
-
-        CharacterManager.Spawn(null, string.Empty, Aarao, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
-            null, null, null, null, null, null,
-            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-            Vector3.zero, null, string.Empty, "Beach", "HebrewBeach", string.Empty, string.Empty, string.Empty, Vector3.zero,
-            string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-            distanceRotation, Vector2.zero, 0f, 0f, 0f, null, distancePosition, false, true, true, 1f, true, Vector3.zero,
-            string.Empty, null, string.Empty, true, distanceSpawnPosition, 1f, false, false);
+        // Aarao stands 45 units ahead of the beach spot, facing back, and the camera follows him
+        // at once from 20 units back.
+        CharacterManager.Spawn(recipe: "Aarao", spot: "Beach", spotScenario: "HebrewBeach", offset: Vector3.forward * 45, look: Vector3.back, camFollowInstant: true, camFollowInstantOffset: Vector3.back * 20);
 
         // A short wait so that both spawns can settle before the stage continues.
         yield return Waiting(0.1f);
@@ -74,63 +45,12 @@ public class MosesGetSaved : Stage
     /// </summary>
     public override IEnumerator Staging()
     {
-        var distanceDistance = Vector3.back * 20;
-        var velocity = 0f;
-        var free = false;
-        var KeepDistanceTarget = string.Empty;
-        var keepDistanceEnd = string.Empty;
-        // Despite the variable name, this Moving call drives "Aarao", walking him 20 units back in
-        // world space.
-        var miriam = "Aarao";
-        var rotation = Vector3.zero;
-        var restrictUp = string.Empty;
-        var restrictDown = string.Empty;
-        var restrictLeft = string.Empty;
-        var restrictRight = string.Empty;
-        var restrictUpLeft = string.Empty;
-        var restrictUpRight = string.Empty;
-        var restrictDownLeft = string.Empty;
-        var restrictDownRight = string.Empty;
-        var onScreenFreeze = string.Empty;
-        var offScreenFreeze = string.Empty;
-        var positionSmart = Vector3.zero;
-        var playAudioInIt = string.Empty;
-        var awaitAudioInIt = string.Empty;
-        var removeAudioFromAwake = string.Empty;
-        var removeAudioFromEnd = string.Empty;
-        var lerpPositionDamper = -1;
-        var lerpRotation = Vector3.zero;
-        var lerpVelocity = 0f;
-        var direction = distanceDistance;
-        var spaceDirection = Space.World;
-        var integerUpdate = false; 
-        var supportStay = false;
-        var backToFollow = false;
-        var lookAtVelocity = 2f;
-        var lookAtToDirection = false;
-        var playAudioOnEndInDirection = string.Empty;
+        // Aarao walks 20 units back in world space.
+        yield return MoveManager.Moving(nickname: "Aarao", dir: Vector3.back * 20);
 
-        yield return MoveManager.Moving(velocity, null, free, KeepDistanceTarget, keepDistanceEnd, miriam, rotation, null, null, restrictUp, null, restrictDown, restrictLeft, restrictRight, restrictUpLeft,
-            restrictUpRight, restrictDownLeft, restrictDownRight, onScreenFreeze, offScreenFreeze, positionSmart, playAudioInIt, awaitAudioInIt, removeAudioFromAwake, removeAudioFromEnd, lerpPositionDamper, lerpRotation,
-            lerpVelocity, direction, spaceDirection, null, null, integerUpdate, supportStay, backToFollow, lookAtVelocity, lookAtToDirection, playAudioOnEndInDirection, null, Vector3.zero, false, false);
-
-        var keepDistanceTarget = "Aarao";
-        var lookKeepDistanceEnd = string.Empty;
-        var keepDistanceDestination = string.Empty;
-        var keepDistanceWatch = string.Empty;
-        var keepDistanceWatchRotation = Vector3.zero;
-        var forceKeepDistance = false;
-        var lookAtTarget = "Miriam";
-        var lookAtLook = string.Empty;
-        var lookAtTargetEnd = string.Empty;
-        var lookAtTargetPosition = string.Empty;
-        var lookAtTargetRotation = Vector3.zero;
-        var lookAtPosition = Vector3.zero;
-
-        // Not yielded, so Aarao keeps facing Miriam while the dialog below plays. The last
-        // argument is true here and false in the guard Look call further down.
-        MoveManager.Look(null, keepDistanceTarget, null, lookKeepDistanceEnd, keepDistanceDestination, null, null, keepDistanceWatch, keepDistanceWatchRotation, null, forceKeepDistance, null, lookAtTarget, lookAtLook,
-            lookAtTargetEnd, lookAtTargetPosition, lookAtTargetRotation, lookAtPosition, null, false, Space.World, 0.5f, true);
+        // Not yielded, so Aarao keeps facing Miriam while the dialog below plays; with both set,
+        // Miriam then turns to him too.
+        MoveManager.Look(nickname: "Aarao", toNickname: "Miriam", both: true);
 
         // The crying starts before the dialog that reacts to it. It is stopped after Miriam agrees
         // to keep the baby quiet, then played again when the guard hears it.
@@ -142,101 +62,17 @@ public class MosesGetSaved : Stage
             "Miriam", "Me ajuda Arão! Vou me esconder!", "Help me Aarao! I am going to hide!"
         });
 
-        // The same vector is reused at half the earlier distance, so Miriam moves only 10 units
-        // back to hide.
-        distanceDistance = Vector3.back * 10;
-        var velocity3 = 0f;
-        var free3 = false;
-        var KeepDistanceTarget3 = string.Empty;
-        var keepDistanceEnd3 = string.Empty;
-        var miriam3 = "Miriam";
-        var rotation3 = Vector3.zero;
-        var restrictUp3 = string.Empty;
-        var restrictDown3 = string.Empty;
-        var restrictLeft3 = string.Empty;
-        var restrictRight3 = string.Empty;
-        var restrictUpLeft3 = string.Empty;
-        var restrictUpRight3 = string.Empty;
-        var restrictDownLeft3 = string.Empty;
-        var restrictDownRight3 = string.Empty;
-        var onScreenFreeze3 = string.Empty;
-        var offScreenFreeze3 = string.Empty;
-        var positionSmart3 = Vector3.zero;
-        var playAudioInIt3 = string.Empty;
-        var awaitAudioInIt3 = string.Empty;
-        var removeAudioFromAwake3 = string.Empty;
-        var removeAudioFromEnd3 = string.Empty;
-        var lerpPositionDamper3 = -1;
-        var lerpRotation3 = Vector3.zero;
-        var velocity4 = 0f;
-        var direction3 = distanceDistance;
-        var spaceDirection3 = Space.World;
-        var free4 = false;
-        var integerUpdate3 = false;
-        var supportStay3 = false;
-        var lookAtVelocity3 = 2f;
-        var lookAtToDirection3 = false;
-        var playAudioOnEndInDirection3 = string.Empty;
-
-        yield return MoveManager.Moving(velocity3, null, free3, KeepDistanceTarget3, keepDistanceEnd3, miriam3, rotation3, null, null, restrictUp3, null, restrictDown3, restrictLeft3, restrictRight3,
-            restrictUpLeft3, restrictUpRight3, restrictDownLeft3, restrictDownRight3, onScreenFreeze3, offScreenFreeze3, positionSmart3, playAudioInIt3, awaitAudioInIt3, removeAudioFromAwake3, removeAudioFromEnd3,
-            lerpPositionDamper3, lerpRotation3, velocity4, direction3, spaceDirection3, null, null, integerUpdate3, supportStay3, free4, lookAtVelocity3, lookAtToDirection3, playAudioOnEndInDirection3, null,
-            Vector3.zero, false, false);
-
-        var guardName = "Guard";
-        var distance = Vector3.forward * 60;
-        // Guards patrol between x = +1.3 and x = -1.3 around their spawn point, 60 units forward.
-        var path = new Vector2[] { new Vector2(1.3f, 0), new Vector2(-1.3f, 0) };
-        var backWatch = Vector3.back;
-        var position = Vector3.zero;
-        var pathDirection = Vector3.zero;
-        var direction1 = Vector3.zero;
+        // Miriam moves 10 units back to hide, half Aarao's walk.
+        yield return MoveManager.Moving(nickname: "Miriam", dir: Vector3.back * 10);
 
         // The later steps address a guard as "Guard_0", so that name has to match one of the
-        // characters this call creates.
-        CharacterManager.SpawnMultiple(string.Empty, guardName, null, string.Empty, string.Empty, false, null, string.Empty, null, string.Empty, 0f, string.Empty, null, null,
-            string.Empty, string.Empty, string.Empty, "Beach", "HebrewBeach", string.Empty, distance, null, path, position, 0f, 0f, false, false, null, backWatch, null, pathDirection,
-            string.Empty, null,
-            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-            string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-            true, true, true, 1f, false, 0, 1, -1, direction1);
+        // characters this call creates: guards 60 units ahead of the beach spot, 1.3 to either side,
+        // facing back.
+        CharacterManager.SpawnMultiple(recipe: "Guard", spot: "Beach", spotScenario: "HebrewBeach", offset: Vector3.forward * 60,
+            offset_arrayxz: new Vector2[] { new Vector2(1.3f, 0), new Vector2(-1.3f, 0) }, look: Vector3.back);
 
-        var moveThemForward = 0f;
-        var target = "Guard";
-        var customDistance = string.Empty;
-        var stopWhenDistance = 5f;
-        var poolsPoint = string.Empty;
-        var moveThemDirection = Vector3.zero;
-        var lookAtZeroDirection = Vector3.zero;
-        var walking = string.Empty;
-        var walkingBySoundTime = string.Empty;
-        var posSmart = string.Empty;
-        var gameplayGround = string.Empty;
-        var gameplayTrauma = string.Empty;
-        var gameplayPlayRandomly = string.Empty;
-        var gameplayMultiplyByDistance = -1;
-        var gameplayAudioOnStart = string.Empty;
-        var gameplayAudioOnEnd = string.Empty;
-        var gameplayShakeTime = string.Empty;
-        var gameplaySlashTime = string.Empty;
-        var lookAtDefaultDirection = Vector3.zero;
-        var gameplayDamperMove = string.Empty;
-        var moveThemBackDirection = Vector3.back * 15;
-        var moveThemSpace = Space.World;
-        var gameplayDefaultOnDistance = 0f;
-        var gameplayPosition = false;
-        var gameplayStopWhenDistance = false;
-        var gameplayCancelControl = 1f;
-        var gameplayMove = false;
-        var gameplayCameraFollow = false;
-        var moveThemTowardsRotation = Vector3.zero;
-
-        // Not yielded, so the guards advance during the following dialog. A stop distance of 5
-        // keeps them from walking all the way onto the siblings.
-        MoveManager.MoveThem(moveThemForward, target, customDistance, stopWhenDistance, null, poolsPoint, null, moveThemDirection, null, lookAtZeroDirection, null, null, walking, walkingBySoundTime,
-            posSmart, gameplayGround, gameplayTrauma, gameplayPlayRandomly, gameplayMultiplyByDistance, gameplayAudioOnStart, gameplayAudioOnEnd, gameplayShakeTime, gameplaySlashTime, lookAtDefaultDirection,
-            gameplayDamperMove, moveThemBackDirection, moveThemSpace, gameplayDefaultOnDistance, gameplayPosition, gameplayStopWhenDistance, gameplayCancelControl, gameplayMove, gameplayCameraFollow, null,
-            moveThemTowardsRotation, false);
+        // Not yielded, so the guards walk 15 units back during the following dialog.
+        MoveManager.MoveThem(nickname: "Guard", dir: Vector3.back * 15);
 
         yield return DialogManager.SayingSequence(new string[]
         {
@@ -249,121 +85,21 @@ public class MosesGetSaved : Stage
         // PlayAudio rather than a sound that never stopped.
         SoundManager.StopAudio("BabyCrying");
 
-        var position3 = 0f;
-        var equalTargetPosition = "Aarao";
-        var target3 = "Guard_0";
-        var timeToReach = string.Empty;
-        var direction4 = string.Empty;
-        var useEnd = string.Empty;
-        var end = string.Empty;
-        var playInEquals = string.Empty;
-        var position5 = Vector3.zero;
-        var position6 = Vector3.zero;
-        var back = string.Empty;
-        var onEnd = string.Empty;
-        var keepDistanceAfterEnd = string.Empty;
-        // The player must bring Aarao within 4 units of "Guard_0" for this step to finish. Dashing
-        // is disabled, and the two strings are the on-screen instruction in each language.
-        var coverageArea = 4f;
-        var permission = "Vá atrasar os soldados para que a Miriam se esconda!";
-        var disabledText = "Go delay the soldiers so Miriam can save the baby.";
-        var enforceTarget3 = true;
-        var forceKeepDistanceAfter = string.Empty;
-        var canDash = false;
+        // Blocks until the player brings Aarao within 4 units of "Guard_0". Nothing after this runs
+        // until the player does; the two strings are the on-screen instruction in each language.
+        yield return MoveManager.GameplayMoving(nickname: "Aarao", toNickname: "Guard_0", destArea: 4f,
+            helpbra: "Vá atrasar os soldados para que a Miriam se esconda!", helpusa: "Go delay the soldiers so Miriam can save the baby.");
 
-        // Blocks until the player reaches the guard. Nothing after this runs until the player
-        // does.
-        yield return MoveManager.GameplayMoving(position3, null, equalTargetPosition, null, target3, timeToReach, direction4, useEnd, end, playInEquals, null, position5, position6, null,
-            null, null, back, onEnd, null, keepDistanceAfterEnd, null, null, coverageArea, permission, disabledText,
-            enforceTarget3, forceKeepDistanceAfter, canDash);
-        
-        var distanceDirection = Vector3.left * 1.5f;
-        var velocity7 = 0f;
-        var free7 = false;
-        var KeepDistanceTarget4 = string.Empty;
-        var keepDistanceEnd5 = string.Empty;
-        // Despite the variable name, this moves "Aarao". The restriction points at "Guard_0", and
-        // the 1.5-unit left offset places him beside the guard rather than on top of him.
-        var miriam7 = "Aarao";
-        var rotation7 = Vector3.zero;
-        var restrictUp7 = "Guard_0";
-        var restrictDown7 = string.Empty;
-        var restrictLeft7 = string.Empty;
-        var restrictRight7 = string.Empty;
-        var restrictUpLeft7 = string.Empty;
-        var restrictUpRight7 = string.Empty;
-        var restrictDownLeft7 = string.Empty;
-        var restrictDownRight7 = string.Empty;
-        var onScreenFreeze7 = string.Empty;
-        var offScreenFreeze7 = string.Empty;
-        var positionSmart7 = Vector3.zero;
-        var playAudioInIt7 = string.Empty;
-        var awaitAudioInIt7 = string.Empty;
-        var removeAudioFromAwake7 = string.Empty;
-        var removeAudioFromEnd7 = string.Empty;
-        var lerpPositionDamper7 = -1;
-        var lerpRotation7 = distanceDirection;
-        var velocity9 = 0f;
-        var direction6 = Vector3.zero;
-        var spaceDirection7 = Space.World;
-        var free9 = false;
-        var integerUpdate7 = false;
-        var supportStay7 = false;
-        var lookAtVelocity7 = 1.5f;
-        var lookAtToDirection7 = false;
-        var playAudioOnEndInDirection7 = string.Empty;
+        // The 1.5-unit left offset places Aarao beside "Guard_0" rather than on top of him.
+        yield return MoveManager.Moving(nickname: "Aarao", toNickname: "Guard_0", offset: Vector3.left * 1.5f, stoppingDistance: 1.5f);
 
-        yield return MoveManager.Moving(velocity7, null, free7, KeepDistanceTarget4, keepDistanceEnd5, miriam7, rotation7, null, null, restrictUp7, null, restrictDown7, restrictLeft7, restrictRight7,
-            restrictUpLeft7, restrictUpRight7, restrictDownLeft7, restrictDownRight7, onScreenFreeze7, offScreenFreeze7, positionSmart7, playAudioInIt7, awaitAudioInIt7, removeAudioFromAwake7, removeAudioFromEnd7,
-            lerpPositionDamper7, lerpRotation7, velocity9, direction6, spaceDirection7, null, null, integerUpdate7, supportStay7, free9, lookAtVelocity7, lookAtToDirection7, playAudioOnEndInDirection7, null,
-            Vector3.zero, false, false);
-
-        var guardKeepDistanceTarget = "Aarao";
-        var guardKeepDistanceEnd = string.Empty;
-        var guardKeepDistanceDestination = string.Empty;
-        var guardKeepDistanceWatch = string.Empty;
-        var guardKeepDistanceWatchRotation = Vector3.zero;
-        var guardForceKeepDistance = false;
-        var guardTarget = "Guard_0";  
-        var guardLook = string.Empty;  
-        var guardEnd = string.Empty;  
-        var guardPosition = string.Empty;
-        var guardRotation = Vector3.zero;
-        var guardLookEnd = Vector3.zero;
-
-        // "Guard_0" turns to face Aarao for the interrogation. Like the first Look, this is not
+        // Aarao turns to face "Guard_0" for the interrogation. Like the first Look, this is not
         // yielded.
-        MoveManager.Look(null, guardKeepDistanceTarget, null, guardKeepDistanceEnd, guardKeepDistanceDestination, null, null, guardKeepDistanceWatch, guardKeepDistanceWatchRotation, null,
-            guardForceKeepDistance, null, guardTarget, guardLook, guardEnd, guardPosition, guardRotation, guardLookEnd, null, false, Space.World, 0.5f, false);
+        MoveManager.Look(nickname: "Aarao", toNickname: "Guard_0");
 
-        var sendAwayAway = Vector3.forward;
-
-        string looking1Name = string.Empty;
-        string looking1Dir = "Aarao";
-        string looking1Pos = string.Empty;
-        string looking1End = string.Empty;
-        string looking1Rot = string.Empty;
-        var looking1PosSmart = Vector3.zero;
-        string looking1KeepDistanceWatch = string.Empty;
-        var looking1KeepDistanceWatchRotation = false;
-        var looking1PosSmartReset = -1;
-        string looking1WatchEnds = string.Empty;
-        string looking1WatchEndAudio = string.Empty;
-        string looking1OnStart = string.Empty;
-        string looking1OnEnd = string.Empty;
-        string looking1Audio = string.Empty;
-        string looking1AudioEnd = string.Empty;
-        var looking1GoingTo = Vector3.zero;
-        var looking1GoingToEnd = Space.World;
-        var looking1Timer = 0f;
-        var looking1Velocity = 0.5f;
-        var looking1UpdateTargetPositionOnEnd = false;
-
-        // This turns toward "Aarao" and is yielded, so the interrogation dialog waits until the
+        // Aarao then turns forward; this is yielded, so the interrogation dialog waits until the
         // turn completes.
-        yield return MoveManager.Looking(null, looking1Name, looking1Dir, null, looking1Pos, null, looking1End, null, looking1Rot, looking1PosSmart, null, null, looking1KeepDistanceWatch, null,
-            looking1KeepDistanceWatchRotation, looking1PosSmartReset, looking1WatchEnds, looking1WatchEndAudio, looking1OnStart, looking1OnEnd, looking1Audio, looking1AudioEnd,
-            looking1GoingTo, sendAwayAway, null, false, looking1GoingToEnd, looking1Timer, looking1Velocity, looking1UpdateTargetPositionOnEnd);
+        yield return MoveManager.Looking(nickname: "Aarao", dir: Vector3.forward);
 
         yield return DialogManager.SayingSequence(new string[]
         {
@@ -389,17 +125,9 @@ public class MosesGetSaved : Stage
         // when input starts to count.
         yield return NarrativeManager.Narrative("Aperte rápido para segurar os soldados!", "Press fast repeatedly to hold the soldiers", string.Empty, 1f, 5f);
 
-        string communityName = "Aarao";
-        string communityPushing = "Guard";
-        // Aarao holds the group named "Guard" for up to 40 seconds against a force of 10 pushing
-        // world-back. The group name matches guardName from SpawnMultiple, not a single guard.
-        var timeStuck = 40f;
-        var forceDirection = 10f;
-        var pushDirection = Vector3.back;
-        var hasToBeUnstable = true;
-        
-        yield return PushController.GameplayPushing(communityName, null, null, null, string.Empty, communityPushing, null, null, null, timeStuck, forceDirection, pushDirection, null, 
-            hasToBeUnstable, false, false, true);
+        // Aarao holds the group named "Guard" (the name SpawnMultiple gave above, not a single
+        // guard), which pushes world-back.
+        yield return PushController.GameplayPushing(nickname: "Aarao", nicknameThemAgainst: "Guard", direction: Vector3.back);
 
         // The crying is stopped only after the push ends. It is started twice in this stage and
         // stopped twice, so any new early exit before this line leaves it playing.
