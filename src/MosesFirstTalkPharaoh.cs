@@ -27,77 +27,9 @@ public class MosesFirstTalkPharaoh : Stage {
 	public override IEnumerator Initializing()
 	{
 		{
-			string characterName = "Moses";
-			Vector3 pos = Vector3.back*25f;
-
-			Vector3 rot = Vector3.forward;
-			string setOBJ = ""; // Object
-			string character = characterName; // Character
-			string mod_name = ""; // Modify Name
-			string mod_prefab = ""; // Use Prefab
-			string mod_material = ""; // Modify Material
-			string mod_material_ref = "";
-			string mod_anim_folder = ""; // Modify Animation Folder
-			string allow_duplicated = "";
-			string mod_anim_folder_exclusive = ""; // Exclusive Animation Folder
-			string mod_bodypart = ""; // Modify Bodyparts
-			string mod_head = "";
-			string mod_hair = "";
-			string mod_mouth = "";
-			string mod_beard = "";
-			string mod_body = "";
-			string mod_arm = "";
-			string mod_forearm = "";
-			string mod_hand = "";
-			string mod_thigh = "";
-			string mod_leg = "";
-			string mod_foot = "";
-			string set_uniform = "";
-			string mod_skin = "";
-
-			Vector3 load_space = default(Vector3);
-			string instantiate_map = "";
-			string teleport_pos_ref = "ToPharaohPalace"; // Teleport to Target
-			string teleport_height_ref = "PharaohHall"; // Teleport to Height
-			string face_dir = "";
-			string face_to_target = "";
-			string start_on_dir = "";
-			Vector3 spawn_dir = default(Vector3);
-			string walking = ""; // Walking
-			string lookat = "";
-			string finalface_dir = "";
-			int flags = -1;
-			bool setactive = false;
-			string holding_item = ""; // Holding Item
-			string autoinventory = ""; // Auto Inventory Slot
-			string from_item = "";
-			string from_owner = "";
-			bool norigidbody = false;
-			Vector2 pup_move_input = default(Vector2);
-			float pup_speed_input = 0;
-			float free_move_pct = 0;
-			float free_move_pct_z = 0;
-			bool shortcut = false;
-			bool puppeteer_watch = true;
-			bool puppeteer_sync = true;
-			float puppeteer_multi = 1f;
-			bool map_location = true;
-			Vector3 setfocus = default(Vector3);
-			string puppeteer = "";
-			string export_storage_group = "";
-			bool cansee = true;
-			Vector3 exportpos_storage = default(Vector3);
-
-			// This places Moses for the stage. The teleport targets pick the palace spot and hall
-			// height, pos sets Moses 25 units back, and rot faces him forward. Every other option
-			// is left empty or default.
-			CharacterManager.Spawn(null, setOBJ, character, mod_name, mod_prefab, mod_material, mod_material_ref, null, mod_anim_folder, null, allow_duplicated, mod_anim_folder_exclusive,
-				null, null, null, null, null, null,
-				mod_bodypart, mod_head, mod_hair, mod_mouth, mod_beard, mod_body, mod_arm, mod_forearm, mod_hand, mod_thigh, mod_leg, mod_foot, set_uniform, mod_skin,
-				load_space, null, instantiate_map, teleport_pos_ref, teleport_height_ref, face_dir, face_to_target, start_on_dir, spawn_dir, walking, lookat, finalface_dir,
-				flags, setactive, holding_item, autoinventory, from_item, from_owner, norigidbody, pos, pup_move_input, pup_speed_input, free_move_pct, free_move_pct_z,
-				null, rot, shortcut, puppeteer_watch, puppeteer_sync, puppeteer_multi, map_location, setfocus, puppeteer, null, export_storage_group, cansee, exportpos_storage,
-				1f, false, false);
+			// This places Moses for the stage: at the ToPharaohPalace spot of PharaohHall, 25 units
+			// back, facing forward, with the camera following him at once.
+			CharacterManager.Spawn(recipe: "Moses", spot: "ToPharaohPalace", spotScenario: "PharaohHall", offset: Vector3.back * 25f, look: Vector3.forward, camFollowInstant: true);
 		}
 
 		// This short wait gives the spawn a frame or so to settle before Staging starts moving
@@ -115,12 +47,10 @@ public class MosesFirstTalkPharaoh : Stage {
 		//MOSES MOVING TO PHARAOH ROOM
 		{
 			{
-				Vector3 pos = Vector3.forward * 5f;
-
 				// Moses steps 5 units forward in world space at speed 2 before his first line.
 				yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Moses", default(Vector3), null, null, string.Empty, null,
 					string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-					default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, pos, Space.World,
+					default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, Vector3.forward * 5f, Space.World,
 					null, null, false, false, false, 2f, false, string.Empty, null, default(Vector3), false, false);
 			}
 
@@ -132,13 +62,11 @@ public class MosesFirstTalkPharaoh : Stage {
 			yield return MoveManager.GameplayMoving(0f, null, "Moses", null, string.Empty, string.Empty, string.Empty, "NearPharaoh", "PharaohPalace", string.Empty, null, default(Vector3), default(Vector3), null, null, null, string.Empty, string.Empty, null, string.Empty, null, null, 8f, "Vá para falar com o Faraó", "Move near the pharaoh", true, string.Empty, false);
 
 			{
-				Vector3 pos = 8 * Vector3.forward;
-
 				// This 8 unit step is in Space.Self, so it follows Moses's own facing after the
 				// player's walk and not the world axis.
 				yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Moses", default(Vector3), null, null, string.Empty, null,
 					string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-					default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, pos, Space.Self,
+					default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, 8 * Vector3.forward, Space.Self,
 					null, null, false, false, false, 2f, false, string.Empty, null, default(Vector3), false, false);
 			} 
 
@@ -187,56 +115,10 @@ public class MosesFirstTalkPharaoh : Stage {
 			yield return ItemManager.Throwing ("Moses", true, null, string.Empty, string.Empty, null, null, null, "Staff", default(Vector3), 0f, 2f, -1f, 3f, 1f, -1f, false, true, null);
 
 			{
-				string setOBJ = ""; // Object
-				string character = "";
-				string mod_name = "Snake"; // Modify Name
-				string mod_prefab = "SnakeMoses"; // Use Prefab
-				string mod_material = "";
-				string mod_material_ref = "";
-				string mod_anim_folder = "";
-				string allow_duplicated = "";
-				string mod_anim_folder_exclusive = "green"; // Exclusive Animation Folder
-				string mod_bodypart = "";
-				string mod_head = "";
-				string mod_hair = "";
-				string mod_mouth = "";
-				string mod_beard = "";
-				string mod_body = "";
-				string mod_arm = "";
-				string mod_forearm = "";
-				string mod_hand = "";
-				string mod_thigh = "";
-				string mod_leg = "";
-				string mod_foot = "";
-				string set_uniform = "";
-				string mod_skin = "";
-				string instantiate_map = "";
-				string teleport_pos_ref = "";
-				string teleport_height_ref = "";
-				string face_dir = "";
-				string face_to_target = "";
-				string start_on_dir = "";
-				string walking = "";
-				string lookat = "";
-				string finalface_dir = "";
-				string holding_item = "";
-				string autoinventory = "";
-				string from_item = "Staff";
-				string from_owner = "Moses";
-				string puppeteer = "";
-				string export_storage_group = "";
-
-				// This spawns Moses's snake from the staff he owns, with the green exclusive
-				// animation folder. Later steps refer to it as SnakeMoses, so keep those
-				// references in step if the prefab name changes. Unlike the opening spawn, it has
-				// no position or teleport target; only the item and its owner are set.
-				CharacterManager.Spawn(null, setOBJ, character, mod_name, mod_prefab, mod_material, mod_material_ref, null, mod_anim_folder, null, allow_duplicated, mod_anim_folder_exclusive,
-					null, null, null, null, null, null,
-					mod_bodypart, mod_head, mod_hair, mod_mouth, mod_beard, mod_body, mod_arm, mod_forearm, mod_hand, mod_thigh, mod_leg, mod_foot, set_uniform, mod_skin,
-					default(Vector3), null, instantiate_map, teleport_pos_ref, teleport_height_ref, face_dir, face_to_target, start_on_dir, default(Vector3), walking, lookat, finalface_dir,
-					-1, false, holding_item, autoinventory, from_item, from_owner, false, default(Vector3), default(Vector2), 0f, 0f, 0f,
-					null, default(Vector3), false, true, true, 1f, false, default(Vector3), puppeteer, null, export_storage_group, false, default(Vector3),
-					1f, false, false);
+				// This spawns Moses's snake from the staff he owns, in the green variation. Later steps
+				// refer to it by its nickname SnakeMoses. Unlike the opening spawn, it has no position or
+				// spot; only the item and its owner are set.
+				CharacterManager.Spawn(prefab: "Snake", nickname: "SnakeMoses", variation: "green", itemPos: "Staff", itemOwner: "Moses", stickToMoveArea: false);
 			}
 
 			// This uses the same speaker, Portuguese, English grouping. Some groups are written on
@@ -261,55 +143,10 @@ public class MosesFirstTalkPharaoh : Stage {
 			yield return ItemManager.Throwing ("Wizard_0", true, null, string.Empty, string.Empty, null, null, null, "Staff", default(Vector3), 0f, 2f, -1f, 3f, 1f, -1f, false, true, null);
 
 			{
-				string setOBJ = ""; // Object
-				string character = "";
-				string mod_name = "Snake"; // Modify Name
-				string mod_prefab = "SnakeWizard"; // Use Prefab
-				string mod_material = "";
-				string mod_material_ref = "";
-				string mod_anim_folder = "";
-				string allow_duplicated = "";
-				string mod_anim_folder_exclusive = "red"; // Exclusive Animation Folder
-				string mod_bodypart = "";
-				string mod_head = "";
-				string mod_hair = "";
-				string mod_mouth = "";
-				string mod_beard = "";
-				string mod_body = "";
-				string mod_arm = "";
-				string mod_forearm = "";
-				string mod_hand = "";
-				string mod_thigh = "";
-				string mod_leg = "";
-				string mod_foot = "";
-				string set_uniform = "";
-				string mod_skin = "";
-				string instantiate_map = "";
-				string teleport_pos_ref = "";
-				string teleport_height_ref = "";
-				string face_dir = "";
-				string face_to_target = "";
-				string start_on_dir = "";
-				string walking = "";
-				string lookat = "";
-				string finalface_dir = "";
-				string holding_item = "";
-				string autoinventory = "";
-				string from_item = "Staff";
-				string from_owner = "Wizard_0";
-				string puppeteer = "";
-				string export_storage_group = "";
-
-				// This spawns the first wizard snake from Wizard_0's staff, using the red
-				// animation folder. It shares its prefab with the next spawn, and later steps
-				// address the two snakes as SnakeWizard_0 and SnakeWizard_1.
-				CharacterManager.Spawn(null, setOBJ, character, mod_name, mod_prefab, mod_material, mod_material_ref, null, mod_anim_folder, null, allow_duplicated, mod_anim_folder_exclusive,
-					null, null, null, null, null, null,
-					mod_bodypart, mod_head, mod_hair, mod_mouth, mod_beard, mod_body, mod_arm, mod_forearm, mod_hand, mod_thigh, mod_leg, mod_foot, set_uniform, mod_skin,
-					default(Vector3), null, instantiate_map, teleport_pos_ref, teleport_height_ref, face_dir, face_to_target, start_on_dir, default(Vector3), walking, lookat, finalface_dir,
-					-1, false, holding_item, autoinventory, from_item, from_owner, false, default(Vector3), default(Vector2), 0f, 0f, 0f,
-					null, default(Vector3), false, true, true, 1f, false, default(Vector3), puppeteer, null, export_storage_group, false, default(Vector3),
-					1f, false, false);
+				// This spawns the first wizard snake from Wizard_0's staff, in the red variation. It
+				// shares its nickname with the next spawn, and later steps address the two snakes as
+				// SnakeWizard_0 and SnakeWizard_1.
+				CharacterManager.Spawn(prefab: "Snake", nickname: "SnakeWizard", variation: "red", itemPos: "Staff", itemOwner: "Wizard_0", stickToMoveArea: false);
 			}
 
 			// Wizard_1 throws right after Wizard_0's snake is spawned. The throw must finish
@@ -317,55 +154,10 @@ public class MosesFirstTalkPharaoh : Stage {
 			yield return ItemManager.Throwing ("Wizard_1", true, null, string.Empty, string.Empty, null, null, null, "Staff", default(Vector3), 0f, 2f, -1f, 3f, 1f, -1f, false, true, null);
 
 			{
-				string setOBJ = ""; // Object
-				string character = "";
-				string mod_name = "Snake"; // Modify Name
-				string mod_prefab = "SnakeWizard"; // Use Prefab
-				string mod_material = "";
-				string mod_material_ref = "";
-				string mod_anim_folder = "";
-				string allow_duplicated = "";
-				string mod_anim_folder_exclusive = "red"; // Exclusive Animation Folder
-				string mod_bodypart = "";
-				string mod_head = "";
-				string mod_hair = "";
-				string mod_mouth = "";
-				string mod_beard = "";
-				string mod_body = "";
-				string mod_arm = "";
-				string mod_forearm = "";
-				string mod_hand = "";
-				string mod_thigh = "";
-				string mod_leg = "";
-				string mod_foot = "";
-				string set_uniform = "";
-				string mod_skin = "";
-				string instantiate_map = "";
-				string teleport_pos_ref = "";
-				string teleport_height_ref = "";
-				string face_dir = "";
-				string face_to_target = "";
-				string start_on_dir = "";
-				string walking = "";
-				string lookat = "";
-				string finalface_dir = "";
-				string holding_item = "";
-				string autoinventory = "";
-				string from_item = "Staff";
-				string from_owner = "Wizard_1";
-				string puppeteer = "";
-				string export_storage_group = "";
-
 				// This is the second wizard snake, from Wizard_1's staff. Wizard_1 throws with no
 				// camera glance or dialog before it, so both wizard snakes appear one right after
 				// the other.
-				CharacterManager.Spawn(null, setOBJ, character, mod_name, mod_prefab, mod_material, mod_material_ref, null, mod_anim_folder, null, allow_duplicated, mod_anim_folder_exclusive,
-					null, null, null, null, null, null,
-					mod_bodypart, mod_head, mod_hair, mod_mouth, mod_beard, mod_body, mod_arm, mod_forearm, mod_hand, mod_thigh, mod_leg, mod_foot, set_uniform, mod_skin,
-					default(Vector3), null, instantiate_map, teleport_pos_ref, teleport_height_ref, face_dir, face_to_target, start_on_dir, default(Vector3), walking, lookat, finalface_dir,
-					-1, false, holding_item, autoinventory, from_item, from_owner, false, default(Vector3), default(Vector2), 0f, 0f, 0f,
-					null, default(Vector3), false, true, true, 1f, false, default(Vector3), puppeteer, null, export_storage_group, false, default(Vector3),
-					1f, false, false);
+				CharacterManager.Spawn(prefab: "Snake", nickname: "SnakeWizard", variation: "red", itemPos: "Staff", itemOwner: "Wizard_1", stickToMoveArea: false);
 			}
 
 			// The same groups of three apply here.
@@ -453,12 +245,9 @@ public class MosesFirstTalkPharaoh : Stage {
 					// lands in the right spot.
 					CharacterManager.GestureStart("Pharaoh", null,string.Empty,string.Empty,null,null,null,"SitDown", false,-1f,-1f,0.0f);
 
-					string characterName = "Pharaoh";
-					Vector3 pos = Vector3.forward;
-
 					MoveManager.SetCharacterPosRot (
-						characterName, string.Empty, null, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null,
-						default(Vector3), default(Vector3), pos, 1f, default(Vector3), default(Vector3),
+						"Pharaoh", string.Empty, null, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null,
+						default(Vector3), default(Vector3), Vector3.forward, 1f, default(Vector3), default(Vector3),
 						string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, false,
 						default(Vector3), 0f, 0f, null, false, false
 					);
@@ -467,13 +256,11 @@ public class MosesFirstTalkPharaoh : Stage {
 				yield return DialogManager.Saying ("Pharaoh", "Guardas!", "Guards!");
 
 				{
-					Vector3 pos = Vector3.back * 3f;
-
 					// Moses steps 3 units back in world space, then turns toward world forward, so
 					// he faces the throne when the guards arrive.
 					yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Moses", default(Vector3), null, null, string.Empty, null,
 						string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-						default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, pos, Space.World,
+						default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, Vector3.back * 3f, Space.World,
 						null, null, false, false, false, 2f, false, string.Empty, null, default(Vector3), false, false);
 
 					yield return MoveManager.Looking (null, string.Empty, "Moses", null, string.Empty, null, string.Empty, null, string.Empty, default(Vector3), null, null, string.Empty, null, false, -1,
@@ -500,33 +287,20 @@ public class MosesFirstTalkPharaoh : Stage {
 
 				// Moses leaves the Pharaoh room
 				{
-					string characterName = "Moses";
-					Vector3 pos = Vector3.back*20f;
-
 					// Moses walks 20 units back in world space, out of the room, before he speaks
 					// about the scroll.
-					yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, characterName, default(Vector3), null, null, string.Empty, null,
+					yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Moses", default(Vector3), null, null, string.Empty, null,
 						string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-						default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, pos, Space.World,
+						default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, default(Vector3), 0f, Vector3.back*20f, Space.World,
 						null, null, false, false, false, 2f, false, string.Empty, null, default(Vector3), false, false);
 
 				}
 					
 				yield return DialogManager.Saying ("Moses", "Preciso achar o pergaminho da Primeira Praga!", "I need to find the scroll for the first plague!");
 
-				{
-					float fov = -1;
-					float callthreshold = -1;
-					bool smooth = false;
-					bool changeNow = false;
-					bool? sideview = false;
-					bool? targetview = null;
-
-					// This changes the camera before the free search. Sideview is set to false
-					// while targetview stays null, and -1 for fov and call threshold appears to
-					// leave those values as they are.
-					CameraManager.SetCamSettings (fov, callthreshold, smooth, changeNow, sideview, targetview);
-				}
+				// This changes the camera before the free search: the view no longer turns panoramic
+				// when a move ends, and -1 leaves the field of view and the clip planes as they are.
+				CameraManager.SetCamSettings (-1f, -1f, false, false, false, null);
 
 				// The stage waits here until the player finds the Plague1 scroll in the MiddleWest
 				// spot of HebrewVillage. The two strings are the on-screen goal.
