@@ -11,92 +11,14 @@ public class FirstSightOfCanaan : Stage
 
   public override IEnumerator Initializing()
   {
-		string currentName = "Moses";
-		Vector3 rotation = Vector3.left;
-		string teleport = string.Empty;
-		string spawnPoint = currentName;
-		string position = string.Empty;
-		string anchorTarget = string.Empty;
-		string character = string.Empty;
-		string directing = string.Empty;
-		string customSpawnEvent = string.Empty;
-		string animation = string.Empty; 
-		string subAnimation = string.Empty;
-		string type = string.Empty;
-		string prefab = string.Empty;
-		string customName = string.Empty;
-		string customBotName = string.Empty;
-		string outfitNumber = string.Empty;
-		string scaleOutfit = string.Empty;
-		string targetTransform = string.Empty;
-		string runAnimation = string.Empty;
-		string idleAnimation = string.Empty;
-		string voiceType = string.Empty;
-		string hurtAnimation = string.Empty;
-		string rollAnimation = string.Empty;
-		string carryAnimation = string.Empty;
-		string deathAnimation = string.Empty;
-		Vector3 idleOffsetPosition = new Vector3();
-		string moveOptionsStyle = string.Empty;
-		string returnTo = "ClimbingEnd";
-		string moveTarget = "MountNeboEntrance";
-		string lookTarget = string.Empty;
-		string face = string.Empty;
-		string facingTarget = string.Empty;
-		Vector3 alignOffset = new Vector3();
-		string leaveHere = string.Empty;
-		string groundPoint = string.Empty;
-		string groundLayer = string.Empty;
-		int seed = -1;
-		bool isAlly = false;
-		string isEnemyWith = string.Empty;
-		string isBot = string.Empty;
-		string isKit = string.Empty;
-		string moveSpeed = string.Empty;
-		bool dynamicMove = false;
-		Vector3 offsetFromTarget = new Vector3();
-		Vector2 offsetRange = new Vector2();
-		float overallSeed = 0f;
-		float xSeed = 0f;
-		float ySeed = 0f;
-		Vector3 lookAngles = rotation;
-		bool randomLook = false;
-		bool hideAfterGesture = true;
-		bool hideSearchArea = true;
-		float moveRotationSpeed = 1f;
-		bool turnBefore = true;
-		// rotation is cleared after lookAngles has copied Vector3.left. Both balance and the final
-		// rotation argument therefore get a zero vector, not the look direction.
-		rotation = new Vector3();
-		Vector3 balance = rotation;
-		string lookOptionsStyle = string.Empty;
-		string matId = string.Empty;
-		bool show = false;
-		// This clears rotation again before the Moses spawn, so the last Spawn argument stays zero
-		// even though lookAngles holds Vector3.left.
-		rotation = new Vector3();
-		// Every local above exists only to fill this Spawn call's positional arguments, and the
-		// order must match the parameter list exactly. Here Moses spawns at the point named
-		// "Moses", with show left false, returnTo "ClimbingEnd" and moveTarget
-		// "MountNeboEntrance".
-		CharacterManager.Spawn(null, teleport, spawnPoint, position, anchorTarget, character, directing, null, customSpawnEvent, null, animation, subAnimation, null, null, null, null, null, null, type, prefab, customName, customBotName, outfitNumber, scaleOutfit, targetTransform, runAnimation, idleAnimation, voiceType, hurtAnimation, rollAnimation, carryAnimation, deathAnimation, idleOffsetPosition, null, moveOptionsStyle, returnTo, moveTarget, lookTarget, face, facingTarget, alignOffset, leaveHere, groundPoint, groundLayer, seed, isAlly, isEnemyWith, isBot, isKit, moveSpeed, dynamicMove, offsetFromTarget, offsetRange, overallSeed, xSeed, ySeed, null, lookAngles, randomLook, hideAfterGesture, hideSearchArea, moveRotationSpeed, turnBefore, balance, lookOptionsStyle, null, matId, show, rotation, 1f, false, false);
+		// Moses spawns at the ClimbingEnd spot of MountNeboEntrance, facing left.
+		CharacterManager.Spawn(recipe: "Moses", spot: "ClimbingEnd", spotScenario: "MountNeboEntrance", look: Vector3.left);
     CharacterManager.GestureStart("Moses", gesture: "TouchGround", speed: -1f);
   
     // Joshua ----------------------------
-    currentName = "Joshua";
-    rotation = Vector3.left;
-    Vector3 position2 = Vector3.left * 20f + Vector3.forward * 10f;
-    spawnPoint = currentName;
-    offsetFromTarget = position2;
-    lookAngles = rotation;
-    show = true;
-    // This resets rotation after lookAngles has taken Vector3.left, so Joshua's spawn also passes
-    // a zero vector as the final rotation.
-    rotation = new Vector3();
-    // Joshua reuses the same argument block as Moses. Only spawnPoint, offsetFromTarget (20 units
-    // left and 10 forward), lookAngles and show change, so every other field carries over from the
-    // first spawn.
-    CharacterManager.Spawn(null, teleport, spawnPoint, position, anchorTarget, character, directing, null, customSpawnEvent, null, animation, subAnimation, null, null, null, null, null, null, type, prefab, customName, customBotName, outfitNumber, scaleOutfit, targetTransform, runAnimation, idleAnimation, voiceType, hurtAnimation, rollAnimation, carryAnimation, deathAnimation, idleOffsetPosition, null, moveOptionsStyle, returnTo, moveTarget, lookTarget, face, facingTarget, alignOffset, leaveHere, groundPoint, groundLayer, seed, isAlly, isEnemyWith, isBot, isKit, moveSpeed, dynamicMove, offsetFromTarget, offsetRange, overallSeed, xSeed, ySeed, null, lookAngles, randomLook, hideAfterGesture, hideSearchArea, moveRotationSpeed, turnBefore, balance, lookOptionsStyle, null, matId, show, rotation, 1f, false, false);
+    // Joshua spawns at the same spot, 20 units left and 10 forward of it, also facing left, and the
+    // camera follows him at once.
+    CharacterManager.Spawn(recipe: "Joshua", spot: "ClimbingEnd", spotScenario: "MountNeboEntrance", offset: Vector3.left * 20f + Vector3.forward * 10f, look: Vector3.left, camFollowInstant: true);
     
     // The short wait lets both spawns settle before Staging starts issuing moves and gestures to
     // "Moses" and "Joshua".
@@ -120,8 +42,7 @@ public class FirstSightOfCanaan : Stage
     yield return DialogManager.Saying("Joshua", "Meu Deus!", "My Lord!", string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 
     // Josué olha pra trás (direita), ouve gente chegando
-    Vector3 rotation = Vector3.right;
-    yield return MoveManager.Looking(nickname: "Joshua", offset: new Vector3(), dir: rotation, dirSpace: UnityEngine.Space.World);
+    yield return MoveManager.Looking(nickname: "Joshua", offset: new Vector3(), dir: Vector3.right, dirSpace: UnityEngine.Space.World);
     // SayingSequence reads the array in triples of speaker, Portuguese line and English line. The
     // declared length must be a multiple of 3; here that is 12 for 4 lines.
     yield return DialogManager.SayingSequence(new string[12] { "Joshua", "TERRA PROMETIDA!", "PROMISED LAND!", "Joshua", "Moisés venha! Olhe!", "Moses come here! Look!", "Joshua", "???", "???", "Joshua", "Uhm já era pra ele ter chegado", "He should have arrived already" });
@@ -132,10 +53,9 @@ public class FirstSightOfCanaan : Stage
 
     // Moisés acaba de aparecer
 
-    rotation = Vector3.left * 3f;
-    // This move targets "Moses" and passes Vector3.left * 3, that is (-3, 0, 0), in the same slot
-    // where the later move passes a zero vector.
-    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, rotation, 0f, new Vector3(), Space.World, null, null, true, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
+    // Joshua runs to "Moses", stopping 3 units to his left (the offset); the later move to him
+    // passes no offset.
+    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, Vector3.left * 3f, 0f, new Vector3(), Space.World, null, null, true, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
     // These are 18 entries, which makes 6 speaker, Portuguese and English triples.
     yield return DialogManager.SayingSequence(new string[18] { "Moses", "Minha hora chegou Josué", "My time has come Joshua", "Joshua", "Não fale besteira! Você precisa ver uma coisa agora!", "No! You need to see it!", "Joshua", "Do outro lado do rio!", "The other side of river!", "Joshua", "Terras verdes! A terra prometida!", "Green lands! The Promised Land is just there!", "Moses", "Não consigo me levantar...", "I can't get up...", "Moses", "Coff! Coff!", "Coff! Coff!" });
     
@@ -178,10 +98,8 @@ public class FirstSightOfCanaan : Stage
 
     // Os dois vão pro meio do chunk e viram na direção da margem do rio.
     
-    rotation = Vector3.left * 5f;
-    // Vector3.left * 5 gives (-5, 0, 0) and goes in the slot after the 0f speed. This is the
-    // rotation Joshua turns to as he faces the riverbank.
-    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, new Vector3(), 0f, rotation, Space.World, null, null, false, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
+    // Joshua walks 5 units left in world space, toward the riverbank.
+    yield return MoveManager.Moving(0f, null, false, string.Empty, string.Empty, "Joshua", new Vector3(), null, null, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, string.Empty, -1, new Vector3(), 0f, Vector3.left * 5f, Space.World, null, null, false, false, false, 2f, false, string.Empty, null, new Vector3(), false, false);
 
     yield return this.Waiting(3f);
     // Following stops after the 3-second wait, so the zoom below works on a fixed camera instead
