@@ -121,7 +121,7 @@ public class ChoiceController : MonoBehaviour
 
 	private void GenerateButton(string text)
 	{
-		ChoiceUI newChoiceUI = (Instantiate(choicePrefab.gameObject) as GameObject).GetComponent<ChoiceUI>();
+		ChoiceUI newChoiceUI = Instantiate(choicePrefab.gameObject).GetComponent<ChoiceUI>();
 		newChoiceUI.text.text = text;
 
 		newChoiceUI.transform.SetParent(buttonsParent);

@@ -68,7 +68,7 @@ public class EffectManager : Singleton<EffectManager> {
 
 		// The offset is applied after the point is chosen, whatever its source.
 		point += offset;
-		GameObject newEffect = GameObject.Instantiate (effectPrefab, point, Quaternion.identity) as GameObject;
+		GameObject newEffect = GameObject.Instantiate (effectPrefab, point, Quaternion.identity);
 		// Stored under a free id derived from id, so repeated spawns of one prefab get separate
 		// entries.
 		string effect_id = effects.GetAvaiableId (id);

@@ -87,7 +87,7 @@ public class Funda : CharacterItem {
 	public void SpawnImpact(CustomHash hash){
         Vector3 pos = hash.Get ("pos", new Vector3());
 		SoundManager.PlayAudio ("Punch",oncomplete:null);
-		ParticleSystem rockImpact = Instantiate (rockImpactEffect) as ParticleSystem;
+		ParticleSystem rockImpact = Instantiate (rockImpactEffect);
 		rockImpact.transform.position = pos;
 		rockImpact.Play ();
 		// The effect object is removed after one second.

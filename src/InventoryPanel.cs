@@ -107,7 +107,7 @@ public class InventoryPanel : MonoBehaviour
 	private void GenerateItemUI(string itemName, string title, int quantity, Sprite sprite)
 	{
 		// Initialize parents and orders the tile itself, so no parent is set here.
-		InventoryItemUI itemUI = Instantiate(itemUIPrefab) as InventoryItemUI;
+		InventoryItemUI itemUI = Instantiate(itemUIPrefab);
 
 		itemUI.Initialize(itemName, title, quantity, sprite);
 	}

@@ -53,7 +53,7 @@ public class MarksController : MonoBehaviour {
     {
         
         if (HasMark(id)) { return; }
-        var mark = Instantiate(markPrefab) as ArrowAnimation;
+        var mark = Instantiate(markPrefab);
         mark.name = id;
         mark.time = time;
         mark.direction = direction;

@@ -543,7 +543,7 @@ public class StageManager : Singleton<StageManager>
     {
         base.OnEventRaised(hash);
 
-        string eventValue = hash.Get("event", string.Empty) as string;
+        string eventValue = hash.Get("event", string.Empty);
         if (eventValue == "OnStageInitialized")
         {
 			// The name comes from the furthest stage reached, but the text shows the live instance

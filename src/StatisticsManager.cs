@@ -26,7 +26,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
     {
         base.OnEventRaised(hash);
         
-        if (hash.Get("event", string.Empty) as string == "OnStageInitialized")
+        if (hash.Get("event", string.Empty) == "OnStageInitialized")
         {
             realtimeStampStageStart = Time.realtimeSinceStartup;
             timeStampStageStart = Time.timeSinceLevelLoad;
@@ -37,7 +37,7 @@ public class StatisticsManager : Singleton<StatisticsManager>
             Analytics.CustomEvent(eventName, dict);
         }
 
-        if (hash.Get("event", string.Empty) as string == "OnFinishedStage")
+        if (hash.Get("event", string.Empty) == "OnFinishedStage")
         {
             string eventName = "StageEnd";
             Dictionary<string, object> dict = new Dictionary<string, object>();
@@ -51,11 +51,11 @@ public class StatisticsManager : Singleton<StatisticsManager>
 
         // The readout is hidden while a menu is open and shown again when the menu closes or a
         // stage ends.
-        if (hash.Get("event", string.Empty) as string == "OnShowMenu")
+        if (hash.Get("event", string.Empty) == "OnShowMenu")
         {
             performanceCounter.gameObject.SetActive(false);
         }
-        if (hash.Get("event", string.Empty) as string == "OnHideMenu")
+        if (hash.Get("event", string.Empty) == "OnHideMenu")
         {
             performanceCounter.gameObject.SetActive(true);
         }

@@ -108,7 +108,7 @@ public class SwipeController : MonoBehaviour {
 					// Progress percent is index / count × 100. With 10 gestures, index 1 gives 10
 					// and fires the 10% coroutine. Exact float equality means other counts may
 					// never trigger these.
-					float percent = ((float)instance.currentGesture / (float)gestures.Length) * 100;
+					float percent = ((float)instance.currentGesture / gestures.Length) * 100;
 					if (onprogress != null)
 						onprogress(instance.currentGesture);
 
