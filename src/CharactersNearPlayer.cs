@@ -51,7 +51,7 @@ public class CharactersNearPlayer : MonoBehaviour {
 	}
 
 	void ProcessNearTalker(Collider charCollider) {
-		// Step 1: ignore noone selected / empty selected / himself
+		// Ignore noone selected / empty selected / himself
 		if (charCollider == null) {
 			return;
 		}

@@ -33,7 +33,6 @@ public class ChoiceController : MonoBehaviour
 											  string[] options=null,
 											  float transitionTime = 0.3f)
 	{
-		// 3.OPEN PANEL
 		if (optionsbra!=null && optionsusa!=null)
 		{
 			// When both localized arrays are given they replace options; otherwise options must be

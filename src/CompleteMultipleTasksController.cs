@@ -138,11 +138,11 @@ public class CompleteMultipleTasksController : MonoBehaviour
 		if (charactersWithTag != string.Empty)
 			points = CharacterManager.FindCharacters(withTag: charactersWithTag).ToPositionArray();
 		
-		// 2.Get spot array seq
+		// Get spot array seq
 		if (spotArray!=string.Empty && spotArrayChunk!=string.Empty)	
 			points = ScenarioManager.GetSpotsArrayPos(spotArrayChunk, spotArray);
 
-		// 1.Get spot
+		// Get spot
 		if (spots !=null)
 		{
             if (spotsScenario != string.Empty)

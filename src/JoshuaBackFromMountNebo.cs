@@ -82,7 +82,7 @@ public class JoshuaBackFromMountNebo : Stage
         yield return DialogManager.Saying("Joshua", "Tenho que avisar nosso povo!", "I have to warn the people!");
 
         // GameplayMove starts the walk without waiting, so the next two lines of dialogue play
-        // while the player is moving. Line 88 then waits for the walk to finish.
+        // while the player is moving. WaitingGameplayMove below then waits for the walk to finish.
         MoveManager.GameplayMove(nickname: "Joshua", spot: "ClimbingEnd", spotScenario: "MountNeboEntrance");
 
         yield return DialogManager.Saying("Joshua", "Como guiarei nosso povo sem Moisés...", "How do I guide our people without Moses...");
@@ -109,7 +109,7 @@ public class JoshuaBackFromMountNebo : Stage
 
         yield return DialogManager.Saying("Joshua", "Não enxergo nada minha frente!", "I can't see nothing!");
 
-        // This gesture is stopped at line 123, after the narration, so Joshua kneels for the whole
+        // This gesture is stopped after the narration below, so Joshua kneels for the whole
         // divine message.
         CharacterManager.GestureStart("Joshua", gesture: "TouchGround");
 
