@@ -114,15 +114,15 @@ public class CameraManager : Singleton<CameraManager> {
         if(input == new Vector2()) return Vector3.zero;
 
         Vector3 move = Vector3.zero;
-        // The names are swapped: input.x moves along camera right and input.y along flat forward.
-        Vector3 forward = instance.right;
-        Vector3 right = instance.forward;
-        right.y = 0f;
+        // input.x moves along camera right and input.y along flat forward.
+        Vector3 right = instance.right;
+        Vector3 forward = instance.forward;
         forward.y = 0f;
-        right.Normalize();
+        right.y = 0f;
         forward.Normalize();
-        move += input.x * forward;
-        move += input.y * right;
+        right.Normalize();
+        move += input.x * right;
+        move += input.y * forward;
         move.y = 0f;
 
         return move;
