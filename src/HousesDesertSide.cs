@@ -13,36 +13,34 @@ public class HousesDesertSide : ScenarioChunk
 
     public override void GenerateCharacters()
     {
-        string uid = "HebrewWomanWhite";
-        Vector3 pos = Vector3.right * 8f;
-        Vector3 dir = Vector3.back;
+        string recipe = "HebrewWomanWhite";
+        Vector3 offset = Vector3.right * 8f;
+        Vector3 look = Vector3.back;
         {
             // Dialogue strings come in Portuguese/English pairs, but this call passes the second
             // pair in English-then-Portuguese order, unlike the first pair.
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Eu estudo na Per Ankh Casa da Vida!", "I study in Per Ankh House of Life!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
       "There we heal people with malaria and other diseases from the river!",
       "Lá curamos pessoas com malária e outras doenças causadas pelo rio",
       "Também ajudamos pessoas atacadas por jacarés e hipopótamos!",
       "We also help people attacked by alligators and hippos!", string.Empty, string.Empty, default(Vector3),
       null, string.Empty, "Corner", "HousesDesertSide", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,
-      string.Empty, string.Empty, string.Empty, false, pos, default(Vector2), 0f, 0f, 0f, null, dir, false, true, true, 1f, true, new Vector3(), "HousesDesertSide", null, string.Empty, false, new Vector3(), 1f, false, false);
+      string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, look, false, true, true, 1f, true, new Vector3(), "HousesDesertSide", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
-        // uid, pos and dir are reused for the second character, so each must be reassigned before
-        // the next spawn call.
-        uid = "HebrewWoman";
-        // Here dir is the diagonal value (-3, 0, -3) and pos is forward, yet the call below passes
-        // dir in the slot where the first spawn passed pos, and pos where it passed dir.
-        dir = Vector3.back * 3f + Vector3.left * 3f;
-        pos = Vector3.forward;
+        // recipe, offset and look are reused for the second character, so each must be reassigned
+        // before the next spawn call.
+        recipe = "HebrewWoman";
+        offset = Vector3.back * 3f + Vector3.left * 3f;
+        look = Vector3.forward;
         {
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Quer comprar um vaso de Faiança?",
       "I am selling Faience Vase!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
       "Faiança é parecido com vidro, tem sílica e lima no meio!",
       "Faience is similar to glass made of silica and lime!", string.Empty, string.Empty, string.Empty, string.Empty, default(Vector3),
       null, string.Empty, "EastStreet", "HousesDesertSide", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,
-      string.Empty, string.Empty, string.Empty, false, dir, default(Vector2), 0f, 0f, 0f, null, pos, false, true, true, 1f, true, new Vector3(), "HousesDesertSide", null, string.Empty, false, new Vector3(), 1f, false, false);
+      string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, look, false, true, true, 1f, true, new Vector3(), "HousesDesertSide", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
     }
 }

@@ -12,32 +12,26 @@ public class HousesRiverSide : ScenarioChunk
 
     public override void GenerateCharacters()
     {
-        // dir holds the diagonal (-3, 0, -3) and pos holds back; the spawn passes dir in the
-        // earlier position slot and pos in the later direction slot.
-        string uid = "EgyptianWoman";
-        Vector3 dir = Vector3.back * 3f + Vector3.left * 3f;
-        Vector3 pos = Vector3.back;
+        string recipe = "EgyptianWoman";
+        Vector3 offset = Vector3.back * 3f + Vector3.left * 3f;
+        Vector3 look = Vector3.back;
         {
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Oi estava fazendo minha arte", "Hi I was doing my artwork", "Eu uso barro e tinturas do carvão, bronze e calcário!", "I use clay, charcoal, bronze and limestone!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
       string.Empty, string.Empty, default(Vector3), null, string.Empty, "Corner", "HousesRiverSide", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,
-      string.Empty, string.Empty, string.Empty, false, dir, default(Vector2), 0f, 0f, 0f, null, pos, false, true, true, 1f, true, new Vector3(), "HousesRiverSide", null, string.Empty, false, new Vector3(), 1f, false, false);
+      string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, look, false, true, true, 1f, true, new Vector3(), "HousesRiverSide", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
-        // Second spawn swaps roles: pos becomes the diagonal (-3, 0, -3) and dir forward, so both
-        // characters share the same spot and facing values in the same slots.
-        uid = "EgyptianMan";
-        // Both characters on this street end up with the same two vectors in the same argument
-        // slots, so changing one value here moves them together.
-        pos = Vector3.back * 3f + Vector3.left * 3f;
-        dir = Vector3.forward;
+        recipe = "EgyptianMan";
+        offset = Vector3.back * 3f + Vector3.left * 3f;
+        look = Vector3.forward;
         {
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Quer comprar um vaso de Faiança?",
       "I am selling Faience Vase!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
       "Faiança é parecido com vidro, tem sílica e lima no meio!",
       "Faience is similar to glass made of silica and lime!", string.Empty, string.Empty, string.Empty, string.Empty, default(Vector3),
       null, string.Empty, "EastStreet", "HousesRiverSide", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,
-      string.Empty, string.Empty, string.Empty, false, pos, default(Vector2), 0f, 0f, 0f, null, dir, false, true, true, 1f, true, new Vector3(), "HousesRiverSide", null, string.Empty, false, new Vector3(), 1f, false, false);
+      string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, look, false, true, true, 1f, true, new Vector3(), "HousesRiverSide", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
     }
 }
