@@ -21,24 +21,23 @@ public class HebrewVillage : ScenarioChunk {
 
     /// <summary>
     /// Spawns every villager and the herd in one pass. Each Spawn call takes its text as
-    /// Portuguese/English pairs, and a pair left as string.Empty adds no line. pos2 and dir2 are
+    /// Portuguese/English pairs, and a pair left as string.Empty adds no line. offset and look are
     /// reused from call to call, so each block must set both values it passes, or it inherits the
     /// previous villager's value.
     /// </summary>
     public override void GenerateCharacters()
     {
 
-        // First villager. Here pos2 goes into the early vector slot and dir2 into the later one.
-        // Every call after this one swaps them, so go by the argument slot, not the variable name.
-        string model2 = "HebrewWomanYellow";
+        // First villager.
+        string recipe = "HebrewWomanYellow";
         // back*5 + left*3 gives (-3, 0, -5).
-        Vector3 pos2 = Vector3.back * 5 + Vector3.left * 3;
-        Vector3 dir2 = Vector3.right;
+        Vector3 offset = Vector3.back * 5 + Vector3.left * 3;
+        Vector3 look = Vector3.right;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Sabia que Páscoa vem de Pessach em hebraico A Passagem!",
                 "Easter holiday came from Pessach meaning The Passage",
@@ -46,21 +45,19 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "ToExitMiddle", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                pos2, Vector2.zero, 0f, 0f, 0f, null, dir2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
-        // From here on, dir2 fills the slot that pos2 filled in the first call, and pos2 fills the
-        // slot that dir2 filled. So left*6, or (-6, 0, 0), sits where (-3, 0, -5) sat above.
-        model2 = "HebrewBoyBlack";
-        dir2 = Vector3.left * 6;
-        pos2 = Vector3.forward;
+        recipe = "HebrewBoyBlack";
+        offset = Vector3.left * 6;
+        look = Vector3.forward;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Diz a profecia que o escolhido ajudará o povo hebreu em uma famosa passagem!",
                 "The prophecy says that the choosen one will save hebrew people",
@@ -68,31 +65,26 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "Middle", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
         // SpawnMultiple draws its animals from this array, so adding a model name here adds it to
         // the herd with no other change.
-        string[] models3 = new string[] { "Horse" , "Sheep"};
+        string[] randomRecipes = new string[] { "Horse" , "Sheep"};
 
-        // (0, 0, -20), well behind the villagers, which all sit within about 8 units of the
-        // origin.
-        Vector3 pos3 = Vector3.back * 20;
+        // Each animal stands 20 units further back than the one before it.
+        Vector3 offsetIndexed = Vector3.back * 20;
 
-
-        // Cleared before SpawnMultiple, which takes dir2 in its own vector slot. The later blocks
-        // all reassign dir2, so this zero reaches only the herd.
-        dir2 = Vector3.zero;
 
         // The trailing 6, 1, -1 and 2f are passed as they stand. The herd shares the
         // "ToExitMiddle" string with the first villager, which groups the two under the same
         // label.
         CharacterManager.SpawnMultiple(
-            string.Empty, string.Empty, null, string.Empty, string.Empty, false, models3, string.Empty, null, string.Empty, 0f, string.Empty, null, null,
-            string.Empty, string.Empty, string.Empty, "ToExitMiddle", "HebrewVillage", string.Empty, dir2, null, null,
-            pos3, 2f, 0f, false, true, null, Vector3.zero, null, Vector3.zero, "HebrewVillage", null,
+            string.Empty, string.Empty, null, string.Empty, string.Empty, false, randomRecipes, string.Empty, null, string.Empty, 0f, string.Empty, null, null,
+            string.Empty, string.Empty, string.Empty, "ToExitMiddle", "HebrewVillage", string.Empty, Vector3.zero, null, null,
+            offsetIndexed, 2f, 0f, false, true, null, Vector3.zero, null, Vector3.zero, "HebrewVillage", null,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -102,15 +94,15 @@ public class HebrewVillage : ScenarioChunk {
         {
             // Unlike the other blocks, this one assigns its values inside the braces. The braces
             // only scope the statements, so behavior does not change.
-            model2 = "HebrewBoyRed";
-            // (0, 0, 5) in the early vector slot.
-            dir2 = Vector3.forward * 5;
-            pos2 = Vector3.right;
+            recipe = "HebrewBoyRed";
+            // An offset of (0, 0, 5).
+            offset = Vector3.forward * 5;
+            look = Vector3.right;
 
             // This villager uses three text pairs. The first two pairs are filled and the third
             // sits at the end of the first group of six strings.
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Sou da tribo Reuben!",
                 "I am from the tribe Reuben!",
@@ -122,20 +114,20 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "NorthWest", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
-        model2 = "HebrewManPurple";
-        // (0, 0, -8) in the early vector slot, the furthest of the single villagers along -z.
-        dir2 = Vector3.back * 8;
-        pos2 = Vector3.forward;
+        recipe = "HebrewManPurple";
+        // An offset of (0, 0, -8), the furthest of the single villagers along -z.
+        offset = Vector3.back * 8;
+        look = Vector3.forward;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Sou desendente de Isaacar, nossa tribo tem vários estudiosos.",
                 "My descendent was Isaachar, our tribe has many scholars.",
@@ -143,21 +135,21 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "NorthWest", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
-        model2 = "HebrewWomanRed";
-        dir2 = Vector3.forward * 5;
-        pos2 = Vector3.forward;
+        recipe = "HebrewWomanRed";
+        offset = Vector3.forward * 5;
+        look = Vector3.forward;
 
         {
 
             // Pairs fill the first slot and the last three slots. The middle group stays empty, so
             // this villager shows four lines with a gap in the slot order.
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Conhece Napthtali? Foi o fundador da nossa tribo",
                 "You know Nathtali? He was the under of out tribe",
@@ -170,23 +162,22 @@ public class HebrewVillage : ScenarioChunk {
                 "Do you know the mother of Napthtali was a handmaid? .",
                 Vector3.zero, null, string.Empty, "MiddleWest", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
-        // Same early vector as HebrewBoyRed, (0, 0, 5). These two villagers start at the same
-        // point, and only the area strings "NorthWest" and "SouthWest" differ between them.
-        model2 = "HebrewBoyWhite";
-        dir2 = Vector3.forward * 5;
-        pos2 = Vector3.forward;
+        // The same offset as HebrewBoyRed, (0, 0, 5), from another spot.
+        recipe = "HebrewBoyWhite";
+        offset = Vector3.forward * 5;
+        look = Vector3.forward;
 
         {
 
             // The second pair here spans a group boundary: five empty strings follow it, then five
             // more. That still adds up to the same string count as the other calls.
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Estou esperando meus pais pra irmos na Tumba de Zebulun.",
                 "I am waiting my father so we can visit the tomb of Zebulun.",
@@ -196,20 +187,20 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "SouthWest", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
         // right*5 gives (5, 0, 0).
-        model2 = "HebrewBoyYellow";
-        dir2 = Vector3.right * 5;
-        pos2 = Vector3.forward;
+        recipe = "HebrewBoyYellow";
+        offset = Vector3.right * 5;
+        look = Vector3.forward;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Meu nome é Simeon como o nome do nosso fundador da tribo!",
                 "My name is Simeon as it was the founder of our tribe!",
@@ -217,20 +208,20 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "SouthWest", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
-        model2 = "HebrewManGrey";
+        recipe = "HebrewManGrey";
         // left*7 + forward*2 gives (-7, 0, 2).
-        dir2 = Vector3.left * 7 + Vector3.forward * 2;
-        pos2 = Vector3.right;
+        offset = Vector3.left * 7 + Vector3.forward * 2;
+        look = Vector3.right;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Todas as 12 tribos formam o povo de Israel.",
                 "All  12 tribes form one people called israel.",
@@ -240,22 +231,22 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "SouthEast", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
         // Same model as the previous block. Each Spawn call makes its own character, so two
         // HebrewManGrey villagers appear under "SouthEast".
-        model2 = "HebrewManGrey";
+        recipe = "HebrewManGrey";
         // left*4 + back*2 gives (-4, 0, -2).
-        dir2 = Vector3.left * 4 + Vector3.back * 2;
-        pos2 = Vector3.left;
+        offset = Vector3.left * 4 + Vector3.back * 2;
+        look = Vector3.left;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Jacó nosso ancestral teve uma visão da terra de Canaã",
                 "Jacob had a vision about the Canaan lands.",
@@ -265,21 +256,19 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "SouthEast", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                dir2, Vector2.zero, 0f, 0f, 0f, null, pos2, false, true, true, 1f, true,
+                offset, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
 
-        // pos2 is not reassigned here and still holds Vector3.forward from the block above. This
-        // call does not pass it: Vector3.zero fills the early vector slot, and dir2 fills the
-        // later one.
-        model2 = "HebrewManRed";
-        dir2 = Vector3.left;
+        // This villager takes no offset.
+        recipe = "HebrewManRed";
+        look = Vector3.left;
 
         {
 
             CharacterManager.Spawn(
-                null, string.Empty, model2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
+                null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty,
                 null, null, null, null, null, null,
                 "Aqui mora os habitantes da tribo de Benjamim nosso fundador",
                 "Here lives the habitans of Benjamim's tribe our founder",
@@ -289,7 +278,7 @@ public class HebrewVillage : ScenarioChunk {
                 string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
                 Vector3.zero, null, string.Empty, "SouthEast", "HebrewVillage", string.Empty, string.Empty, string.Empty, Vector3.zero,
                 string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false,
-                Vector3.zero, Vector2.zero, 0f, 0f, 0f, null, dir2, false, true, true, 1f, true,
+                Vector3.zero, Vector2.zero, 0f, 0f, 0f, null, look, false, true, true, 1f, true,
                 Vector3.zero, "HebrewVillage", null, string.Empty, false, Vector3.zero, 1f, false, false
             );
         }
