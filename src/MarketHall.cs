@@ -11,30 +11,29 @@ public class MarketHall : ScenarioChunk
 
     public override void GenerateCharacters()
     {
-        // Only dir is set here; the later position argument is a zero vector, so placement relies
-        // on the "Well" anchor plus this offset slot.
-        string uid = "Cat";
+        // Each is placed at the "Well" spot plus its offset; the look is left zero.
+        string recipe = "Cat";
         // Back by 10 units, while the woman below uses forward by 10, so the two sit 20 units
         // apart on either side of the well.
-        Vector3 dir = Vector3.back * 10f;
+        Vector3 offset = Vector3.back * 10f;
         {
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Miau", "Meow", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Miiaaauuu", "Meeoowwww", "Miiiiiiiiaaaaaaaaaaaaaaauuuuuuuuuu", "Meeeeeeeeeeooooooooooooooooowwwwww",
       "Miiiiiiiiiiiiiiiiiiiaaaaaaaaaaaaaaaaaaaaaaauuuuuuuuuuuuuuuuuuu", "Meeeeeeeeeeeeeeeeeeeeeeeoooooooooooooooooooooooooowwwwwwwwwwwwwwwwwwww",
         default(Vector3), null, string.Empty, "Well", "MarketHall", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty,
-      string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, dir, default(Vector2), 0f, 0f, 0f, null, new Vector3(),
+      string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, new Vector3(),
       true, true, true, 1f, true, new Vector3(), "MarketHall", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
-        // uid and dir are overwritten for the second spawn; the other arguments match the cat's
-        // call.
-        uid = "EgyptianWoman";
-        dir = Vector3.forward * 10f;
+        // recipe and offset are overwritten for the second spawn; the other arguments match the
+        // cat's call.
+        recipe = "EgyptianWoman";
+        offset = Vector3.forward * 10f;
         {
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Nós egípicios temos nossa própria escrita..", "We egytpians have our own writing..",
       "Muito mais avançado que outros povos!", "Much more advanced than other people!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
         default(Vector3), null, string.Empty, "Well", "MarketHall", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty,
-      string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, dir, default(Vector2), 0f, 0f, 0f, null, new Vector3(),
+      string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, new Vector3(),
       true, true, true, 1f, true, new Vector3(), "MarketHall", null, string.Empty, false, new Vector3(), 1f, false, false);
         }
     }

@@ -33,35 +33,34 @@ public class PharaohHall : ScenarioChunk
 
     public override void GenerateCharacters()
     {
-        string uid = "Guard";
-        // pos is reused for the second guard, so it is reassigned before that spawn.
-        Vector3 pos = Vector3.left;
+        string recipe = "Guard";
+        // look is reused for the second guard, so it is reassigned before that spawn.
+        Vector3 look = Vector3.left;
         {
-            // The left guard stands at the "GuardLeft" anchor, shifted left by one unit.
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            // The left guard stands at the "GuardLeft" anchor, facing left.
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Não apronte estamos de olho!", "Don't mess around, we are watching you!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
       string.Empty, default(Vector3), null, string.Empty, "GuardLeft", "PharaohHall", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,
-      string.Empty, string.Empty, string.Empty, false, new Vector3(), default(Vector2), 0f, 0f, 0f, null, pos, false, true, true, 1f, true, new Vector3(), "PharaohHall", null, string.Empty, false, new Vector3(), 1f, false, false);
+      string.Empty, string.Empty, string.Empty, false, new Vector3(), default(Vector2), 0f, 0f, 0f, null, look, false, true, true, 1f, true, new Vector3(), "PharaohHall", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
         {
-            uid = "Guard";
-            pos = Vector3.right;
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
+            recipe = "Guard";
+            look = Vector3.right;
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Treinamos para ficar horas parado!", "We train every day to stay here idle!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
       string.Empty, default(Vector3), null, string.Empty, "GuardRight", "PharaohHall", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,
-      string.Empty, string.Empty, string.Empty, false, new Vector3(), default(Vector2), 0f, 0f, 0f, null, pos, false, true, true, 1f, true, new Vector3(), "PharaohHall", null, string.Empty, false, new Vector3(), 1f, false, false);
+      string.Empty, string.Empty, string.Empty, false, new Vector3(), default(Vector2), 0f, 0f, 0f, null, look, false, true, true, 1f, true, new Vector3(), "PharaohHall", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
         {
-            uid = "EgyptianMan";
-            // Back by 12 and right by 4 from the "Well" anchor, which is the (4, 0, -12) offset,
-            // placed in the same slot that MarketHall uses for dir.
-            pos = (Vector3.back * 12f) + (Vector3.right * 4f);
+            recipe = "EgyptianMan";
+            // Back by 12 and right by 4 from the "Well" anchor, the (4, 0, -12) offset.
+            Vector3 offset = (Vector3.back * 12f) + (Vector3.right * 4f);
 
-            CharacterManager.Spawn(null, string.Empty, uid, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty,
+            CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty,
       string.Empty, null, null, null, null, null, null, "Você viu meu gato?", "Did you see my cat?", string.Empty, string.Empty, string.Empty, string.Empty,
       string.Empty, string.Empty, "Ache ele por favor! Seu nome é Bero", "Help me please! His name is Bero", string.Empty, string.Empty, string.Empty, string.Empty, default(Vector3)
       , null, string.Empty, "Well", "PharaohHall", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty,
-      string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, pos, default(Vector2), 0f, 0f, 0f, null, new Vector3(),
+      string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, offset, default(Vector2), 0f, 0f, 0f, null, new Vector3(),
       true, true, true, 1f, true, new Vector3(), "PharaohHall", null, string.Empty, false, new Vector3(), 1f, false, false);
         };
     }
