@@ -18,23 +18,23 @@ public class ExitHall : ScenarioChunk {
 	/// value it passes; anything left unset still holds the previous character's text.
 	/// </summary>
 	public override void GenerateCharacters() {
-		// Each dialogue line comes as a pair: the "old_" string is the Portuguese text and the
-		// "new_" string the English one, passed side by side.
-		string old_text = "Beterraba! Muito Barato! Poucos Drenários!";
-		string new_text = "Beet! Rare species! Few denarius";
-		string old_testimony = "Drenário é a moeda caso não saiba";
-		string new_testimony = "Denarius are the coins we use for trade";
+		// Each dialogue line comes as a pair: the Portuguese text and the English one, passed side
+		// by side.
+		string interactionBra = "Beterraba! Muito Barato! Poucos Drenários!";
+		string interactionUsa = "Beet! Rare species! Few denarius";
+		string interaction1Bra = "Drenário é a moeda caso não saiba";
+		string interaction1Usa = "Denarius are the coins we use for trade";
 
-		// Skin and walking direction are set before each call and read by it; Vector3.back is the
+		// The recipe and the facing are set before each call and read by it; Vector3.back is the
 		// unit vector (0, 0, -1).
-		string skin = "HebrewManGreen";
-		Vector3 walkingTarget = Vector3.back;
+		string recipe = "HebrewManGreen";
+		Vector3 look = Vector3.back;
 
 		// The merchants pass -1 and false where the guards in the next area pass 0 or 1 and true.
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -50,16 +50,16 @@ public class ExitHall : ScenarioChunk {
 			null,
 			null,
 			null,
-			old_text,
-			new_text,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
-			old_testimony,
-			new_testimony,
+			interaction1Bra,
+			interaction1Usa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -89,7 +89,7 @@ public class ExitHall : ScenarioChunk {
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -108,20 +108,20 @@ public class ExitHall : ScenarioChunk {
 
 		// This merchant fills both later text slots (a second line and a longer testimony); the
 		// seed merchant above leaves the second of those empty.
-		old_text = "Trigo é mais valioso que ouro por aqui";
-		new_text = "Wheat is very precious for us";
-		string old_quest_text = "O Faraó tem uma plantação imensa logo ali";
-		string new_quest_text = "Pharaoh has a plantation of wheat around here";
-		string old_quest_testimony = "Graças ao trigo podemos comprar pedras e pessoas para trabalhar nessas construções!";
-		string new_quest_testimony = "Gladly to wheat we can raise these buildings";
+		interactionBra = "Trigo é mais valioso que ouro por aqui";
+		interactionUsa = "Wheat is very precious for us";
+		interaction1Bra = "O Faraó tem uma plantação imensa logo ali";
+		interaction1Usa = "Pharaoh has a plantation of wheat around here";
+		string interaction2Bra = "Graças ao trigo podemos comprar pedras e pessoas para trabalhar nessas construções!";
+		string interaction2Usa = "Gladly to wheat we can raise these buildings";
 		// Reassigned on purpose even though it is the same value as before, so this block does not
 		// depend on the one above.
-		skin = "HebrewManRed";
-		walkingTarget = Vector3.back;
+		recipe = "HebrewManRed";
+		look = Vector3.back;
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -137,18 +137,18 @@ public class ExitHall : ScenarioChunk {
 			null,
 			null,
 			null,
-			old_text,
-			new_text,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
-			old_quest_text,
-			new_quest_text,
-			old_quest_testimony,
-			new_quest_testimony,
+			interaction1Bra,
+			interaction1Usa,
+			interaction2Bra,
+			interaction2Usa,
 			string.Empty,
 			string.Empty,
 			default(Vector3),
@@ -176,7 +176,7 @@ public class ExitHall : ScenarioChunk {
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -195,18 +195,18 @@ public class ExitHall : ScenarioChunk {
 
 		// The second text pair is filled here instead of the quest slots, so this character speaks
 		// two plain lines rather than a line followed by a quest text.
-		old_text = "Faraó sempre usa uma coroa ou touca!";
-		new_text = "Pharaoh always use something in his head";
-		string old_text2 = "Ninguém nunca viu seu cabelo...Será que ele é careca!?";
-		string new_text2 = "Anyone ever see his hair...is he bald!?";
-		skin = "EgyptianWoman";
-		// Vector3.left is (-1, 0, 0), so she walks along the x axis while both merchants walk
+		interactionBra = "Faraó sempre usa uma coroa ou touca!";
+		interactionUsa = "Pharaoh always use something in his head";
+		string interactionBra1 = "Ninguém nunca viu seu cabelo...Será que ele é careca!?";
+		string interactionUsa1 = "Anyone ever see his hair...is he bald!?";
+		recipe = "EgyptianWoman";
+		// Vector3.left is (-1, 0, 0), so she faces along the x axis while both merchants face
 		// along z.
-		walkingTarget = Vector3.left;
+		look = Vector3.left;
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -222,10 +222,10 @@ public class ExitHall : ScenarioChunk {
 			null,
 			null,
 			null,
-			old_text,
-			new_text,
-			old_text2,
-			new_text2,
+			interactionBra,
+			interactionUsa,
+			interactionBra1,
+			interactionUsa1,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -261,7 +261,7 @@ public class ExitHall : ScenarioChunk {
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
