@@ -14,20 +14,20 @@ public class ExitMiddle : ScenarioChunk {
 	/// passes.
 	/// </summary>
 	public override void GenerateCharacters() {
-		string oldText = "Hehehehehe";
-		string newText = "Hehehehehe";
-		string testimony = string.Empty;
+		string interactionBra = "Hehehehehe";
+		string interactionUsa = "Hehehehehe";
+		string interaction1Bra = string.Empty;
 
-		string skin = "Horse";
+		string recipe = "Horse";
 		// The horse and its owner start two units apart on z, at (7, 0, 9) and (7, 0, 7), so they
 		// appear side by side.
-		Vector3 startingPoint = new Vector3 (7f, 0f, 9f);
-		Vector3 walkingTarget = Vector3.left;
-		// The horse passes a testimony in the Portuguese slot only; the English slot stays empty.
+		Vector3 offset = new Vector3 (7f, 0f, 9f);
+		Vector3 look = Vector3.left;
+		// The horse's second pair stays empty: interaction1Bra is still string.Empty here.
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -43,15 +43,15 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
-			testimony,
+			interaction1Bra,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -76,13 +76,13 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			startingPoint,
+			offset,
 			default(Vector2),
 			0f,
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -98,21 +98,21 @@ public class ExitMiddle : ScenarioChunk {
 			false,
 			false
 		);
-		skin = "HebrewManBlack";
-		startingPoint = new Vector3 (7f, 0f, 7f);
-		walkingTarget = Vector3.left;
-		oldText = "Cavalo está carregado de cobre para trocarmos no leste.";
-		newText = "The horse is carrying copper to trade at east.";
-		string quest_text = "Pra quê cobre? Misturar com estanho para produzir Bronze! Muito mais valioso que trigo!";
-		string quest_new_text = "Why copper? Mix with tin to produce Bronze! Much more valuable than wheat!";
-		string quest_old_testimony = "Bronze é muito mais resistente que simples cobre.";
-		string quest_new_testimony = "Bronze is much more resistent than simple copper.";
+		recipe = "HebrewManBlack";
+		offset = new Vector3 (7f, 0f, 7f);
+		look = Vector3.left;
+		interactionBra = "Cavalo está carregado de cobre para trocarmos no leste.";
+		interactionUsa = "The horse is carrying copper to trade at east.";
+		interaction1Bra = "Pra quê cobre? Misturar com estanho para produzir Bronze! Muito mais valioso que trigo!";
+		string interaction1Usa = "Why copper? Mix with tin to produce Bronze! Much more valuable than wheat!";
+		string interaction2Bra = "Bronze é muito mais resistente que simples cobre.";
+		string interaction2Usa = "Bronze is much more resistent than simple copper.";
 		// Unlike the horse, this character and the traveller pass false in the flag after the 1f
 		// argument.
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -128,18 +128,18 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
-			quest_text,
-			quest_new_text,
-			quest_old_testimony,
-			quest_new_testimony,
+			interaction1Bra,
+			interaction1Usa,
+			interaction2Bra,
+			interaction2Usa,
 			string.Empty,
 			string.Empty,
 			default(Vector3),
@@ -161,13 +161,13 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			startingPoint,
+			offset,
 			default(Vector2),
 			0f,
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -184,24 +184,24 @@ public class ExitMiddle : ScenarioChunk {
 			false
 		);
 
-		// The starting point is not reset here and default(Vector3) is passed, so the values set
+		// The offset is not reset here and default(Vector3) is passed, so the values set
 		// above do not apply to the traveller.
-		skin = "Wanderer";
-		walkingTarget = Vector3.left;
-		// The Portuguese sentence continues in newText2, and newText3 holds the second English
-		// part. The Portuguese and English texts do not match line by line.
-		oldText = "Para o Norte fica as plantações";
-		newText = "There is the desert east,";
-		string newText2 = "e para Sul fica a cidade dos hebreus";
-		string newText3 = " Hebrew Village in south and Wheat Plantation at north";
-		string quest2_text = "Gosto muito de viajar!";
-		string quest2_new_text = "I love to travel!";
-		string quest2_old_testimony = "Sempre quis saber o que tem depois do deserto!";
-		string quest2_new_testimony = "I always wanted to know what is after the desert!";
+		recipe = "Wanderer";
+		look = Vector3.left;
+		// The Portuguese sentence continues in interactionBra1, and interactionUsa1 holds the second
+		// English part. The Portuguese and English texts do not match line by line.
+		interactionBra = "Para o Norte fica as plantações";
+		interactionUsa = "There is the desert east,";
+		string interactionBra1 = "e para Sul fica a cidade dos hebreus";
+		string interactionUsa1 = " Hebrew Village in south and Wheat Plantation at north";
+		interaction1Bra = "Gosto muito de viajar!";
+		interaction1Usa = "I love to travel!";
+		interaction2Bra = "Sempre quis saber o que tem depois do deserto!";
+		interaction2Usa = "I always wanted to know what is after the desert!";
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -217,18 +217,18 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
-			newText2,
-			newText3,
+			interactionBra,
+			interactionUsa,
+			interactionBra1,
+			interactionUsa1,
 			string.Empty,
 			string.Empty,
 			string.Empty,
 			string.Empty,
-			quest2_text,
-			quest2_new_text,
-			quest2_old_testimony,
-			quest2_new_testimony,
+			interaction1Bra,
+			interaction1Usa,
+			interaction2Bra,
+			interaction2Usa,
 			string.Empty,
 			string.Empty,
 			default(Vector3),
@@ -256,7 +256,7 @@ public class ExitMiddle : ScenarioChunk {
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -281,7 +281,7 @@ public class ExitMiddle : ScenarioChunk {
 	public void BlockDesertPlantationsWithGuards() {
 		// These names must match the prop names used below, since each guard is passed
 		// "BlockMiddleDesert" or "BlockEgyptPlantations" with the "ExitMiddle" area.
-		string[] assets = new string[] {
+		string[] props = new string[] {
 			"BlockMiddleDesert",
 			"BlockEgyptPlantations"
 		};
@@ -295,22 +295,22 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			assets,
+			props,
 			true,
 			new Vector3 ()
 		);
-		string skin = "Guard";
+		string recipe = "Guard";
 		// Vector3.forward * 2f is (0, 0, 2). The opposite desert guard stands at (0, 0, -2).
-		Vector3 startingPoint = Vector3.forward * 2f;
-		Vector3 walkingTarget = Vector3.left;
-		string oldText = "Caminho está com tempestade de areia...";
-		string newText = "The path is blocked with sand storm";
+		Vector3 offset = Vector3.forward * 2f;
+		Vector3 look = Vector3.left;
+		string interactionBra = "Caminho está com tempestade de areia...";
+		string interactionUsa = "The path is blocked with sand storm";
 		// The block guards leave the group and area arguments empty. Instead they set the block
 		// prop name and area further down, which places them at the block.
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -326,8 +326,8 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -359,13 +359,13 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			startingPoint,
+			offset,
 			default(Vector2),
 			0f,
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -381,14 +381,14 @@ public class ExitMiddle : ScenarioChunk {
 			false,
 			false
 		);
-		oldText = "Pra lá é um deserto sem fim!";
-		newText = "There is a harsh desert there!";
-		startingPoint = Vector3.back * 2f;
-		walkingTarget = Vector3.left;
+		interactionBra = "Pra lá é um deserto sem fim!";
+		interactionUsa = "There is a harsh desert there!";
+		offset = Vector3.back * 2f;
+		look = Vector3.left;
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -404,8 +404,8 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -437,13 +437,13 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			startingPoint,
+			offset,
 			default(Vector2),
 			0f,
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -459,16 +459,16 @@ public class ExitMiddle : ScenarioChunk {
 			false,
 			false
 		);
-		oldText = "Só com autorização do Faraó!";
-		newText = "Only with the Pharaoh's authorization";
+		interactionBra = "Só com autorização do Faraó!";
+		interactionUsa = "Only with the Pharaoh's authorization";
 		// The plantation guards stand at (2, 0, 0) and (-2, 0, 0), face Vector3.back and are tied
 		// to the plantation block.
-		startingPoint = Vector3.right * 2f;
-		walkingTarget = Vector3.back;
+		offset = Vector3.right * 2f;
+		look = Vector3.back;
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -484,8 +484,8 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -517,13 +517,13 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			startingPoint,
+			offset,
 			default(Vector2),
 			0f,
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
@@ -539,14 +539,14 @@ public class ExitMiddle : ScenarioChunk {
 			false,
 			false
 		);
-		oldText = "Plantação de trigo fica nesse caminho";
-		newText = "Wheat plantation this path";
-		startingPoint = Vector3.left * 2f;
-		walkingTarget = Vector3.back;
+		interactionBra = "Plantação de trigo fica nesse caminho";
+		interactionUsa = "Wheat plantation this path";
+		offset = Vector3.left * 2f;
+		look = Vector3.back;
 		CharacterManager.Spawn (
 			null,
 			string.Empty,
-			skin,
+			recipe,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -562,8 +562,8 @@ public class ExitMiddle : ScenarioChunk {
 			null,
 			null,
 			null,
-			oldText,
-			newText,
+			interactionBra,
+			interactionUsa,
 			string.Empty,
 			string.Empty,
 			string.Empty,
@@ -595,13 +595,13 @@ public class ExitMiddle : ScenarioChunk {
 			string.Empty,
 			string.Empty,
 			false,
-			startingPoint,
+			offset,
 			default(Vector2),
 			0f,
 			0f,
 			0f,
 			null,
-			walkingTarget,
+			look,
 			false,
 			true,
 			true,
