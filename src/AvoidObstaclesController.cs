@@ -122,7 +122,7 @@ public class AvoidObstaclesController : MonoBehaviour {
 
 		bool touchedObstacle = false;
 
-		List<TriggerArea> aof = new List<TriggerArea>();
+		List<TriggerArea> triggerAreas = new List<TriggerArea>();
 
 		// targets must be non-null here. With no target source at all, this loop throws.
 		for(int i = 0; i < targets.Count; i++) {
@@ -141,7 +141,7 @@ public class AvoidObstaclesController : MonoBehaviour {
 				size, sizev, new
 				Vector3(), "Props");
 
-			aof.Add(ta);
+			triggerAreas.Add(ta);
 		}
 
 		var startPos = character.transform.position;
@@ -215,7 +215,7 @@ public class AvoidObstaclesController : MonoBehaviour {
 			-1 , -1
 		);
 
-		foreach(var ta in aof) {
+		foreach(var ta in triggerAreas) {
 			Destroy(ta.gameObject);
 		}
 		

@@ -24,10 +24,10 @@ public class BillboardController : MonoBehaviour {
         {
             // When flip is set, moving right on screen gives a positive x scale and moving left
             // gives a negative one.
-            var flipX = Camera.main.WorldToScreenPoint(transform.position).x > Camera.main.WorldToScreenPoint(lastPos).x;
+            var movingRight = Camera.main.WorldToScreenPoint(transform.position).x > Camera.main.WorldToScreenPoint(lastPos).x;
 
             var theScale = transform.localScale;
-            var value = flipX ? 1 : -1;
+            var value = movingRight ? 1 : -1;
             theScale.x = value * Mathf.Abs(theScale.x);
             transform.localScale = theScale;
 

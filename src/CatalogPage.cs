@@ -18,11 +18,11 @@ public class CatalogPage : ILocalizable {
 	public void Setup(string id = "",string title = "",string iconId = "",string blockUp = "",string blockMiddle = "",string blockDown = ""){
 		// Odd sibling indices go to the right half: with a 800-wide book the page is 400 wide at x
 		// = +200, even ones at x = -200.
-		bool left = transform.GetSiblingIndex () % 2 == 0 ? false : true;
+		bool isRight = transform.GetSiblingIndex () % 2 == 0 ? false : true;
 		// Needs a CatalogBook parent, so SpawnPage must parent the page before Setup runs.
 		var parent = GetComponentInParent<CatalogBook> ();
 		Vector2 parentSize = parent.rectTransform.GetSize ();
-		Vector3 pos = new Vector3 ((left? 1:-1) * parentSize.x / 4, 0, 0);
+		Vector3 pos = new Vector3 ((isRight? 1:-1) * parentSize.x / 4, 0, 0);
 		rectTransform.SetSize (new Vector2(parentSize.x / 2,parentSize.y));
 		rectTransform.localPosition = pos;
 

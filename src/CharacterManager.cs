@@ -23,10 +23,10 @@ public class CharacterManager : Singleton<CharacterManager> {
 
         // Registered under the nickname as base id. The helper assigns the unique id, which then
         // becomes the GameObject name, so the id must be read after the add.
-        bool cool = Singleton<CharacterManager>.instance.characters.AddByBaseId(character.nickname, character);
+        bool added = Singleton<CharacterManager>.instance.characters.AddByBaseId(character.nickname, character);
         character.name = character.id;
 
-        return cool;
+        return added;
     }
 
     public static Character CreateCharacter(string nicknameUsa = "", string nicknameBra = "", string spot = "", string spotScenario = "", string chunkPos ="", Vector3 position = default(Vector3), Vector3 offset = default(Vector3), Vector3 look = default(Vector3)) {
@@ -74,19 +74,19 @@ public class CharacterManager : Singleton<CharacterManager> {
 
         // Entries are removed while looping, so GetAll must return a copy for this loop to stay
         // valid.
-        foreach (Character prop in instance.characters.GetAll()) {
+        foreach (Character character in instance.characters.GetAll()) {
 
-            if (prop == null) {
+            if (character == null) {
                 continue;
             }
 
             // Characters parented directly to the manager count as non-scenario and are kept;
             // anything moved under another parent, such as a scenario chunk, is destroyed.
-            if (prop.transform.parent != instance.transform) {
+            if (character.transform.parent != instance.transform) {
 
-                instance.characters.RemoveByValue(prop);
+                instance.characters.RemoveByValue(character);
 
-                Destroy(prop.gameObject);
+                Destroy(character.gameObject);
             }
         }
 
@@ -382,13 +382,10 @@ public class CharacterManager : Singleton<CharacterManager> {
                                  bool useOriginal = false,
                                  float duration = 0f) {
 
-        string compareNickname;
-
         if (nearestTo != string.Empty) {
-            compareNickname = nearestTo;
             // The nickname is checked after nearestTo, so an exact nickname overrides the nearest
             // match.
-            character = GetNearestCharacter(fromNickname: compareNickname);
+            character = GetNearestCharacter(fromNickname: nearestTo);
         }
 
         if (nickname != string.Empty) {
@@ -397,8 +394,7 @@ public class CharacterManager : Singleton<CharacterManager> {
 
         if(charactersWithTag != string.Empty) {
 
-            compareNickname = charactersWithTag;
-            characters = CharacterManager.FindCharacters(withTag: compareNickname);
+            characters = CharacterManager.FindCharacters(withTag: charactersWithTag);
         }
 
         if (nicknameThem != string.Empty) {
@@ -599,8 +595,7 @@ public class CharacterManager : Singleton<CharacterManager> {
         }
 
         if (nearestTo != string.Empty) {
-            string nick = nearestTo;
-            character = GetNearestCharacter(fromNickname: nick);
+            character = GetNearestCharacter(fromNickname: nearestTo);
         }
 
         if (nicknames != string.Empty) {
@@ -667,8 +662,7 @@ public class CharacterManager : Singleton<CharacterManager> {
         }
 
         if (nearestTo != string.Empty) {
-            string nick = nearestTo;
-            character = GetNearestCharacter(fromNickname: nick);
+            character = GetNearestCharacter(fromNickname: nearestTo);
         }
 
         //find characters
@@ -772,8 +766,7 @@ public class CharacterManager : Singleton<CharacterManager> {
         }
 
         if(exceptNickname != string.Empty) {
-            string nick = exceptNickname;
-            characters = FindCharacters(exceptNickname: nick);
+            characters = FindCharacters(exceptNickname: exceptNickname);
         }
 
         if (exceptNicknames != null) {
@@ -823,8 +816,7 @@ public class CharacterManager : Singleton<CharacterManager> {
         }
 
         if (nearestTo != string.Empty) {
-            string nick = nearestTo;
-            character = GetNearestCharacter(fromNickname: nick);
+            character = GetNearestCharacter(fromNickname: nearestTo);
         }
 
         if (character != null) {
@@ -844,8 +836,7 @@ public class CharacterManager : Singleton<CharacterManager> {
         }
 
         if (exceptNickname != string.Empty) {
-            string nick = exceptNickname;
-            characters = FindCharacters(exceptNickname: nick);
+            characters = FindCharacters(exceptNickname: exceptNickname);
         }
 
         if (exceptNicknames != null) {

@@ -226,20 +226,20 @@ public class CompleteMultipleTasksController : MonoBehaviour
         // Start task panel
         yield return instance.taskPanel.Showing(Direction.Down, Singleton<PlaybackManager>.instance.skipGameplayMultiTask ? 0 : 0.3f);
 
-		System.Func<bool> hasLost2 = delegate {
+		System.Func<bool> hasLostOrNear = delegate {
 
-			bool h = false;
+			bool lost = false;
 
 			if (hasLost!=null)
-				h = hasLost();
+				lost = hasLost();
 			
 			if (hasLostIfNearNickname != string.Empty)
-				h = h || MoveManager.IsNear(distance: hasLostIfNeardistance, toNickname: hasLostIfNearNickname, nickname: nickname);
+				lost = lost || MoveManager.IsNear(distance: hasLostIfNeardistance, toNickname: hasLostIfNearNickname, nickname: nickname);
 
-			return h;
+			return lost;
 		};
 
-		System.Action doLostUpdate = delegate {
+		System.Action skipModeUpdate = delegate {
 			// In skip mode the character is moved onto the first remaining target so the trigger
 			// fires without player input.
 			if (Singleton<PlaybackManager>.instance.skipGameplayMultiTask && !instance.oncompletecoroutinerunning)
@@ -277,7 +277,7 @@ public class CompleteMultipleTasksController : MonoBehaviour
 		};
 
 		//Both yields, lose o wintrigger will finish the loop, so the main flow will go on...
-		yield return GameplayManager.ExecutingGameplay(losebra, loseusa, haslost:hasLost2, haswon: hasWon, onupdate: doLostUpdate, onrestart: doRestart);
+		yield return GameplayManager.ExecutingGameplay(losebra, loseusa, haslost:hasLostOrNear, haswon: hasWon, onupdate: skipModeUpdate, onrestart: doRestart);
         #endregion
 
         // Cleanup everything  

@@ -65,8 +65,7 @@ public class DialogManager : Singleton<DialogManager>
 
 		if (nearestTo != string.Empty)
 		{
-			string nickname2 = nearestTo;
-			character = CharacterManager.GetNearestCharacter(default(Vector3), nickname2);
+			character = CharacterManager.GetNearestCharacter(default(Vector3), nearestTo);
 		}
 
 		// Throws if neither lookup nor the passed character supplies one.
@@ -83,8 +82,7 @@ public class DialogManager : Singleton<DialogManager>
 
 		if (nearestTo != string.Empty)
 		{
-			string nickname2 = nearestTo;
-			fromCharacter = CharacterManager.GetNearestCharacter(default(Vector3), nickname2);
+			fromCharacter = CharacterManager.GetNearestCharacter(default(Vector3), nearestTo);
 		}
 
 		if (toNickname != string.Empty)
@@ -179,8 +177,7 @@ public class DialogManager : Singleton<DialogManager>
 
 		if (nearestTo != string.Empty)
 		{
-			string nickname2 = nearestTo;
-			character = CharacterManager.GetNearestCharacter(default(Vector3), nickname2);
+			character = CharacterManager.GetNearestCharacter(default(Vector3), nearestTo);
 		}
 
 		if (character != null)

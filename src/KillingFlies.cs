@@ -10,21 +10,19 @@ public class KillingFlies : CharacterAction
 	/// Highest fly index already swatted; reset on each run so a new run can start from the first
 	/// fly.
 	/// </summary>
-	int j = -1;
+	int lastSwattedFlyIndex = -1;
 
 	public override IEnumerator Executing(CustomHash hash)
 	{
 		//Nickname      Nickname of the player's character.
 		string nickname = hash.Get("nickname", string.Empty);
 
-		//player		player's character.
-		var player = nickname;
-		var nearestFly = EffectManager.GetNearestEffect(toNickname:player, onlyBaseId:"Flies");
+		var nearestFly = EffectManager.GetNearestEffect(toNickname:nickname, onlyBaseId:"Flies");
 		// Without a nearby flies effect the action ends at once.
 		if(nearestFly == null) yield break;
 		var nearest = nearestFly.GetComponent<FliesSystem>();
 		var fliesCount = nearest.GetFlies.Count;
-		j = -1;
+		lastSwattedFlyIndex = -1;
 		yield return ActionBarController.GameplayActionBar
 		(		
 			iconId:"Fight", 
@@ -44,12 +42,12 @@ public class KillingFlies : CharacterAction
 		);
 	}
 
-	IEnumerator KillingFly(FliesSystem nearest, string nickname, int i)
+	IEnumerator KillingFly(FliesSystem nearest, string nickname, int flyIndex)
 	{
 		// Skips indices already handled, so repeated or lower progress values never swat a fly
 		// twice.
-		if(i <= j) yield break;
-		j = i;
+		if(flyIndex <= lastSwattedFlyIndex) yield break;
+		lastSwattedFlyIndex = flyIndex;
 
 		CharacterManager.GestureStart
 		(
@@ -66,7 +64,7 @@ public class KillingFlies : CharacterAction
 		);
 
 		yield return StageManager.Waiting(0.1f);
-		nearest.GetFlies[i].gameObject.SetActive(false);
+		nearest.GetFlies[flyIndex].gameObject.SetActive(false);
 		yield return StageManager.Waiting(0.1f);
 		MoveManager.Look(nickname: nickname, dir: Vector3.forward);
 	}

@@ -151,8 +151,7 @@ public class LightningEffect : MonoBehaviour
 
         if (toItem != string.Empty && toItemOwner != string.Empty)
         {
-            var itemNickname = toItem;
-            point = ItemManager.GetCharacterItemPos(toItemOwner, itemNickname);
+            point = ItemManager.GetCharacterItemPos(toItemOwner, toItem);
         }
         var lightning = GameObject.Instantiate(instance.worldLightning).GetComponentInChildren<LineRenderer>(true);
         lightning.transform.position = point;

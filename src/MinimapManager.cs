@@ -261,10 +261,10 @@ public class MinimapManager : Singleton<MinimapManager> {
 			Debug.Log("RemoveMarker failed dont exist id=" + id);
 			return false;
 		}
-		var target = Singleton<MinimapManager>.instance.mapMarkers[id];
+		var marker = Singleton<MinimapManager>.instance.mapMarkers[id];
 		// The marker object may already be destroyed. Its entry and target are removed either way.
-		if (target != null) {
-			UnityEngine.Object.Destroy(target.gameObject);
+		if (marker != null) {
+			UnityEngine.Object.Destroy(marker.gameObject);
 		}
 		Singleton<MinimapManager>.instance.mapMarkers.Remove(id);
 

@@ -582,8 +582,7 @@ public class MoveManager : Singleton<MoveManager>
 
         if (charactersWithTag != string.Empty)
         {
-            string neasrestFromInCharacters = charactersWithTag;
-            characters = CharacterManager.FindCharacters(string.Empty, null, string.Empty, null, false, string.Empty, neasrestFromInCharacters);
+            characters = CharacterManager.FindCharacters(string.Empty, null, string.Empty, null, false, string.Empty, charactersWithTag);
 
         }
 
@@ -1246,7 +1245,7 @@ public class MoveManager : Singleton<MoveManager>
     {
         if (nickname != string.Empty) { character = CharacterManager.FindCharacter(nickname); }
 
-        if (nearestTo != string.Empty) { string to = nearestTo; character = CharacterManager.GetNearestCharacter(new Vector3(), to); }
+        if (nearestTo != string.Empty) { character = CharacterManager.GetNearestCharacter(new Vector3(), nearestTo); }
 
         if (nicknameThem != string.Empty)
         {
@@ -1271,8 +1270,7 @@ public class MoveManager : Singleton<MoveManager>
         }
         if (charactersWithTag != string.Empty)
         {
-            string neasrestFromInCharacters = charactersWithTag;
-            characters = CharacterManager.FindCharacters(string.Empty, null, string.Empty, null, false, string.Empty, neasrestFromInCharacters);
+            characters = CharacterManager.FindCharacters(string.Empty, null, string.Empty, null, false, string.Empty, charactersWithTag);
 
         }
 

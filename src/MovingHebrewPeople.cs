@@ -11,8 +11,8 @@ public class MovingHebrewPeople : CharacterAction
 	public override IEnumerator Executing(CustomHash hash)
 	{
 
-		string[] followers = {"Moses", "Aarao", "Miriam"};
-		MoveManager.MoveThem(dir: (50 * Vector3.forward), nicknames: followers);
+		string[] leaders = {"Moses", "Aarao", "Miriam"};
+		MoveManager.MoveThem(dir: (50 * Vector3.forward), nicknames: leaders);
 
 
 		// Repeated entries make sheep, horses, donkeys and slaves more likely to be picked at

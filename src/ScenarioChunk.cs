@@ -464,7 +464,7 @@ public class ScenarioChunk : MonoBehaviour
 
 	public virtual void GenerateItems()
 	{
-		for (int i = GetItemsParent.childCount, index = 0; index < i; ++index)
+		for (int count = GetItemsParent.childCount, index = 0; index < count; ++index)
 		{
 			var spot = GetItemsParent.GetChild(index);
 			// The child index is appended straight after the spot name with no separator, making

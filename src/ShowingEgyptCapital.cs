@@ -41,14 +41,14 @@ public class ShowingEgyptCapital : Stage {
 		CameraMovement.SetPosRot("", "", true, "ShowEgypt", "CityMiddle", 0, Vector3.zero, Vector3.zero);
 
 		// Load other scenes local assets
-		string[] cities = new string[]{ "CityMiddle",
+		string[] chunks = new string[]{ "CityMiddle",
 		"PharaohHall", "ExitHall", "YardHall",
 		"MarketHall", "HousesRiverSide", "HousesDesertSide",
 		"EntranceHall", "NiloRiverEntrance"};
 
 		// Every scenario the flight passes over is loaded up front because chunk updating is
 		// disabled and will not stream them in.
-		ScenarioManager.LoadScenarios(cities);
+		ScenarioManager.LoadScenarios(chunks);
 
 		yield return Waiting(0.1f);
 

@@ -11,17 +11,17 @@ public class SpawnGrasshoppers : CharacterAction
 {	
 	public override IEnumerator Executing(CustomHash hash) 
 	{
-		var horizontalName = "Hebrew";
+		var nickname = "Hebrew";
 		var numberOfGrasshoppers = 20;
 		var distanceToPoint = 7f;
 		var angularSpeed = 30f;
 		var verticalSpeed = 15f;
 		// Integer division: 360 / 20 gives 18 degrees between grasshoppers.
 		var angleOffset = 360 / numberOfGrasshoppers;
-		var radiusOffset = 1.5f;
+		var height = 1.5f;
 		var heightAnimation = 3f;
 		
-		var charPos = MoveManager.GetCharacterPos(horizontalName);
+		var charPos = MoveManager.GetCharacterPos(nickname);
 		var gr = new GameObject
 		(
 			"Grasshoppers"
@@ -36,14 +36,12 @@ public class SpawnGrasshoppers : CharacterAction
 
 		for(int i = 0; i < numberOfGrasshoppers; i ++)
 		{
-			var circlePos = CircleUtils.GetPosition(i * angleOffset, charPos, distanceToPoint, radiusOffset);
+			var circlePos = CircleUtils.GetPosition(i * angleOffset, charPos, distanceToPoint, height);
 
 			var newGrasshopper = 
 			EffectManager.SpawnEffect(id:"Grasshopper", point:circlePos, parent:grParent);
 
-			// Local copy so each delayed bob animation targets its own grasshopper.
-			var instance = newGrasshopper;
-			(Singleton<Game>.instance).ExecuteIn(UnityEngine.Random.Range(0f, 1f), () => iTween.MoveAdd(instance, iTween.Hash("amount", Vector3.up * heightAnimation, "speed", verticalSpeed, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong)));
+			(Singleton<Game>.instance).ExecuteIn(UnityEngine.Random.Range(0f, 1f), () => iTween.MoveAdd(newGrasshopper, iTween.Hash("amount", Vector3.up * heightAnimation, "speed", verticalSpeed, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong)));
 
 
 			var newGrasshopperTrigger = newGrasshopper.SpawnChildComponent<TriggerArea>(string.Empty);

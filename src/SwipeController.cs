@@ -88,9 +88,9 @@ public class SwipeController : MonoBehaviour {
 
 			instance.maxTime = maxTime;
 
-			string faildmg = LocalizationManager.Get<string>("Direção incorreta", "Incorrect Direction");
+			string loseMessage = LocalizationManager.Get<string>("Direção incorreta", "Incorrect Direction");
 
-			yield return GameplayManager.ExecutingGameplay(string.Empty, string.Empty, faildmg, () => {
+			yield return GameplayManager.ExecutingGameplay(string.Empty, string.Empty, loseMessage, () => {
 				// Fails on timeout or a wrong swipe, unless the last gesture has already been
 				// reached.
 				return (instance.timer > maxTime || instance.failedGesture) && instance.currentGesture < (gestures.Length - 1);

@@ -76,16 +76,11 @@ public class TransparencyTrigger : TriggerArea
         // A zero pos means "use go's own position"; a real target at the world origin therefore
         // also falls back to go.
         var targetPosition = (pos == new Vector3()) ? go.transform.position : pos;
-        var radius = size;
-        var hashOffset = offset;
-        var hashTag = string.Empty;
-        var transparencyTargetPosition = targetPosition;
-        var stayPosition = new Vector3();
 
-        Action<GameObject, GameObject> transparentCallbackExit = (GameObject other, GameObject me) => { this.FadeAlphaAll(go, 1.0f, duration); };
-        Action<GameObject, GameObject> transparentCallback = (GameObject other, GameObject me) => { this.FadeAlphaAll(go, transparency, duration); };
+        Action<GameObject, GameObject> transparentCallbackExit = (GameObject me, GameObject other) => { this.FadeAlphaAll(go, 1.0f, duration); };
+        Action<GameObject, GameObject> transparentCallback = (GameObject me, GameObject other) => { this.FadeAlphaAll(go, transparency, duration); };
 
-        Setup(hashTag, transparencyTargetPosition, stayPosition, parent: null, onNear: null, onEnter: transparentCallback, onFar: transparentCallbackExit, size: radius, sizev: new Vector3(), offset: hashOffset, layer: "Props");
+        Setup(string.Empty, targetPosition, new Vector3(), parent: null, onNear: null, onEnter: transparentCallback, onFar: transparentCallbackExit, size: size, sizev: new Vector3(), offset: offset, layer: "Props");
 
         return this;
     }

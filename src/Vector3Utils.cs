@@ -100,9 +100,9 @@ public static class Vector3Utils
             var percentage = i / (float)iterations;
             var angleAmount = Mathf.Lerp(startAngle, endAngle, percentage);
 
-            var directionToSpawnSound = Vector3.right.RotatedBy(angleAmount) * radius;
+            var offset = Vector3.right.RotatedBy(angleAmount) * radius;
 
-            points.Add(middle + directionToSpawnSound);
+            points.Add(middle + offset);
         }
 
         return points;
