@@ -38,8 +38,8 @@ public class AaraoHelpHebrews : Stage
         // not carry over.
         CameraManager.SetCamSettings(-1, -1, false, false, false);
 
-        // The player walks Aarao from ExitMiddle to ToHebrewVillage; the hint text is shown after
-        // 8 seconds.
+        // The player walks Aarao to ToHebrewVillage in ExitMiddle; arrival counts within an 8 unit
+        // destination area.
         yield return MoveManager.GameplayMoving(0f, null, "Aarao", null, "", "", "",
             "ToHebrewVillage", "ExitMiddle", "", null, Vector3.zero, Vector3.zero, null, null, null,
             "", "", null, "", null, null, 8f,
@@ -87,11 +87,11 @@ public class AaraoHelpHebrews : Stage
         yield return DialogManager.Saying("Aarao", "Agora avisar minha irmã Miriam !",
             "I have to warn my sister Miriam !");
 
-        // The same variable is reused as a forward offset of 25 for the beach destination.
-        dir = Vector3.forward * 25;
+        // A forward offset of 25 from the Beach spot.
+        var offset = Vector3.forward * 25;
 
         yield return MoveManager.GameplayMoving(0f, null, "Aarao", null, "", "", "",
-            "Beach", "HebrewBeach", "", null, Vector3.zero, dir, null, null, null,
+            "Beach", "HebrewBeach", "", null, Vector3.zero, offset, null, null, null,
             "", "", null, "", null, null, 8f,
             "Vá avisar o povo hebreu e sua irmã Miriam!",
             "Go warn the hebrew people and your sister Miriam.",

@@ -28,27 +28,27 @@ public class ArrivingAtRedSea : Stage {
     /// </summary>
     public override IEnumerator Initializing() {
         SoundManager.PlayBackground("Ocean");
-        // Leader and two companions spawn at x = 50 (y offsets 0, -6, 6) with an extra
-        // Vector3.left * 80 offset, so they begin off to the left of the camp; the leader faces
-        // right and the other two face left, toward him.
+        // Leader and two companions spawn at XZ offsets (50, 0), (50, -6), (50, 6) from Middle;
+        // the leader faces right and the other two face left, toward him. The camera starts on the
+        // leader with a Vector3.left * 80 camera offset.
         CharacterManager.SpawnMultiple("", "", new[] { "Moses", "Aarao", "Miriam" }, "", "", false, null, "", null, "", 0f, "", null, null, "", "", "", "Middle", "RedSeaEgypt", "", default(Vector3), null, new [] { new Vector2(50, 0), new Vector2(50, -6f), new Vector2(50, 6f) }, default(Vector3), 0f, 0f, false, false, null, default(Vector3), new Vector3[] {
                                                                 Vector3.right,
                                                                 Vector3.left,
                                                                 Vector3.left }, default(Vector3), "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, 0, Vector3.left * 80);
 
-        string characterName = "HebrewManBlue";
-        Vector3 targetPosition = Vector3.left * 25;
+        string recipe = "HebrewManBlue";
+        Vector3 offset = Vector3.left * 25;
         // The messenger is registered under the key "Messenger" with display names
         // "Messangeiro"/"Messenger"; later calls address him by "Messenger", so the key and the
         // name must stay in step.
-        CharacterManager.Spawn (null, "", characterName, "", "", "Messangeiro", "Messenger", null, "", null, "", "", null, null, null, null, null, null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", default(Vector3), null, "Moses", "", "", "", "", "", default(Vector3), "", "", "", -1, false, "", "", "", "", false, targetPosition, new Vector2 (), 0f, 0f, 0f, null, Vector3.right, false, true, true, 1f, true, default(Vector3), "", null, "", false, new Vector3 (), 1f, false, false);
+        CharacterManager.Spawn (null, "", recipe, "", "", "Messangeiro", "Messenger", null, "", null, "", "", null, null, null, null, null, null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", default(Vector3), null, "Moses", "", "", "", "", "", default(Vector3), "", "", "", -1, false, "", "", "", "", false, offset, new Vector2 (), 0f, 0f, 0f, null, Vector3.right, false, true, true, 1f, true, default(Vector3), "", null, "", false, new Vector3 (), 1f, false, false);
         // Short pause so the spawns settle before Staging starts moving the camera.
         yield return Waiting(0.3f);
     }
 
     public override IEnumerator Staging() {
-        // Camera pans by Vector3.right * 80, matching the left * 80 offset of the spawned cast,
-        // while the narration plays.
+        // Camera pans by Vector3.right * 80, matching the left * 80 camera offset of the leader's
+        // spawn, while the narration plays.
         CameraMovement.CamMoveDir(Vector3.right * 80, 10, -1);
         yield return NarrativeManager.NarrativeSequence("Então os Hebreus passaram alguns dias de caminhada", "So the hebrews passed days walking on desert",
             "Sob  a liderança de Moisés eles pararam nas margens do Mar Vermelho", "Under Moses's leadership they camped near the Red Sea");

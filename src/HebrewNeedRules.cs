@@ -276,12 +276,12 @@ public class HebrewNeedRules : Stage
             string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 
-        // Waypoints for Miriam's walk, in the order passed: the middle street tent first, then
+        // Spots for Miriam's walk, in the order passed: the middle street tent first, then
         // Moses's tent. Both names are resolved within the MountSinaiEntrance chunk named in the
         // next call.
-        string[] path = new string[]{ "MiddleStreetTent", "MosesTent" };
+        string[] spots = new string[]{ "MiddleStreetTent", "MosesTent" };
         // Hands control to the player and prompts them, in both languages, to walk Miriam along
-        // the path above. Because it is yielded, the scene does not continue until this movement
+        // the spots above. Because it is yielded, the scene does not continue until this movement
         // step returns.
         yield return MoveManager.GameplayMoving (
            // Move
@@ -291,18 +291,17 @@ public class HebrewNeedRules : Stage
             string.Empty, string.Empty, string.Empty, string.Empty, 
             string.Empty, null, new Vector3 (), new Vector3 (), 
             null, null, null, 
-            string.Empty, string.Empty, path, "MountSinaiEntrance", null, 
+            string.Empty, string.Empty, spots, "MountSinaiEntrance", null, 
             null, 8f, "Mova para tenda de Moisés seu irmão", "Move to Moses's Tent your brother", 
             true, string.Empty, false
         );
 
-        // A 2 unit step along -Z, used as the end position in the next call, with Moses named as
-        // the other character. Changing it moves where Miriam stops relative to that setup, not
-        // the path walked before it.
-        Vector3 toPosition = Vector3.back * 2f;
+        // A 2 unit offset along -Z from Moses, the target of the next call. Changing it moves
+        // where Miriam stops relative to him, not the path walked before it.
+        Vector3 offset = Vector3.back * 2f;
 
-        // Scripted follow-up after the player's walk. It places Miriam using toPosition with Moses
-        // as the reference, so the two stand close before they talk.
+        // Scripted follow-up after the player's walk. It walks Miriam to Moses plus offset, so
+        // the two stand close before they talk.
         yield return MoveManager.Moving(
             // Move
             0f, 
@@ -312,7 +311,7 @@ public class HebrewNeedRules : Stage
             string.Empty, string.Empty, string.Empty, string.Empty, 
             string.Empty, string.Empty, string.Empty, string.Empty,
             default(Vector3), string.Empty, string.Empty, string.Empty, string.Empty, -1, 
-            toPosition, 0, 
+            offset, 0, 
             new Vector3(), Space.World, null, null, false, false, false, 3f, false, string.Empty, null, new Vector3 (), false, false
         );
 

@@ -34,11 +34,11 @@ public class HebrewsLeavingEgypt : Stage {
 	public override IEnumerator Initializing () {
 		// people
 		{
-			// Names and positions are matched by index, so both arrays must stay the same length.
+			// Names and XZ offsets are matched by index, so both arrays must stay the same length.
 			string[] aCharacters = new string[]{
 				"Moses", "Miriam", "Aarao",
 			};
-			Vector2[] aPosition = new Vector2[] {
+			Vector2[] offsetsXZ = new Vector2[] {
 				new Vector2(0,0),
 				new Vector2(0,3),
 				new Vector2(0,-3),
@@ -50,7 +50,7 @@ public class HebrewsLeavingEgypt : Stage {
 			CharacterManager.SpawnMultiple(
 				string.Empty, string.Empty, aCharacters, string.Empty, string.Empty, false, null, string.Empty, null, string.Empty,
 				0f, string.Empty, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "ExitMiddle",
-				Vector3.left * 80f, null, aPosition, new Vector3(), 0f, 0f, false, false, null, aDirection,
+				Vector3.left * 80f, null, offsetsXZ, new Vector3(), 0f, 0f, false, false, null, aDirection,
 				null, Vector3.zero, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
 				string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, true,
 				true, true, 1f, false, 0, 1, 0, new Vector3());

@@ -51,14 +51,14 @@ public class HebrewsReceive10Laws : Stage
         // so they follow his head as he walks.
         SpotLightController.AddFlare("MosesHeadFlare2", "Moses", new Vector3(), null, Vector3.up * 3f, 0.1f);
         SpotLightController.AddLight("MosesHeadLight2", "", "", null, new Vector3(), new Vector3(), true, "Moses", 100f, Vector3.up * 3f, LightType.Point, 6f, 10f, "", LightRenderMode.Auto);
-        string[] charIds = new string[]
+        string[] randomRecipesWith = new string[]
         {
             "HebrewMan",
             "HebrewWoman"
         };
-        // Two character ids are passed; the crowd is addressed later by indexed names such as
-        // "Hebrew_0" and "Hebrew_4", so renaming the ids can break those lookups.
-        CharacterManager.SpawnMultiple("", "", null, "", "", false, null, "", charIds, "", 0f, "", null, null, "", "", "",
+        // Two recipes are passed, one picked at random per spawn; the crowd is addressed later by
+        // indexed names such as "Hebrew_0" and "Hebrew_4", so renaming them can break the lookups.
+        CharacterManager.SpawnMultiple("", "", null, "", "", false, null, "", randomRecipesWith, "", 0f, "", null, null, "", "", "",
             "GoldenCalf", "MountSinaiEntrance", "", Vector3.left * 10f, null, null, new Vector3(), 8f, 0f, false, true,
             null, new Vector3(), null, new Vector3(), "", null,
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
@@ -73,7 +73,7 @@ public class HebrewsReceive10Laws : Stage
         yield return DialogManager.Saying("Hebrew", "Chamei todos aqui pois ninguém sabe pra onde ele foi", "Called everyone here cause nobody can find Moses", "", "", "", "", null, false, null, 0f, 0f, null, "", false, true, "", "", "", "", "", "", "", "");
         // The camera locks onto Moses before he moves so the walk stays in frame.
         CameraFollow.CamFollow(false, null, "Moses", null, 0f, false, false, false);
-        // The 2f argument sets the walk timing; the yield makes the dialogue wait until he
+        // The 2f argument is the stopping distance; the yield makes the dialogue wait until he
         // arrives.
         yield return MoveManager.Moving(0f, null, false, "", "", "Moses", default(Vector3), null, null, "", null,
             "", "", "", "", "", "", "", "", "", default(Vector3), "", "", "", "", -1, default(Vector3), 0f,

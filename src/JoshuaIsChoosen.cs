@@ -67,8 +67,8 @@ public class JoshuaIsChoosen : Stage
         CameraFollow.CamFollow(false,null,"Moses",null);
         yield return Waiting(1f);
 
-        // The speed argument 50 / 15 is integer division in C#, so it evaluates to 3, not about
-        // 3.33.
+        // The destination area argument 50 / 15 is integer division in C#, so it evaluates to 3,
+        // not about 3.33.
         yield return MoveManager.GameplayMoving(0, null, "Moses", null, "Joshua", "", "", "", "", "", null, Vector3.zero, Vector3.zero, null, null, null, "", "", null, "", null, null, 50 / 15,
             "", "", true, "", false);
 

@@ -17,8 +17,7 @@ public class MosesKillingAnEgyptian: Stage {
             position: Vector3.forward * 10,
             look: Vector3.back);
 
-        var hebrewBoy = "Aarao";
-        CharacterManager.Spawn(recipe: hebrewBoy,
+        CharacterManager.Spawn(recipe: "Aarao",
             position: Vector3.back * 20,
             look: Vector3.back);
         

@@ -23,25 +23,20 @@ public class MosesLeavingEgypt : Stage
     public override IEnumerator Initializing()
     {
         {
-            var charDonkeyId = "Aarao";
-            var donkeyPosition = 20f * Vector3.forward;
             // Only this spawn carries the coin line and the "ToHebrewVillage"/"ExitMiddle" pair;
             // the other two spawns pass "Aarao" in a different slot.
-            CharacterManager.Spawn(null, string.Empty, charDonkeyId, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null, "Moisés pegue essas moedas para ajudar na sua jornada.", "Take these coins to help your journey.", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), null, string.Empty, "ToHebrewVillage", "ExitMiddle", string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, donkeyPosition, new Vector2(), 0f, 0f, 0f, null, new Vector3(), false, true, true, 1f, true, new Vector3(), string.Empty, null, string.Empty, false, new Vector3(), 1f, false, false);
+            CharacterManager.Spawn(null, string.Empty, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null, "Moisés pegue essas moedas para ajudar na sua jornada.", "Take these coins to help your journey.", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), null, string.Empty, "ToHebrewVillage", "ExitMiddle", string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, 20f * Vector3.forward, new Vector2(), 0f, 0f, 0f, null, new Vector3(), false, true, true, 1f, true, new Vector3(), string.Empty, null, string.Empty, false, new Vector3(), 1f, false, false);
             // Registered right after Aarao exists, keyed by the same id; changing "Aarao" above
             // without this breaks the coin handoff.
             InteractionManager.ThrowItemAfterFirstTalk(null, "Aarao", "CoinSilver");
         }
 
-        var charDonkeyId2 = "MosesYoung";
-        var donkeyPosition2 = Vector3.left * 5f;
-        // Spawned 5 units left of the origin; the other two are 5 right and 20 forward, so the
-        // three do not overlap.
-        CharacterManager.Spawn(null, string.Empty, charDonkeyId2, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), null, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, donkeyPosition2, new Vector2(), 0f, 0f, 0f, null, Vector3.forward, false, true, true, 1f, true, new Vector3(), string.Empty, null, string.Empty, true, new Vector3(), 1f, false, false);
+        // Spawned 5 units left of Aarao, who is 20 forward of his spot, and the donkey 5 right of
+        // him, so the three do not overlap.
+        CharacterManager.Spawn(null, string.Empty, "MosesYoung", string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), null, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, Vector3.left * 5f, new Vector2(), 0f, 0f, 0f, null, Vector3.forward, false, true, true, 1f, true, new Vector3(), string.Empty, null, string.Empty, true, new Vector3(), 1f, false, false);
 
         var charDonkeyId3 = "Donkey";
-        var donkeyPosition3 = Vector3.right * 5f;
-        CharacterManager.Spawn(null, string.Empty, charDonkeyId3, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), null, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, donkeyPosition3, new Vector2(), 0f, 0f, 0f, null, new Vector3(), false, true, true, 1f, true, new Vector3(), string.Empty, null, string.Empty, false, new Vector3(), 1f, false, false);
+        CharacterManager.Spawn(null, string.Empty, charDonkeyId3, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), null, "Aarao", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, string.Empty, string.Empty, -1, false, string.Empty, string.Empty, string.Empty, string.Empty, false, Vector3.right * 5f, new Vector2(), 0f, 0f, 0f, null, new Vector3(), false, true, true, 1f, true, new Vector3(), string.Empty, null, string.Empty, false, new Vector3(), 1f, false, false);
 
         yield return Waiting(0.2f);
     }
@@ -50,25 +45,22 @@ public class MosesLeavingEgypt : Stage
     {
         // These ids must match spawned characters; "Moses" here differs from the "MosesYoung" id
         // used at spawn.
-        string[] timePoints0 = { "Donkey", "Aarao", "Moses" };
         // Awaited, so the group finishes moving 10 units forward before the donkey leaves.
-        yield return MoveManager.MovingThem(0.0f, string.Empty, string.Empty, string.Empty, 5f, null, timePoints0, null, null, new Vector3(), new Vector3(), null, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, Vector3.forward * 10f, null, Space.World, 0f, false, false, false, 1f, false, 5f, null, new Vector3(), null, false);
+        yield return MoveManager.MovingThem(0.0f, string.Empty, string.Empty, string.Empty, 5f, null, new string[] { "Donkey", "Aarao", "Moses" }, null, null, new Vector3(), new Vector3(), null, null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, Vector3.forward * 10f, null, Space.World, 0f, false, false, false, 1f, false, 5f, null, new Vector3(), null, false);
 
-        float multiplayer = 3;
+        float delay = 3;
 
-        var charDestinationId0 = "Donkey";
-        var donkeyDestination0 = Vector3.back * 4f + Vector3.left * 15f;
+        var nickname = "Donkey";
+        var offset = Vector3.back * 4f + Vector3.left * 15f;
 
-        // With multiplayer at 3 the donkey's move takes 3, running alongside the player's control
+        // The donkey's move starts after a 3 second delay, running alongside the player's control
         // of Moses because it is not awaited.
-        var destinationTimeDonkey0 = multiplayer;
+        MoveManager.Move(delay, null, string.Empty, nickname, new Vector3(), null, null, string.Empty, null, "ToMiddleDesert", "ExitMiddle", string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, offset, 0f, new Vector3(), Space.World, null, false, true, false, 4f, false, null, new Vector3(), false, false);
 
-        MoveManager.Move(destinationTimeDonkey0, null, string.Empty, charDestinationId0, new Vector3(), null, null, string.Empty, null, "ToMiddleDesert", "ExitMiddle", string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, donkeyDestination0, 0f, new Vector3(), Space.World, null, false, true, false, 4f, false, null, new Vector3(), false, false);
-
-        string[] timePoints0001 = { "ExitMiddle", "ToMiddleDesert", "ExitMiddle" };
-        // The target Vector3.left * 15f matches the donkey's x offset, so both end on the same
+        string[] chunksPosAndSpotScenario = { "ExitMiddle", "ToMiddleDesert", "ExitMiddle" };
+        // The offset Vector3.left * 15f matches the donkey's x offset, so both end on the same
         // side before the choice.
-        yield return MoveManager.GameplayMoving(0f, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, timePoints0001, new Vector3(), Vector3.left * 15f, null, null, null, string.Empty, string.Empty, null, string.Empty, null, null, 8f, "Vá rumo o deserto ao extremo leste", "Go to the desert at east", true, string.Empty, false);
+        yield return MoveManager.GameplayMoving(0f, null, "Moses", null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, chunksPosAndSpotScenario, new Vector3(), Vector3.left * 15f, null, null, null, string.Empty, string.Empty, null, string.Empty, null, null, 8f, "Vá rumo o deserto ao extremo leste", "Go to the desert at east", true, string.Empty, false);
         CameraFollow.CamFollow(false, null, "Moses", default, 0.0f, false, false, false);
         // Re-issues the same target after gameplay control, so Moses ends exactly there even if
         // the player stopped short.
@@ -85,10 +77,10 @@ public class MosesLeavingEgypt : Stage
         // decides.
         CameraFollow.CamStopFollow();
 
-        string[] timePoints1 = { "Donkey", "Moses" };
+        string[] nicknames = { "Donkey", "Moses" };
         // Not awaited; the 3 second wait lets the walk of 30 units to the right play before the
         // stage ends.
-        MoveManager.MoveThem(0f, string.Empty, string.Empty, 5f, timePoints1, string.Empty, null, new Vector3(), null, new Vector3(), null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, Vector3.right * 30f, Space.World, 0f, false, true, 1f, false, false, null, new Vector3(), false);
+        MoveManager.MoveThem(0f, string.Empty, string.Empty, 5f, nicknames, string.Empty, null, new Vector3(), null, new Vector3(), null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), string.Empty, Vector3.right * 30f, Space.World, 0f, false, true, 1f, false, false, null, new Vector3(), false);
         yield return Waiting(3f);
     }
 }
