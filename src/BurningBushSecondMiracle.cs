@@ -71,14 +71,14 @@ public class BurningBushSecondMiracle : Stage
         yield return MoveManager.GameplayMoving(0.0f, null, "Moses", null, "Sarsa", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null, new Vector3(), new Vector3(), null, null, null, string.Empty, string.Empty, null, string.Empty, null, null, 12.0f, "Volte a sarsa ardente", "Comeback to the burning bush", true, string.Empty, false);        
         yield return DialogManager.Saying("Sarsa", "Agora Eis o segundo sinal Moisés", "Now the second sign Moses", string.Empty, string.Empty, string.Empty, string.Empty, null, false, null, 0f, 0f, null, string.Empty, false, true, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
         {
-            // Portuguese labels and English keys line up by index; both arrays must keep the same
+            // Portuguese and English option texts line up by index; both arrays must keep the same
             // length and order.
-            string[] texts = new string[]{"Olhar própria mão", "Olhar para trás", "Jogar o cajado"};
-            string[] textAudios = new string[]{"Look hands", "Look backwards", "Throw Rod"};
+            string[] optionsBra = new string[]{"Olhar própria mão", "Olhar para trás", "Jogar o cajado"};
+            string[] optionsUsa = new string[]{"Look hands", "Look backwards", "Throw Rod"};
 
             // Option index 2 ("Throw Rod") is passed as the expected choice, matching the throw
             // that follows.
-            yield return ChoiceController.GameplayChoice("Choose what to do next", "Escolha a próxima ação", 2, texts, textAudios, null, 0.3f);
+            yield return ChoiceController.GameplayChoice("Choose what to do next", "Escolha a próxima ação", 2, optionsBra, optionsUsa, null, 0.3f);
         }
         yield return MoveManager.Looking(null, string.Empty, "Moses", null, string.Empty, null, string.Empty, null, string.Empty, new Vector3(), null, null, string.Empty, null, false, -1, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, new Vector3(), Vector3.back, null, false, Space.World, 0, 0.5f, false);
 

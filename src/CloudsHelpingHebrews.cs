@@ -41,12 +41,12 @@ public class CloudsHelpingHebrews : Stage
         var hebreus = new string[4] { "Moses", "Aarao", "Miriam", "Joshua" };
         // One offset per name in hebreus, matched by index, so both arrays must keep the same
         // length and order.
-        var position = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, -3), new Vector2(-6, -6) };
+        var offsetsXZ = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, -3), new Vector2(-6, -6) };
 
         CharacterManager.SpawnMultiple(
             recipe: string.Empty,
             recipes: hebreus,
-            offset_arrayxz: position,
+            offset_arrayxz: offsetsXZ,
             spot: "CloudStart",
             spotScenario: "ValleyNorthEast",
             look: Vector3.left);
@@ -54,7 +54,7 @@ public class CloudsHelpingHebrews : Stage
         // Spawn hebrews
         var hebreus2 = new string[1] { "Hebrew" };
         // Holds one offset because hebreus2 spawns a single character.
-        var position2 = new Vector2[1] { new Vector2(0, 0) };
+        offsetsXZ = new Vector2[1] { new Vector2(0, 0) };
         CharacterManager.SpawnMultiple(
             recipe: string.Empty,
             recipes: hebreus2, 
@@ -64,7 +64,7 @@ public class CloudsHelpingHebrews : Stage
             look: Vector3.left,
             offset: Vector3.right * 8 ,
             scale: Vector3.one * 8,
-            offset_arrayxz: position2);
+            offset_arrayxz: offsetsXZ);
 
     CameraManager.SetCamSettings(fov: -1);
 

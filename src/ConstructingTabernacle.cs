@@ -37,21 +37,21 @@ public class ConstructingTabernacle : Stage
         // Spawning Characters
 
         // Moses
-        Vector3 mosesPos = Vector3.right*5;
+        Vector3 mosesOffset = Vector3.right*5;
         Vector3 mosesLook = Vector3.left;
-        CharacterManager.Spawn(recipe:"Moses", prefab:"Moses", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:mosesPos, look:mosesLook);
+        CharacterManager.Spawn(recipe:"Moses", prefab:"Moses", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:mosesOffset, look:mosesLook);
                     
 
         // Miriam
-        Vector3 miriamPos = Vector3.right*5 + Vector3.forward*5;
+        Vector3 miriamOffset = Vector3.right*5 + Vector3.forward*5;
         Vector3 miriamLook = Vector3.left;
-        CharacterManager.Spawn(recipe:"Miriam", prefab:"Miriam", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:miriamPos, look:miriamLook);             
+        CharacterManager.Spawn(recipe:"Miriam", prefab:"Miriam", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:miriamOffset, look:miriamLook);             
 
         // Aaron
-        Vector3 aaronPos = Vector3.right*5 +Vector3.back*5;
+        Vector3 aaronOffset = Vector3.right*5 +Vector3.back*5;
         Vector3 aaronLook = Vector3.left;
 
-        CharacterManager.Spawn(recipe:"HighPriestAaron", prefab:"HighPriestAaron", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:aaronPos, look:aaronLook);  
+        CharacterManager.Spawn(recipe:"HighPriestAaron", prefab:"HighPriestAaron", spot:"Entrance", spotScenario:"MountSinaiTabernacle", offset:aaronOffset, look:aaronLook);  
         
         // Tabernacle drawing front of interfaces
         ScenarioManager.SetPropActive ("MountSinaiTabernacle", "Drawings",on:false  , persistence: true);
@@ -66,8 +66,8 @@ public class ConstructingTabernacle : Stage
      public override IEnumerator Staging()
     {   
         // Shooting in the Tabernaculo form Outside
-        Vector3 shootingCamFow = new Vector3(-170,80,-50);
-        yield return CameraMovement.CamMovingAndBack(offset:shootingCamFow, spot:"Entrance", 
+        Vector3 offset = new Vector3(-170,80,-50);
+        yield return CameraMovement.CamMovingAndBack(offset:offset, spot:"Entrance", 
                     spotScenario:"MountSinaiTabernacle", speed: 20);
                     
 

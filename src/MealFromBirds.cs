@@ -44,26 +44,26 @@ public class MealFromBirds : Stage
         var hebreus = new string[4] { "Moses", "Aarao", "Miriam", "Joshua" };
         // One offset per name in hebreus, matched by index; both arrays must keep the same length
         // and order.
-        var position = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, 3), new Vector2(-6, -6) };
+        var offsetsXZ = new Vector2[4] { new Vector2(0, 0), new Vector2(-5, 3), new Vector2(-2, 3), new Vector2(-6, -6) };
 
         CharacterManager.SpawnMultiple(
             variation: string.Empty,
             recipes: hebreus,
             spot: "CloudEnd",
             spotScenario: "ValleyNorthEast",
-            offset_arrayxz: position,
+            offset_arrayxz: offsetsXZ,
             look: Vector3.right);
         // Miriam carries a basket before Staging starts, as she is the one who collects the food
         // later.
         ItemManager.AddItem("Miriam", null, "CarriedBasket");
 
         // Spawn Hebrew woman.
-        string carryProp = "CarriedBasket";
+        string addItem = "CarriedBasket";
         // Arguments are passed by position, so their order must match the SpawnMultiple signature
         // exactly; a changed parameter list silently shifts them. The woman starts 10 units to the
-        // left of CloudEnd and carries the same basket prop as Miriam.
+        // left of CloudEnd and carries the same basket item as Miriam.
         CharacterManager.SpawnMultiple(
-            string.Empty, string.Empty, null, string.Empty, carryProp, false, null, "HebrewWoman", null, string.Empty, 0f, string.Empty, null, null,
+            string.Empty, string.Empty, null, string.Empty, addItem, false, null, "HebrewWoman", null, string.Empty, 0f, string.Empty, null, null,
             string.Empty, string.Empty, string.Empty, "CloudEnd", "ValleyNorthEast", string.Empty, Vector3.left * 10, null, null, new Vector3(), 6, 0, false, false, null,
             Vector3.right, null, new Vector3(), string.Empty, null,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,

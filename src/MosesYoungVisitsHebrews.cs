@@ -72,12 +72,12 @@ public class MosesYoungVisitsHebrews : Stage {
             );
         
         // Two chunk positions in order, then the spot ToHebrewVillage of the ExitMiddle chunk.
-        string[] path = new string[] {"CityMiddle","ExitMiddle","ToHebrewVillage","ExitMiddle"};
+        string[] chunksPosAndSpotScenario = new string[] {"CityMiddle","ExitMiddle","ToHebrewVillage","ExitMiddle"};
 
 
-        // The player walks the path; the scene stays on this call until it returns.
+        // The player walks this route; the scene stays on this call until it returns.
         yield return MoveManager.GameplayMoving (nickname:"Moses", 
-                                                chunksPosAndSpotScenario: path, 
+                                                chunksPosAndSpotScenario: chunksPosAndSpotScenario, 
                                                 helpbra: "Vá visitar seus amigos hebreus.",
                                                 helpusa: "Go visit some hebrew friends."
                 );

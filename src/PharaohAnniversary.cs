@@ -36,18 +36,18 @@ public class PharaohAnniversary : Stage
 
     public override IEnumerator Initializing()
     {
-        string _CharacterName = "MosesYoung";
+        string recipe = "MosesYoung";
         // Moses spawns 40 units behind the spot; all three are placed around the same
         // NearPharaoh spot of the PharaohPalace chunk.
-        CharacterManager.Spawn(null, recipe: _CharacterName, offset: Vector3.back * 40, look: Vector3.forward, spot : "NearPharaoh", spotScenario: "PharaohPalace");
+        CharacterManager.Spawn(null, recipe: recipe, offset: Vector3.back * 40, look: Vector3.forward, spot : "NearPharaoh", spotScenario: "PharaohPalace");
 
-        _CharacterName = "Rameses";
-        CharacterManager.Spawn(null, recipe: _CharacterName, offset: Vector3.back * 15, look: Vector3.forward, add_item:"Sword", spot: "NearPharaoh", spotScenario: "PharaohPalace");
+        recipe = "Rameses";
+        CharacterManager.Spawn(null, recipe: recipe, offset: Vector3.back * 15, look: Vector3.forward, add_item:"Sword", spot: "NearPharaoh", spotScenario: "PharaohPalace");
 
-        _CharacterName = "Pitra";
+        recipe = "Pitra";
         // Pitra stands 4 units to the right facing back, toward the other two who spawn behind the
         // spot.
-        CharacterManager.Spawn(null, recipe: _CharacterName, offset: Vector3.right * 4, look: Vector3.back, spot: "NearPharaoh", spotScenario: "PharaohPalace");
+        CharacterManager.Spawn(null, recipe: recipe, offset: Vector3.right * 4, look: Vector3.back, spot: "NearPharaoh", spotScenario: "PharaohPalace");
 
         // The short wait gives the spawned characters a moment to settle before Staging starts.
         yield return Waiting(0.2f);

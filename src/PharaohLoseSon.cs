@@ -30,19 +30,19 @@ public class PharaohLoseSon : Stage {
 			string[] aCharacters = new string[]{
 				"Moses", "Miriam", "AaraoWithStaff",
 			};
-			Vector2[] aPosition = new Vector2[] {
+			Vector2[] offsetsXZ = new Vector2[] {
 				new Vector2(0,0),
 				new Vector2(3,0),
 				new Vector2(-3,-2),
 			};
-			Vector3 aDirection = Vector3.forward;
+			Vector3 look = Vector3.forward;
 
 			// The Hebrew leaders go to FarPharaoh and the Egyptians to NearPharaoh, both inside
 			// PharaohPalace; the two groups face opposite ways.
 			CharacterManager.SpawnMultiple(
 				string.Empty, string.Empty, aCharacters, string.Empty, string.Empty, false, null, string.Empty, null, string.Empty,
 				0f, string.Empty, null, null, string.Empty, string.Empty, string.Empty, "FarPharaoh", "PharaohPalace", string.Empty,
-				new Vector3(), null, aPosition, new Vector3(), 0f, 0f, false, false, null, aDirection,
+				new Vector3(), null, offsetsXZ, new Vector3(), 0f, 0f, false, false, null, look,
 				null, Vector3.zero, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
 				string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, true,
 				true, true, 1f, false, 0, 1, 0, new Vector3());
@@ -51,19 +51,19 @@ public class PharaohLoseSon : Stage {
 			aCharacters = new string[]{
 				"EgyptianMan", "EgyptianWoman", "Guard",
 			};
-			aPosition = new Vector2[] {
+			offsetsXZ = new Vector2[] {
 				new Vector2(4,0),
 				new Vector2(-5,0),
 				new Vector2(-6,-4),
 			};
-			aDirection = Vector3.back;
+			look = Vector3.back;
 
 			// Same call as the Hebrew group except the area is NearPharaoh and the second to last
 			// argument is -1 instead of 0.
 			CharacterManager.SpawnMultiple(
 				string.Empty, string.Empty, aCharacters, string.Empty, string.Empty, false, null, string.Empty, null, string.Empty,
 				0f, string.Empty, null, null, string.Empty, string.Empty, string.Empty, "NearPharaoh", "PharaohPalace", string.Empty,
-				new Vector3(), null, aPosition, new Vector3(), 0f, 0f, false, false, null, aDirection,
+				new Vector3(), null, offsetsXZ, new Vector3(), 0f, 0f, false, false, null, look,
 				null, Vector3.zero, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
 				string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, true,
 				true, true, 1f, false, 0, 1, -1, new Vector3());
@@ -72,12 +72,12 @@ public class PharaohLoseSon : Stage {
 			// giving him items.
 			yield return CharacterManager.WaitingCharacterExists("Pharaoh");
 			{
-				string target = "Pharaoh";
-				aDirection = Vector3.back;
+				string nickname = "Pharaoh";
+				look = Vector3.back;
 
 				MoveManager.SetCharacterPosRot(
-					target, string.Empty, null, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null,
-					new Vector3(), new Vector3(), Vector3.zero, 1f, new Vector3(), aDirection, string.Empty, "NearPharaoh", "PharaohPalace", string.Empty,
+					nickname, string.Empty, null, string.Empty, string.Empty, null, null, string.Empty, string.Empty, null,
+					new Vector3(), new Vector3(), Vector3.zero, 1f, new Vector3(), look, string.Empty, "NearPharaoh", "PharaohPalace", string.Empty,
 					string.Empty, string.Empty, false, new Vector3(), 0f, 0f, null, false, false);
 			}
 			// The carried body is added before it is sent, since the send refers to the item by

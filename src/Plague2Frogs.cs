@@ -58,9 +58,9 @@ public class Plague2Frogs : Stage {
 
         // The route is Entrance first, then Bed, so the player walks through the chamber door
         // before reaching the bed.
-        string[] dest = new string[]{GameProgress.Scenarios.Entrance, GameProgress.Scenarios.Bed}; // scenario
+        string[] spots = new string[]{GameProgress.Scenarios.Entrance, GameProgress.Scenarios.Bed}; // spot names
         yield return MoveManager.GameplayMoving (0, null, GameProgress.CharactersNames.Pharaoh, null, "", "", "", "", "", "", null, new Vector3(),new Vector3(),
-            null, null, null, "", "", dest, GameProgress.StagesNames.PharaohChamber, null, null, 8f, "Mova Faraó para sua cama descansar", "Move Pharaoh to your bed");
+            null, null, null, "", "", spots, GameProgress.StagesNames.PharaohChamber, null, null, 8f, "Mova Faraó para sua cama descansar", "Move Pharaoh to your bed");
 
         // The camera stays on the Pharaoh for the scripted step onto the bed.
         CameraFollow.CamFollow (false, null, GameProgress.CharactersNames.Pharaoh);
@@ -82,9 +82,9 @@ public class Plague2Frogs : Stage {
         yield return Waiting (1f);
 
         // The frogs spawn 4 units to the right, face left and are scaled 1.5 times.
-        string charName = CharactersNames.Frog;
+        string prefab = CharactersNames.Frog;
 
-        CharacterManager.SpawnMultiple(charName, "", null, "", "", false, null, "", null, "", 0, "", null, null, "", GameProgress.AudiosNames.Frogs, 
+        CharacterManager.SpawnMultiple(prefab, "", null, "", "", false, null, "", null, "", 0, "", null, null, "", GameProgress.AudiosNames.Frogs, 
             GameProgress.StagesNames.PharaohChamber, "", "", "", 
             Vector3.right * 4, null, null, new Vector3(), 0, 0, false, false, null, Vector3.left, null, Vector3.one * 1.5f, "", null, "", "", "", "", "", "", "", "", "",
             "", "", "", "", "", "", false, true, false, 1f, false, 0, 1, -1, new Vector3());

@@ -16,35 +16,34 @@ public class Plague4Insects: Stage
     // ------------------------------------------------------------
     public override IEnumerator Initializing()
     {
-        string Facing = "Guard";
-        Vector3[] TalkingLocates = new Vector3[] { Vector3.left, Vector3.right };
+        string recipe = "Guard";
+        Vector3[] lookArray = new Vector3[] { Vector3.left, Vector3.right };
 
-        // Spawns the "Guards" group in PharaohHall as "Guard" instances; the two talking
-        // directions, left and right, are the facings handed to them.
-        CharacterManager.SpawnMultiple("", Facing, null, "", "", false, null, "", null, "", 0f, "", null, null, "", "Guards", "PharaohHall", "", "", "", Vector3.zero, null, null, Vector3.zero, 0f, 0f, false, false, null, Vector3.zero, TalkingLocates, Vector3.zero, "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, -1, Vector3.zero);
+        // Spawns the "Guards" group in PharaohHall as "Guard" instances; left and right are the
+        // look directions handed to them.
+        CharacterManager.SpawnMultiple("", recipe, null, "", "", false, null, "", null, "", 0f, "", null, null, "", "Guards", "PharaohHall", "", "", "", Vector3.zero, null, null, Vector3.zero, 0f, 0f, false, false, null, Vector3.zero, lookArray, Vector3.zero, "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, -1, Vector3.zero);
 
-        // The townsfolk who panic reuse the Egyptian woman key, even though the variable name says
-        // fly.
-        string FlyImage = CharacterData.Key.EgyptianWoman.ToString();
-        Vector3 Loc = new Vector3(0f, 0f, 25f);
-        Vector2[] TalkingLocations = new Vector2[] { new Vector2(0f, 0f), new Vector2(-5f, 0f) };
+        // The townsfolk who panic use the Egyptian woman recipe.
+        recipe = CharacterData.Key.EgyptianWoman.ToString();
+        Vector3 offset = new Vector3(0f, 0f, 25f);
+        Vector2[] offsetsXZ = new Vector2[] { new Vector2(0f, 0f), new Vector2(-5f, 0f) };
         // Reassigned so the townsfolk face back and forward, toward each other; the guards spawned
         // above keep left and right.
-        TalkingLocates = new Vector3[] { Vector3.back, Vector3.forward };
-        Vector3 TalkingAng = Vector3.left;
-        Vector3 Ang = Vector3.forward * 20f;
+        lookArray = new Vector3[] { Vector3.back, Vector3.forward };
+        Vector3 look = Vector3.left;
+        Vector3 camFollowInstantOffset = Vector3.forward * 20f;
 
-        // Townsfolk stand 25 units forward of the Middle spot in CityMiddle, two talking slots 5
+        // Townsfolk stand 25 units forward of the Middle spot in CityMiddle, at two xz offsets 5
         // units apart on x.
-        CharacterManager.SpawnMultiple("", FlyImage, null, "", "", false, null, "", null, "", 0f, "", null, null, "", "", "", "Middle", "CityMiddle", "", Loc, null, TalkingLocations, Vector3.zero, 0f, 0f, false, false, null, TalkingAng, TalkingLocates, Vector3.zero, "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, 1, Ang);
+        CharacterManager.SpawnMultiple("", recipe, null, "", "", false, null, "", null, "", 0f, "", null, null, "", "", "", "Middle", "CityMiddle", "", offset, null, offsetsXZ, Vector3.zero, 0f, 0f, false, false, null, look, lookArray, Vector3.zero, "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, 1, camFollowInstantOffset);
 
-        FlyImage = CharacterData.Key.HebrewSlave.ToString();
-        Ang = Vector3.back * 40f;
-        TalkingAng = Vector3.forward;
+        recipe = CharacterData.Key.HebrewSlave.ToString();
+        offset = Vector3.back * 40f;
+        look = Vector3.forward;
 
         // The player character starts at the Well in PharaohHall holding the "Racket" item, which
         // the swatting task depends on.
-        CharacterManager.Spawn(null, "", FlyImage, "", "", "", "", null, "", null, "Racket", "", null, null, null, null, null, null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", Vector3.zero, null, "", "Well", "PharaohHall", "", "", "", Vector3.zero, "", "", "", -1, false, "", "", "", "", false, Ang, new Vector2(), 0f, 0f, 0f, null, TalkingAng, false, true, true, 1f, true, Vector3.zero, "", null, "", false, Vector3.zero, 1f, false, false);
+        CharacterManager.Spawn(null, "", recipe, "", "", "", "", null, "", null, "Racket", "", null, null, null, null, null, null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", Vector3.zero, null, "", "Well", "PharaohHall", "", "", "", Vector3.zero, "", "", "", -1, false, "", "", "", "", false, offset, new Vector2(), 0f, 0f, 0f, null, look, false, true, true, 1f, true, Vector3.zero, "", null, "", false, Vector3.zero, 1f, false, false);
 
         string flyeffect = EffectData.Key.Flies.ToString();
         // Fly effects use the same four offsets as the task in Staging, 30 up and 17 down, left
@@ -73,10 +72,10 @@ public class Plague4Insects: Stage
         MoveManager.MoveThem(0f, CharacterData.Key.Egyptian.ToString(), "", 5f, null, "", null, Vector3.zero, null, Vector3.zero, null, null, "", "", "", "", "", "", -1, "", "", "", "", Vector3.zero, "", Vector3.back * 40f, Space.World, 0f, true, false, 1f, false, false, null, Vector3.zero, true);
         yield return Waiting(1f);
 
-        Vector2[] TalkingLocations = new Vector2[] { new Vector2(3f, 0f), new Vector2(-3f, 0f) };
+        Vector2[] offsetsXZ = new Vector2[] { new Vector2(3f, 0f), new Vector2(-3f, 0f) };
         // Guards march to 30 units forward of Middle and stand 3 units either side of it, about 6
         // apart.
-        yield return MoveManager.MovingThem(0f, "Guard", "", "", 5f, null, null, null, null, Vector3.zero, new Vector3(0f, 0f, 30f), null, TalkingLocations, null, "", "Middle", "CityMiddle", "", "", "", -1, "", "", "", "", Vector3.zero, "", Vector3.zero, null, Space.World, 0f, true, false, false, 1f, false, 5f, null, Vector3.zero, null, false);
+        yield return MoveManager.MovingThem(0f, "Guard", "", "", 5f, null, null, null, null, Vector3.zero, new Vector3(0f, 0f, 30f), null, offsetsXZ, null, "", "Middle", "CityMiddle", "", "", "", -1, "", "", "", "", Vector3.zero, "", Vector3.zero, null, Space.World, 0f, true, false, false, 1f, false, 5f, null, Vector3.zero, null, false);
 
         // Runs GuardsTrying three times so the guards visibly fail before they speak.
         yield return StageManager.Executing("GuardsTrying", null, 3, null);

@@ -14,9 +14,9 @@ public class Plague4Moses: Stage
     {
         // Moses, Miriam and Aaron are placed in this order at offsets from FarPharaoh, Aaron
         // slightly behind.
-        Vector2[] LookingLocations = new Vector2[] { new Vector2(0f, 0f), new Vector2(3f, 0f), new Vector2(-3f, -2f) };
-        Vector3 LookingLocate = Vector3.forward;
-        CharacterManager.SpawnMultiple("", "", new string[] { "Moses", "Miriam", "AaraoWithStaff" }, "", "", false, null, "", null, "", 0f, "", null, null, "", "", "", "FarPharaoh", "PharaohPalace", "", Vector3.zero, null, LookingLocations, Vector3.zero, 0f, 0f, false, false, null, LookingLocate, null, Vector3.zero, "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, 0, Vector3.zero);
+        Vector2[] offsetsXZ = new Vector2[] { new Vector2(0f, 0f), new Vector2(3f, 0f), new Vector2(-3f, -2f) };
+        Vector3 look = Vector3.forward;
+        CharacterManager.SpawnMultiple("", "", new string[] { "Moses", "Miriam", "AaraoWithStaff" }, "", "", false, null, "", null, "", 0f, "", null, null, "", "", "", "FarPharaoh", "PharaohPalace", "", Vector3.zero, null, offsetsXZ, Vector3.zero, 0f, 0f, false, false, null, look, null, Vector3.zero, "", null, "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", true, true, true, 1f, false, 0, 1, 0, Vector3.zero);
         yield return Waiting(0.1f);
     }
 

@@ -39,30 +39,30 @@ public class Plague6Boils : Stage
 
     public override System.Collections.IEnumerator Initializing()
     {
-        // Spawn origin for the diseased group, ten units right of the corner anchor; pos2 sits two
-        // units further on at twelve.
-        Vector3 pos = Vector3.right * 10f;
-        Vector3 pos2 = Vector3.right * 12f;
+        // Offset of the diseased group, ten units right of the corner anchor; offsetIndexed adds
+        // twelve more units right for each further villager.
+        Vector3 offset = Vector3.right * 10f;
+        Vector3 offsetIndexed = Vector3.right * 12f;
 
         string egyptianmanName = "EgyptianMan";
-        // The variable is named for a Hebrew woman but holds the Egyptian woman model; the spawn
-        // below gives this model the "Aziza" nickname, and later calls find her by that nickname.
-        string hebrewWomanName = "EgyptianWoman";
+        // Aziza uses the Egyptian woman recipe; the spawn below gives her the "Aziza" nickname,
+        // and later calls find her by that nickname.
+        string recipe = "EgyptianWoman";
 
         // Spawn Egyptian
         CharacterManager.SpawnMultiple(string.Empty, egyptianmanName, null,
             string.Empty, string.Empty, false, null, string.Empty, null,
             "diseased", 0f, string.Empty, null, null,
             string.Empty, string.Empty, string.Empty, "Corner",
-            "HousesRiverSide", string.Empty, pos, null,
-            null, pos2, 3f, 0f, false, true,
+            "HousesRiverSide", string.Empty, offset, null,
+            null, offsetIndexed, 3f, 0f, false, true,
             null, Vector3.zero, null, Vector3.zero, string.Empty, null, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             true, true, true, 1f, false, 4, 1, -1, Vector3.zero);
 
         // Spawn Aziza
-        CharacterManager.Spawn(null, string.Empty, hebrewWomanName, string.Empty, "Aziza", string.Empty, string.Empty, null,
+        CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, "Aziza", string.Empty, string.Empty, null,
             string.Empty, null, string.Empty, string.Empty, null, null, null, null,
             null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -75,10 +75,10 @@ public class Plague6Boils : Stage
 
         // This model is spawned with "Hebrew" as the name later calls use to find it, so Staging
         // and Helping depend on that exact name.
-        string hebrewWomanName2 = "HebrewWoman";
+        string randomRecipeWith = "HebrewWoman";
 
         // Spawn Hebrew
-        CharacterManager.Spawn(null, hebrewWomanName2, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null,
+        CharacterManager.Spawn(null, randomRecipeWith, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null,
             string.Empty, null, string.Empty, string.Empty, null, null, null, null,
             null, null, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
@@ -111,12 +111,12 @@ public class Plague6Boils : Stage
         CharacterManager.SetDeath(string.Empty, string.Empty, null, "Egyptian");
         yield return Waiting(2f);
 
-        // Targets and direction offsets pair by index: Aziza gets (-5,0,6) and Hebrew gets
-        // (-6,0,-3), both taken around Egyptian_0.
-        string[] target = new string[] { "Aziza", "Hebrew" };
-        Vector3[] direction = new Vector3[] { new Vector3(-5f, 0f, 6f), new Vector3(-6f, 0f, -3f) };
+        // Nicknames and offsets pair by index: Aziza gets (-5,0,6) and Hebrew gets (-6,0,-3),
+        // both taken around Egyptian_0.
+        string[] nicknames = new string[] { "Aziza", "Hebrew" };
+        Vector3[] offsetArray = new Vector3[] { new Vector3(-5f, 0f, 6f), new Vector3(-6f, 0f, -3f) };
         yield return MoveManager.MovingThem(0f, string.Empty, string.Empty, string.Empty, 5f,
-            null, target, null, null, Vector3.zero, Vector3.zero, direction, null,
+            null, nicknames, null, null, Vector3.zero, Vector3.zero, offsetArray, null,
             null, "Egyptian_0", string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty,
             Vector3.zero, string.Empty, Vector3.zero, null, Space.World, 0f, true, false, false, 2f, false, 5f);

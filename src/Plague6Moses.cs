@@ -35,12 +35,11 @@ public class Plague6Moses : Stage
             "HebrewSlave",
             "HebrewSlave"
         };
-        // Named "right" but holds Vector3.left; it is passed as the shared facing direction for
-        // the group.
-        Vector3 right = Vector3.left;
-        // Positions pair by index with exodusGroup and look, so all three arrays must keep the
-        // same length, five here.
-        Vector2[] positions = new Vector2[]
+        // Passed as the shared look direction for the group.
+        Vector3 look = Vector3.left;
+        // XZ offsets pair by index with exodusGroup and lookArray, so all three arrays must keep
+        // the same length, five here.
+        Vector2[] offsetsXZ = new Vector2[]
         {
             Vector2.zero,
             new Vector2(0, -4),
@@ -49,7 +48,7 @@ public class Plague6Moses : Stage
             new Vector2(5, 3)
         };
 
-        Vector3[] look = new Vector3[]
+        Vector3[] lookArray = new Vector3[]
         {
             Vector3.left,
             Vector3.left,
@@ -62,8 +61,8 @@ public class Plague6Moses : Stage
         CharacterManager.SpawnMultiple(string.Empty, string.Empty, exodusGroup, string.Empty,
             string.Empty, false, null, string.Empty, null, string.Empty, 0f, string.Empty,
             null, null, string.Empty, string.Empty, string.Empty, "Middle", "EgyptPlantations",
-            string.Empty, Vector3.zero, null, positions, Vector3.zero, 0f, 0f, false, false,
-            null, right, look, Vector3.zero, string.Empty, null, string.Empty, string.Empty,
+            string.Empty, Vector3.zero, null, offsetsXZ, Vector3.zero, 0f, 0f, false, false,
+            null, look, lookArray, Vector3.zero, string.Empty, null, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
             string.Empty, true, true, true, 1f, false, 0, 1, 0, Vector3.zero);

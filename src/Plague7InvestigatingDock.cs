@@ -90,8 +90,8 @@ public class Plague7InvestigatingDock : Stage
         MoveManager.MoveThem(0f, string.Empty, string.Empty, 5f, new string[] { "Abasi", "Bast", "Guard_0" }, string.Empty, null, Vector3.zero, null, Vector3.zero, null, new Vector2[] { new Vector2(10, 2), new Vector2(5, -3), Vector2.zero },
               string.Empty, "Entrance", "NiloRiverDock", string.Empty, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, Vector3.zero, string.Empty,
               Vector3.zero, Space.World, 0f, true, false, 1f, false, false, null, Vector3.zero, false);
-        Vector3 t1 = new Vector3();
-        CameraMovement.RotateWithAngles(t1, Vector3.zero, "CamShowLargeBoat", "NiloRiverDock", 40f, -1f, false);
+        Vector3 euler = new Vector3();
+        CameraMovement.RotateWithAngles(euler, Vector3.zero, "CamShowLargeBoat", "NiloRiverDock", 40f, -1f, false);
         // Chunk updating and camera follow are stopped before the scripted camera move. Otherwise
         // the follow would pull the camera back to the guard while it frames the boat.
         ChunkController.StopChunkUpdating();

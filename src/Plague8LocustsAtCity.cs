@@ -56,8 +56,8 @@ public class Plague8LocustsAtCity : Stage
 		// Both vectors go only to the HebrewSlave spawn; the SpawnMultiple call below writes its
 		// own back-by-10 offset inline.
 		Vector3 
-			spawPeopleScale = (Vector3.back * 10f),
-			turn = Vector3.left;
+			offset = (Vector3.back * 10f),
+			look = Vector3.left;
 
 		CharacterManager.Spawn
 		(
@@ -66,12 +66,12 @@ public class Plague8LocustsAtCity : Stage
 			"", "", "", "", "", "", "", "", "", "",
 			"", "", new Vector3 (), null, "", "NearWell", "MarketHall", "", "", "",
 			new Vector3 (), "", "", "", -1, false, "", "", "", "",
-			false, spawPeopleScale, new Vector2 (), 0f, 0f, 0f, null, turn, false, true,
+			false, offset, new Vector2 (), 0f, 0f, 0f, null, look, false, true,
 			true, 1f, true, new Vector3 (), "", null, "", true, new Vector3 (), 1f,
 			false, false);
 
-		// The townspeople are drawn from the EgyptianMan and EgyptianWoman prefabs and placed at
-		// NearWell in MarketHall, the same point as the boy.
+		// The townspeople are drawn at random from the EgyptianMan and EgyptianWoman recipes and
+		// placed at NearWell in MarketHall, the same point as the boy.
 		CharacterManager.SpawnMultiple 
 		(
 			"", "", null, "", "", false, new string[]{"EgyptianMan", "EgyptianWoman"}, "", null, "",
