@@ -70,9 +70,6 @@ public class CustomHash : Hashtable
             }
             return defaultValue;
         }
-        var value = default(T);
-        if (this[key] != null)
-            value = (T)this[key];
         if(this[key] == null)
         {
             if (onfail != null)
@@ -81,6 +78,7 @@ public class CustomHash : Hashtable
             }
             return defaultValue;
         }
+        var value = (T)this[key];
         if (onsucceed != null)
         {
             onsucceed(value);
