@@ -51,16 +51,14 @@ public class ScenarioPortal : MonoBehaviour
     }
 
     /// <summary>
-    /// Latches the first OnTriggerStay so the chunk is told once per visit; cleared on exit and on
-    /// disable so a disabled portal does not stay latched.
+    /// The character whose first OnTriggerStay was latched, so the chunk is told once per visit;
+    /// cleared on exit and on disable so a disabled portal does not stay latched.
     /// </summary>
-    private bool entered;
-
     private Character enteredCharacter;
 
     void OnDisable()
     {
-        entered = false;
+        enteredCharacter = null;
     }
 
     /// <summary>
@@ -83,12 +81,11 @@ public class ScenarioPortal : MonoBehaviour
             return;
         }
 
-        if (entered && enteredCharacter == ch)
+        if (enteredCharacter == ch)
         {
             return;
         }
 
-        entered = true;
         enteredCharacter = ch;
 
         // Positive dot means the character is on the side transform.forward points to; exactly
@@ -114,7 +111,7 @@ public class ScenarioPortal : MonoBehaviour
             return;
         }
 
-        entered = false;
+        enteredCharacter = null;
 
         Vector3 toTargetDir = other.transform.position - transform.position;
         float dot = Vector3.Dot(transform.forward, toTargetDir);
