@@ -183,27 +183,10 @@ public class ScenarioChunk : MonoBehaviour
 	// PERSISTENCE
 	// --------------------------------------------------------------------------------
 	[System.Serializable]
-	public class ChunkPersistence : ISerializationCallbackReceiver
+	public class ChunkPersistence
 	{
 		public static string key = "ChunkPersistence";
-		public Dictionary<string, bool> propsActive = new Dictionary<string, bool>();
-		[SerializeField] List<string> propsActiveKeys = new List<string>();
-		[SerializeField] List<bool> propsActiveValues = new List<bool>();
-
-		public void OnBeforeSerialize()
-		{
-			propsActiveKeys = new List<string>(propsActive.Keys);
-			propsActiveValues = new List<bool>(propsActive.Values);
-		}
-
-		public void OnAfterDeserialize()
-		{
-			propsActive = new Dictionary<string, bool>();
-			if (propsActiveKeys == null || propsActiveValues == null)
-				return;
-			for (int i = 0; i < propsActiveKeys.Count && i < propsActiveValues.Count; ++i)
-				propsActive[propsActiveKeys[i]] = propsActiveValues[i];
-		}
+		public StrBoolDictionary propsActive = new StrBoolDictionary();
 	}
 
 	public ChunkPersistence LoadPersitence()
