@@ -17,12 +17,10 @@ public class HousesDesertSide : ScenarioChunk
         Vector3 offset = Vector3.right * 8f;
         Vector3 look = Vector3.back;
         {
-            // Dialogue strings come in Portuguese/English pairs, but this call passes the second
-            // pair in English-then-Portuguese order, unlike the first pair.
             CharacterManager.Spawn(null, string.Empty, recipe, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, null, string.Empty, string.Empty, null, null, null, null, null, null,
       "Eu estudo na Per Ankh Casa da Vida!", "I study in Per Ankh House of Life!", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-      "There we heal people with malaria and other diseases from the river!",
       "Lá curamos pessoas com malária e outras doenças causadas pelo rio",
+      "There we heal people with malaria and other diseases from the river!",
       "Também ajudamos pessoas atacadas por jacarés e hipopótamos!",
       "We also help people attacked by alligators and hippos!", string.Empty, string.Empty, default(Vector3),
       null, string.Empty, "Corner", "HousesDesertSide", string.Empty, string.Empty, string.Empty, default(Vector3), string.Empty, string.Empty, string.Empty, -1, false, string.Empty,

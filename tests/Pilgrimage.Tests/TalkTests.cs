@@ -69,6 +69,24 @@ namespace Pilgrimage.Tests
         }
 
         [Fact]
+        public void AStreetNpcsNextTalkIsInTheChosenLanguageToo()
+        {
+            PlayerPrefs.SetString("Language", "Brazil");
+            Play(0, 1);
+            Character player = Controlled();
+            player.transform.position = ScenarioManager.GetSpotPos("HousesDesertSide", "Corner") + Vector3.right * 5;
+            Engine.RunSeconds(5f);
+            Text subtitle = DialogManager.instance.dialogSubtitle.text;
+            Input.PressKey(KeyCode.Space);
+            Engine.RunSeconds(1f);
+            Assert.Equal("<b>Hebreia</b>: Eu estudo na Per Ankh Casa da Vida!", subtitle.text);
+            Engine.RunSeconds(10f);
+            Input.PressKey(KeyCode.Space);
+            Engine.RunSeconds(1f);
+            Assert.Equal("<b>Hebreia</b>: Lá curamos pessoas com malária e outras doenças causadas pelo rio", subtitle.text);
+        }
+
+        [Fact]
         public void PitrasFirstLineIn0109ComesWithinSecondsOfTheStagesStart()
         {
             Play(0, 8);
