@@ -360,7 +360,7 @@ public class CompleteMultipleTasksController : MonoBehaviour
 
         // Remove minimap location
         if (removeLocationOnComplete)
-			ScenarioManager.RemoveLocation("Target"+GetNearestIndex);
+			ScenarioManager.RemoveLocation(nearest.name);
 
         // Destroy task gameobject
         Destroy(nearest.gameObject);

@@ -259,9 +259,9 @@ public class Plague10GhostAtHebrews : Stage {
         SoundManager.PlayAudio("WaterSplash",volume:0.5f);
 
         // Named arguments keep this clear of the positional overload used in Initializing; with
-        // on false and toNearestNickname Miriam it acts on the BloodMarks entry nearest her, which
+        // on true and toNearestNickname Miriam it shows the BloodMarks entry nearest her, which
         // the task treats as this door.
-        ScenarioManager.SetPropActive(on:false,toNearestNickname:"Miriam",toNearestPropChild:"BloodMarks",toNearestPropChildScenario:"HebrewVillage");
+        ScenarioManager.SetPropActive(on:true,toNearestNickname:"Miriam",toNearestPropChild:"BloodMarks",toNearestPropChildScenario:"HebrewVillage");
         
         yield return MoveManager.Looking(null,string.Empty,"Miriam",null,string.Empty,null,string.Empty,null,string.Empty,default(Vector3),
             null,null,string.Empty,null,false,1,
