@@ -91,13 +91,12 @@ public class SwipeController : MonoBehaviour {
 			string loseMessage = LocalizationManager.Get<string>("Direção incorreta", "Incorrect Direction");
 
 			yield return GameplayManager.ExecutingGameplay(string.Empty, string.Empty, loseMessage, () => {
-				// Fails on timeout or a wrong swipe, unless the last gesture has already been
-				// reached.
-				return (instance.timer > maxTime || instance.failedGesture) && instance.currentGesture < (gestures.Length - 1);
+				// Fails on timeout or a wrong swipe, unless the current gesture has already been
+				// swiped.
+				return (instance.timer > maxTime || instance.failedGesture) && !instance.completedGesture;
 			}, () => {
-				// Wins on reaching the last index, so the final gesture in the array never has to
-				// be swiped.
-				return instance.currentGesture >= (gestures.Length - 1);
+				// Wins once the last gesture in the array has been swiped.
+				return instance.currentGesture >= (gestures.Length - 1) && instance.completedGesture;
 			}, () => {
 				if (instance.completedGesture) {
 					if (instance.currentGesture >= gestures.Length - 1)
