@@ -95,9 +95,8 @@ public class ChunkController : MonoBehaviour
 	
 	void Awake()
 	{
-		// This copies a reference to the same object, so later edits to settings also change
-		// originalSettings and RestoreDefault restores no earlier values.
-		originalSettings = settings;
+		// A copy, so later edits to settings leave the values RestoreDefault brings back.
+		originalSettings = JsonUtility.FromJson<ChunkUpdaterSettings>(JsonUtility.ToJson(settings));
 	}
 	
 	static void GeneraTriggerColliders()
@@ -181,7 +180,7 @@ public class ChunkController : MonoBehaviour
 	
 	public static void RestoreDefault()
 	{
-		instance.settings = instance.originalSettings;
+		instance.settings = JsonUtility.FromJson<ChunkUpdaterSettings>(JsonUtility.ToJson(instance.originalSettings));
 	}
 	
 	/// <summary>

@@ -39,6 +39,10 @@ namespace Pilgrimage.Tests
             Click(settings.toggle3rdPerson);
             Assert.Equal(((volume * 100f).ToString("00") + "%", "2.4"), (settings.soundText.text, settings.controlCamText.text));
             Assert.Equal((volume, 2.4f, (int)CamViewMode.ThirdPerson), (PlayerPrefs.GetFloat("SoundVolume"), PlayerPrefs.GetFloat("CameraRotationOn"), PlayerPrefs.GetInt("CamViewMode")));
+            // The third person's nearer chunk radius goes back to the default with the panoramic view.
+            Assert.Equal(40f, ChunkController.instance.settings.updateRadiusFar);
+            Click(settings.toggle3rdPerson);
+            Assert.Equal(50f, ChunkController.instance.settings.updateRadiusFar);
 
             Click(menu.backButton);
             Engine.RunSeconds(1f);
