@@ -31,7 +31,7 @@ public class SpotLightController : MonoBehaviour
         if (toNickname != string.Empty)
             target = CharacterManager.FindCharacter(toNickname).transform;
 
-        if (coneLights.ContainsKey(id))
+        if (coneLights.ContainsKey(id) && coneLights[id] != null)
         {
             Debug.Log("ConeLight Already Exists id=" + id);
             return;
@@ -39,7 +39,7 @@ public class SpotLightController : MonoBehaviour
 
         // The cone light is added to the registry, but Remove and RemoveAll only clear spotLights.
         var obj = GameObject.Instantiate(WeatherManager.Get<SpotLightController>().coneLightOPrefab);
-        coneLights.Add(id, obj);
+        coneLights[id] = obj;
         obj.gameObject.SetActive(true);
         obj.transform.SetParent(target);
         obj.transform.localPosition = offset;
@@ -52,7 +52,7 @@ public class SpotLightController : MonoBehaviour
     /// </summary>
     public static LensFlare AddFlare(string id = "", string toNickname = "", Vector3 point = new Vector3(), Transform target = null, Vector3 offset = new Vector3(), float brightness = 1)
     {
-        if (flares.ContainsKey(id))
+        if (flares.ContainsKey(id) && flares[id] != null)
         {
             Debug.Log("SpotLight Already Exists id=" + id);
             return flares[id];
@@ -75,7 +75,7 @@ public class SpotLightController : MonoBehaviour
 
         flare.name = id;
         flare.brightness = brightness;
-        flares.Add(id, flare);
+        flares[id] = flare;
 
         return flare;
     }
@@ -127,7 +127,7 @@ public class SpotLightController : MonoBehaviour
     /// </summary>
     public static Light AddLight(string id = "", string spot = "", string spotScenario = "", Transform target = null, Vector3 point = new Vector3(), Vector3 rotation = new Vector3(), bool followTarget = false, string toNicknameTarget = "", float angle = 60, Vector3 offset = new Vector3(), LightType lightType = LightType.Spot, float intensity = 5, float range = 10, string color = "", LightRenderMode lightRenderMode = LightRenderMode.Auto)
     {
-        if (spotLights.ContainsKey(id))
+        if (spotLights.ContainsKey(id) && spotLights[id] != null)
         {
             Debug.Log("SpotLight Already Exists id=" + id);
             return spotLights[id];
@@ -140,7 +140,7 @@ public class SpotLightController : MonoBehaviour
             target = CharacterManager.FindCharacter(toNicknameTarget).transform;
 
         var light = GameObject.Instantiate(instance.spotLightPrefab);
-        spotLights.Add(id, light);
+        spotLights[id] = light;
         light.gameObject.SetActive(true);
         light.gameObject.name = id;
         light.spotAngle = angle;

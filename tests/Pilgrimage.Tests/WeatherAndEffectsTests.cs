@@ -38,6 +38,20 @@ namespace Pilgrimage.Tests
         }
 
         [Fact]
+        public void ASceneLoadedAgainGetsNewLightsUnderTheIdsItsLastLoadUsed()
+        {
+            for (int load = 0; load < 2; load++)
+            {
+                Load<Game>("Game");
+                var holder = new GameObject("Holder").transform;
+                SpotLightController.AddConeLight("Again", target: holder);
+                Assert.Equal(1, holder.childCount);
+                Assert.True(SpotLightController.AddFlare("Again") != null);
+                Assert.True(SpotLightController.AddLight("Again") != null);
+            }
+        }
+
+        [Fact]
         public void TheStagesEndClearsTheWeatherForTheNextStage()
         {
             Load<Game>("Game");
