@@ -67,8 +67,8 @@ public class GPGSManager : MonoBehaviour
         yield return new WaitUntil(()=>Social.localUser.authenticated);
 
         var loadedFriends = false;
-        Social.localUser.LoadFriends((bool sucess) => { loadedFriends = sucess;});
-        yield return new WaitWhile(()=>loadedFriends);
+        Social.localUser.LoadFriends((bool sucess) => { loadedFriends = true;});
+        yield return new WaitUntil(()=>loadedFriends);
         // Self details are read only after the wait above has seen the user authenticated.
         selfId = Social.localUser.id;
         selfNickname = Social.localUser.userName;

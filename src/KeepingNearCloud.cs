@@ -50,6 +50,6 @@ public class KeepingNearCloud : CharacterAction {
         // The generic KeepingNearGameplay action drives the loop and calls these callbacks.
         yield return CharacterManager.Actioning(new object[] { "action", "KeepingNearGameplay", "nickname", nickname,
             "spot", spot, "spotScenario",spotScenario, "targetCloud", targetCloud,"losebra", losebra,"loseusa", loseusa,
-            "helpbra", helpbra,"helpusa", helpusa,"onupdate",onupdate,"onlose",onlose,"onrestart",onrestart, "destPoint", destPoint});
+            "helpbra", helpbra,"helpusa", helpusa,"onupdate",onupdate,"onlose",onlose,"onrestart",onrestart, "destPoint", destPoint, "distanceToLose", distanceToLose});
     }
 }

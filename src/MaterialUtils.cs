@@ -6,15 +6,16 @@ public static class MaterialUtils
 {
     public static IEnumerator FadingOut(this Material material, float time)
     {
-        // Steps in fixed 0.1 s waits. The last pass runs at current equal to time or less, so
-        // alpha may stop just above 0. For example, time 0.35 stops after 0.3, at alpha of about
-        // 0.14.
+        // Steps in fixed 0.1 s waits; once current passes time, alpha is set to 0.
         float current = 0;
         while (true)
         {
             current += .1f;
             if (current > time)
+            {
+                material.SetAlpha(0);
                 break;
+            }
             var temp = material.color;
             temp.a = Mathf.Lerp(1, 0, current / time);
             material.color = temp;
