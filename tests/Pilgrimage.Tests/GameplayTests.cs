@@ -165,6 +165,10 @@ namespace Pilgrimage.Tests
             Engine.RunSeconds(0.6f);
             Assert.Equal("SwipeLeft", swipe.graphics.sprite.name);
             Swipe(Vector2.left);
+            Engine.RunSeconds(0.6f);
+            Assert.Equal("SwipeDown", swipe.graphics.sprite.name);
+            Assert.DoesNotContain("OnEndGameplay", events);
+            Swipe(Vector2.down);
             Engine.RunFrames(2);
 
             // After a loss the game then asks for the gestures once more, from its narration on.
@@ -427,6 +431,30 @@ namespace Pilgrimage.Tests
             }
             Assert.Equal("6/6 Papéis", tasks.counter.text);
             Assert.Contains("OnEndGameplay", events);
+        }
+
+        [Fact]
+        public void APaintedDoorShowsItsMarkAndAfterTheGhostsCatchTheNextDoorLosesItsMarker()
+        {
+            PlayStage("Plague10GhostAtHebrews", () => CompleteMultipleTasksController.instance.counter.text.StartsWith("0/"));
+            var tasks = CompleteMultipleTasksController.instance;
+            Character miriam = CharacterManager.FindCharacter("Miriam");
+            Walk(miriam, tasks.targets[0].transform);
+            Input.PressKey(KeyCode.Space);
+            Engine.RunFrames(2);
+            Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+            Assert.True(ScenarioManager.GetNearestPropChild("BloodMarks", "HebrewVillage", miriam.transform.position).gameObject.activeSelf);
+
+            Walk(miriam, CharacterManager.FindCharacter("Ghost").transform);
+            Assert.True(Engine.RunUntil(() => TryAgain.IsShowing, 300));
+            Click(TryAgain.tryAgainButton);
+            Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+            Walk(miriam, tasks.targets.First(t => t != null && t.name == "Target1").transform);
+            Input.PressKey(KeyCode.Space);
+            Engine.RunFrames(2);
+            Assert.True(Engine.RunUntil(() => MoveManager.IsControlling, 600));
+            Assert.False(MinimapManager.HasMarker("Target1"));
+            Assert.True(MinimapManager.HasMarker("Target0"));
         }
 
         /// <summary>The river ride as the stage starts it, its wait played out: the basket has drifted
