@@ -12,6 +12,11 @@ public class ChunkUpdaterSettings
 	public float updateSpeed = 4f;
 
 	public bool allowInteriorsToLoad = true;
+
+	public ChunkUpdaterSettings ShallowClone()
+	{
+		return (ChunkUpdaterSettings)MemberwiseClone();
+	}
 }
 
 /// <summary>
@@ -96,7 +101,7 @@ public class ChunkController : MonoBehaviour
 	void Awake()
 	{
 		// A copy, so later edits to settings leave the values RestoreDefault brings back.
-		originalSettings = JsonUtility.FromJson<ChunkUpdaterSettings>(JsonUtility.ToJson(settings));
+		originalSettings = settings.ShallowClone();
 	}
 	
 	static void GeneraTriggerColliders()
@@ -180,7 +185,7 @@ public class ChunkController : MonoBehaviour
 	
 	public static void RestoreDefault()
 	{
-		instance.settings = JsonUtility.FromJson<ChunkUpdaterSettings>(JsonUtility.ToJson(instance.originalSettings));
+		instance.settings = instance.originalSettings.ShallowClone();
 	}
 	
 	/// <summary>
